@@ -1,0 +1,159 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using DoceFinance_Service.DTOs.Cliente;
+using DoceFinance_Service.DTOs.Partilhados;
+using DoceFinance_Service.IService;
+using System.Collections.ObjectModel;
+
+namespace DoceFinance.ViewModel.Cliente
+{
+
+    public partial class ClienteListaViewModel : ObservableObject
+    {
+        [ObservableProperty]
+        int totalItens;
+
+        [ObservableProperty]
+        bool loading;
+
+        [ObservableProperty]
+        bool isRefreshing;
+
+        
+        private readonly IClienteService _clienteService;
+
+        [ObservableProperty]
+        private ObservableCollection<DetalheClienteDTO> detalheCliente = new ObservableCollection<DetalheClienteDTO>();
+
+        [ObservableProperty]
+        private string textoFiltro = string.Empty;
+
+        [ObservableProperty]
+        private ObservableCollection<DetalheClienteDTO> detalheClienteFiltrados = new ObservableCollection<DetalheClienteDTO>();
+
+
+        public ClienteListaViewModel(IClienteService clienteService)
+        {
+            _clienteService = clienteService;
+
+            // Started without awaiting, so the constructor returns before the list arrives;
+            // loading state is signalled through Loading.
+            CarregarClienteAsync();
+
+            // Escuta mudanças no texto de pesquisa e nos dados originais
+            this.PropertyChanged += (_, e) =>
+            {
+                // DetalheCliente is replaced with a new collection on each load, so only the
+                // reference change raises this event; items added to it afterwards do not.
+                if (e.PropertyName == nameof(TextoFiltro) ||
+                    e.PropertyName == nameof(DetalheCliente))
+                {
+                    AplicarFiltro();
+                }
+            };
+        }
+
+        [RelayCommand]
+        private async Task NavegarParaEditarClienteAsync(Guid clienteID)
+        {
+            var route = $"{nameof(Pages.Clientes.ClienteFormPage)}?id={clienteID}";
+            await Shell.Current.GoToAsync(route);
+        }
+
+        [RelayCommand]
+        private async Task NavegarParaCriarClienteAsync()
+        {
+            await Shell.Current.GoToAsync($"{nameof(Pages.Clientes.ClienteFormPage)}");
+        }
+
+        [RelayCommand]
+        private async Task NavegarParaDetalheClienteAsync(Guid clienteID)
+        {
+            var route = $"{nameof(Pages.Clientes.ClienteDetailPage)}?id={clienteID}";
+            await Shell.Current.GoToAsync(route);
+        }
+
+        public async void CarregarClienteAsync()
+        {
+            Loading = true;
+            await Task.Delay(200);
+
+            var resultado = await _clienteService.ObterListaClienteAsync();
+            // On an empty result the previous list and TotalItens are kept, so a client list that
+            // becomes empty on the server keeps showing the old entries.
+            if (resultado.Data.Any())
+            {
+                // Assigning the new empty collection triggers AplicarFiltro through
+                // PropertyChanged before any item is added; the explicit call below applies the
+                // filter to the filled list.
+                DetalheCliente = new ObservableCollection<DetalheClienteDTO>();
+                TotalItens = resultado.Data.Count();
+                foreach (var item in resultado.Data)
+                {
+                    DetalheCliente.Add(item);
+                }
+            }
+
+            // Needed because adding items to DetalheCliente raises no PropertyChanged for the
+            // property itself.
+            AplicarFiltro();
+            Loading = false;
+        }
+
+        [RelayCommand]
+        public async Task RecarregarClienteAsync()
+        {
+            // Same flow as CarregarClienteAsync but drives the pull-to-refresh indicator instead
+            // of Loading.
+            IsRefreshing = true;
+            await Task.Delay(200);
+
+            var resultado = await _clienteService.ObterListaClienteAsync();
+            if (resultado.Data.Any())
+            {
+                DetalheCliente = new ObservableCollection<DetalheClienteDTO>();
+                TotalItens = resultado.Data.Count();
+                foreach (var item in resultado.Data)
+                {
+                    DetalheCliente.Add(item);
+                }
+            }
+
+            AplicarFiltro();
+            IsRefreshing = false;
+        }
+
+        private void AplicarFiltro()
+        {
+            // A blank or whitespace-only filter shows every client, as a copy so the filtered list
+            // never shares the source collection.
+            if (string.IsNullOrWhiteSpace(TextoFiltro))
+            {
+                DetalheClienteFiltrados = new ObservableCollection<DetalheClienteDTO>(DetalheCliente);
+            }
+            else
+            {
+                // A client matches when the name or either phone contains the text, ignoring case;
+                // null fields never match. Example: "912" matches phone "912345678".
+                var filtrados = DetalheCliente
+                    .Where(c =>
+                        (c.NomeCliente?.Contains(TextoFiltro, StringComparison.OrdinalIgnoreCase) ?? false) ||
+                        (c.TelefoneAlternativoCliente?.Contains(TextoFiltro, StringComparison.OrdinalIgnoreCase) ?? false) ||
+                        (c.TelefoneCliente?.Contains(TextoFiltro, StringComparison.OrdinalIgnoreCase) ?? false)
+                    )
+                    .ToList();
+
+                DetalheClienteFiltrados = new ObservableCollection<DetalheClienteDTO>(filtrados);
+            }
+        }
+
+        [RelayCommand]
+        public void LimparFiltro()
+        {
+            // Clearing the text fires PropertyChanged, which restores the full list through
+            // AplicarFiltro.
+            TextoFiltro = string.Empty;
+        }
+
+    }
+}

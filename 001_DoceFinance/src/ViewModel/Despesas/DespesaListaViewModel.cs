@@ -1,0 +1,163 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using DoceFinance_Service.DTOs.Despesas;
+using DoceFinance_Service.IService;
+using System.Collections.ObjectModel;
+
+namespace DoceFinance.ViewModel.Despesas
+{
+    public partial class DespesaListaViewModel : ObservableObject
+    {
+        [ObservableProperty]
+        private int _totalItens;
+
+        [ObservableProperty]
+        private decimal _totalDepesasFixa;
+
+        [ObservableProperty]
+        private decimal _totalDespesaVariavel;
+
+        /// <summary>
+        /// Full list from the service; DetalheDespesasFiltrados is what the filter produces from
+        /// it.
+        /// </summary>
+        [ObservableProperty]
+        private ObservableCollection<DetalheDespesaDTO> _detalheDespesas = new ObservableCollection<DetalheDespesaDTO>();
+
+        [ObservableProperty]
+        private bool _loading;
+
+        [ObservableProperty]
+        private bool _isRefreshing;
+
+        [ObservableProperty]
+        private string _textoFiltro = string.Empty;
+
+        [ObservableProperty]
+        private ObservableCollection<DetalheDespesaDTO> _detalheDespesasFiltrados = new ObservableCollection<DetalheDespesaDTO>();
+
+        private readonly IDespesasService _despesasService;
+
+        public DespesaListaViewModel(IDespesasService despesasService)
+        {
+            _despesasService = despesasService;
+
+            // Starts loading without awaiting it, so the constructor returns before the data
+            // arrives.
+            CarregarDespesasAsync();
+
+            // Reapplies the filter whenever the text changes or the whole collection is replaced;
+            // Add calls on the existing collection raise no PropertyChanged, so AplicarFiltro is
+            // also called after each load.
+            this.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == nameof(TextoFiltro) || e.PropertyName == nameof(DetalheDespesas))
+                    AplicarFiltro();
+            };
+        }
+
+        [RelayCommand]
+        private async Task NavegarParaEditarDespesaAsync(Guid despesaID)
+        {
+            var route = $"DespesasFormPage?id={despesaID}";
+
+            await Shell.Current.GoToAsync(route);
+        }
+        [RelayCommand]
+        private async Task NavegarParaCriarDespesaAsync()
+        {
+            await Shell.Current.GoToAsync("DespesasFormPage");
+        }
+        [RelayCommand]
+        private async Task NavegarParaDetalheDespesaAsync(Guid despesaID)
+        {
+            var route = $"DespesasDetailsPage?id={despesaID}";
+
+            await Shell.Current.GoToAsync(route);
+        }
+
+        [RelayCommand]
+        public async Task RecarregarDespesasAsync()
+        {
+            IsRefreshing = true;
+
+            await Task.Delay(200);
+
+            var listaDepesas = await _despesasService.PegarListaAsync();
+
+            // With an empty result the old items and totals stay as they were, so deleting the
+            // last expense does not clear the list.
+            if (listaDepesas.Data.Any())
+            {
+                // Assigning a new collection fires the handler once, filtering while it is still
+                // empty; the later AplicarFiltro picks up the added items.
+                DetalheDespesas = new ObservableCollection<DetalheDespesaDTO>();
+                TotalItens = listaDepesas.Data.Count();
+                // Totals split on IsDespesaFixa: fixed 100 and 50 with variable 30 give 150 and
+                // 30.
+                TotalDepesasFixa = listaDepesas.Data.Where(d => d.IsDespesaFixa).Sum(d => d.ValorDespesa);
+                TotalDespesaVariavel = listaDepesas.Data.Where(d => d.IsDespesaFixa == false).Sum(d => d.ValorDespesa);
+    
+                foreach (var despesa in listaDepesas.Data)
+                {
+                    DetalheDespesas.Add(despesa);
+                }
+            }
+
+            AplicarFiltro();
+
+            IsRefreshing = false;
+        }
+        /// <summary>
+        /// Same steps as RecarregarDespesasAsync but drives Loading instead of IsRefreshing.
+        /// </summary>
+        public async void CarregarDespesasAsync()
+        {
+            Loading = true;
+
+            await Task.Delay(200);
+
+            var listaDepesas = await _despesasService.PegarListaAsync();
+
+            if (listaDepesas.Data.Any())
+            {
+                DetalheDespesas = new ObservableCollection<DetalheDespesaDTO>();
+                TotalItens = listaDepesas.Data.Count();
+                TotalDepesasFixa = listaDepesas.Data.Where(d => d.IsDespesaFixa).Sum(d => d.ValorDespesa);
+                TotalDespesaVariavel = listaDepesas.Data.Where(d => d.IsDespesaFixa == false).Sum(d => d.ValorDespesa);
+    
+                foreach (var despesa in listaDepesas.Data)
+                {
+                    DetalheDespesas.Add(despesa);
+                }
+            }
+
+            AplicarFiltro();
+
+            Loading = false;
+        }
+        private void AplicarFiltro()
+        {
+            // Blank or whitespace-only filter shows every item.
+            if (string.IsNullOrWhiteSpace(TextoFiltro))
+            {
+                DetalheDespesasFiltrados = new ObservableCollection<DetalheDespesaDTO>(DetalheDespesas);
+                return;
+            }
+            // Case-insensitive match on name or description; a null field counts as no match.
+            var filtrados = DetalheDespesas
+                .Where(d => (d.NomeDespesa?.Contains(TextoFiltro, StringComparison.OrdinalIgnoreCase) ?? false) || (d.DescricaoDespesa?.Contains(TextoFiltro, StringComparison.OrdinalIgnoreCase) ?? false))
+                .ToList();
+
+            DetalheDespesasFiltrados = new ObservableCollection<DetalheDespesaDTO>(filtrados);
+        }
+
+        [RelayCommand]
+        public void LimparFiltro()
+        {
+            // Setting the text fires PropertyChanged, which restores the full list.
+            TextoFiltro = string.Empty;
+        }
+
+    }
+}

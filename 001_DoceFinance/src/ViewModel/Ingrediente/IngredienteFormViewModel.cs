@@ -1,0 +1,633 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using DoceFinance_MVVM.Dialogs;
+using DoceFinance_Service.DTOs.Ingredientes;
+using DoceFinance_Service.DTOs.IngredienteStock;
+using DoceFinance_Service.DTOs.UnidadeMedida;
+using DoceFinance_Service.IService;
+using System.Collections.ObjectModel;
+
+namespace DoceFinance.ViewModel.Ingrediente;
+
+public partial class IngredienteFormViewModel : ObservableObject, IQueryAttributable
+{
+    /// Variáveis de renderização
+    [ObservableProperty] private bool _loading;
+    public decimal ValorAnterior;
+    [ObservableProperty] public decimal _precoUnitario;
+    [ObservableProperty] public decimal _quantidadePacote;
+    [ObservableProperty] private CriarIngredienteDTO _criarIngrediente = new();
+    [ObservableProperty] private AtualizarIngredienteDTO _atualizarIngrediente = new();
+    [ObservableProperty] public List<string> _unidadeMedida = new();
+    [ObservableProperty] public ObservableCollection<string> _unidadePacoteMedida = new();
+    public List<DetalheUnidadeMedidaDTO> UnidadesDeMedida = new();
+    [ObservableProperty] public string _unidadePacote = string.Empty;
+    [ObservableProperty] public bool _isVisibleUnidadePacote;
+    [ObservableProperty] public decimal _precoCalculado;
+    [ObservableProperty] public string _siglaUnidade = string.Empty;
+    [ObservableProperty] private int _numeroUm = 1;
+    [ObservableProperty] private int _numeroDois = 2;
+    [ObservableProperty] private int _numeroTres = 3;
+
+    
+    private Guid ID = Guid.Empty;
+    private Guid Stock_ID = Guid.Empty;
+    private string UnidadeSigla = string.Empty;
+    private string UnidadeCompraSigla = string.Empty;
+    private bool isEdit = false;
+
+    /// Serviços injetados
+    private readonly IIngredienteService _ingredienteService;
+    private readonly IUnidadeService _unidadeService;
+
+    public IngredienteFormViewModel(IIngredienteService ingredienteService, IUnidadeService unidadeService)
+    {
+        _ingredienteService = ingredienteService;
+        _unidadeService = unidadeService;
+        // This is an async void call that is not awaited. The constructor returns at its first
+        // await, so the unit lists and the default selection are filled in later, after
+        // construction.
+        CarregarUnidadesAsync();
+    }
+
+    /// <summary>
+    /// This hook is generated from the ObservableProperty. Every change to the purchase price
+    /// recalculates the per-unit cost straight away.
+    /// </summary>
+    partial void OnPrecoUnitarioChanged(decimal value)
+    {
+        CalcularCusto();
+    }
+
+    /// <summary>
+    /// Switching the purchase form updates whether the quantity-per-package field is visible.
+    /// </summary>
+    partial void OnSiglaUnidadeChanged(string value)
+    {
+        MostraFields();
+    }
+
+    // Apara apresentar a Dica para cada campo que é ncessário, vale a pena colocar aqui, para reduzir o código no XAML
+    [RelayCommand]
+    private async Task DicaFormAsync(int numero)
+    {
+        // The number comes from NumeroUm, NumeroDois or NumeroTres, which are bound as command
+        // parameters. Any other value shows nothing.
+        switch (numero)
+        {
+            case 1:
+                await PopupService.ShowHelpAsync(
+                                                    "Dica — Preço de Compra",
+                                                    @"<div style=""font-family: -apple-system, BlinkMacSystemFont, 'Segoe UI', Roboto, sans-serif; line-height: 1.6; color: #374151; max-width: 100%; margin: 0 auto;"">
+    <div style=""background: #F8FAFC; padding: 16px; border-radius: 8px; border-left: 4px solid #1A4F8B; margin-bottom: 20px;"">
+        <h2 style=""margin: 0 0 12px 0; color: #1A4F8B; font-size: 20px; font-weight: 600;"">Preço de Compra Real</h2>
+        <p style=""margin: 0; font-size: 14px; color: #6B7280;"">Valor total e real que você pagou ao adquirir o ingrediente</p>
+    </div>
+
+    <div style=""margin-bottom: 20px;"">
+        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">O Que Incluir</h3>
+        <div style=""display: grid; gap: 8px; font-size: 14px;"">
+            <div style=""padding: 8px; background: #ECFDF5; border-radius: 4px; border-left: 3px solid #10B981;"">
+                ✓ Preço do produto (valor base)
+            </div>
+            <div style=""padding: 8px; background: #ECFDF5; border-radius: 4px; border-left: 3px solid #10B981;"">
+                ✓ Impostos e taxas (se aplicável)
+            </div>
+            <div style=""padding: 8px; background: #ECFDF5; border-radius: 4px; border-left: 3px solid #10B981;"">
+                ✓ Frete ou transporte (se você pagou)
+            </div>
+            <div style=""padding: 8px; background: #ECFDF5; border-radius: 4px; border-left: 3px solid #10B981;"">
+                ✓ Descontos aplicados (valor final menor)
+            </div>
+        </div>
+    </div>
+
+    <div style=""margin-bottom: 20px;"">
+        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">Cenários Comuns</h3>
+        
+        <div style=""margin-bottom: 16px;"">
+            <h4 style=""color: #374151; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Compra no Mercado</h4>
+            <div style=""background: #F9FAFB; padding: 12px; border-radius: 4px; font-size: 13px;"">
+                <div>Nota fiscal: 2.340 Kz (25kg farinha)</div>
+                <div>Transporte: 160 Kz (mototáxi)</div>
+                <div style=""color: #1A4F8B; font-weight: 600; margin-top: 4px;"">Total: 2.500 Kz</div>
+            </div>
+        </div>
+
+        <div style=""margin-bottom: 16px;"">
+            <h4 style=""color: #374151; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Compra no Fornecedor</h4>
+            <div style=""background: #F9FAFB; padding: 12px; border-radius: 4px; font-size: 13px;"">
+                <div>Preço do produto: 15.000 Kz</div>
+                <div>Desconto de 5%: -750 Kz</div>
+                <div>Frete: 500 Kz</div>
+                <div style=""color: #1A4F8B; font-weight: 600; margin-top: 4px;"">Total: 14.750 Kz</div>
+            </div>
+        </div>
+
+        <div style=""margin-bottom: 16px;"">
+            <h4 style=""color: #374151; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Compra Online</h4>
+            <div style=""background: #F9FAFB; padding: 12px; border-radius: 4px; font-size: 13px;"">
+                <div>Produto: 1.200 Kz</div>
+                <div>Taxa de entrega: 300 Kz</div>
+                <div>Taxa de pagamento: 50 Kz</div>
+                <div style=""color: #1A4F8B; font-weight: 600; margin-top: 4px;"">Total: 1.550 Kz</div>
+            </div>
+        </div>
+    </div>
+
+    <div style=""background: #EFF6FF; padding: 16px; border-radius: 6px; border: 1px solid #DBEAFE; margin-bottom: 20px;"">
+        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 8px 0; font-weight: 600;"">Por Que É Importante</h3>
+        <p style=""margin: 0; font-size: 14px;"">Precisão nos custos = Lucro real! Se você não incluir todos os custos, estará vendendo com prejuízo sem saber.</p>
+    </div>
+
+    <div style=""background: #FEF3C7; padding: 16px; border-radius: 6px; border: 1px solid #F59E0B;"">
+        <h4 style=""color: #92400E; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Exemplo Real</h4>
+        <p style=""margin: 0; font-size: 13px; color: #92400E;"">Ignora frete de 200 Kz em ingredientes para 50 bolos = 4 Kz por bolo perdidos. Em 1000 bolos = 4.000 Kz de prejuízo!</p>
+    </div>
+</div>",
+                                                    "Entendi",
+                                                    "Fechar");
+                break;            
+            case 2:
+                await PopupService.ShowHelpAsync(
+                                                    "Dica — Quantidade para Stock",
+                                                    @"<div style=""font-family: -apple-system, BlinkMacSystemFont, 'Segoe UI', Roboto, sans-serif; line-height: 1.6; color: #374151; max-width: 100%; margin: 0 auto;"">
+    <div style=""background: #F8FAFC; padding: 16px; border-radius: 8px; border-left: 4px solid #1A4F8B; margin-bottom: 20px;"">
+        <h2 style=""margin: 0 0 12px 0; color: #1A4F8B; font-size: 20px; font-weight: 600;"">Controle de Estoque</h2>
+        <p style=""margin: 0; font-size: 14px; color: #6B7280;"">Total de ingrediente que você realmente possui disponível para usar</p>
+    </div>
+
+    <div style=""margin-bottom: 20px;"">
+        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">Objetivos do Controle</h3>
+        <div style=""display: grid; gap: 8px; font-size: 14px;"">
+            <div style=""padding: 8px; background: #F9FAFB; border-radius: 4px;"">Evitar desperdício - saber exatamente o que tem</div>
+            <div style=""padding: 8px; background: #F9FAFB; border-radius: 4px;"">Planejar compras - quando o estoque está baixo</div>
+            <div style=""padding: 8px; background: #F9FAFB; border-radius: 4px;"">Calcular quantas receitas podem ser feitas</div>
+        </div>
+    </div>
+
+    <div style=""margin-bottom: 20px;"">
+        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">Como Registrar</h3>
+        
+        <div style=""margin-bottom: 16px;"">
+            <h4 style=""color: #374151; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Compra Nova</h4>
+            <div style=""background: #F9FAFB; padding: 12px; border-radius: 4px; font-size: 13px;"">
+                <div>Comprou: 10 kg de açúcar</div>
+                <div>Registrar: 10.000g no estoque</div>
+                <div style=""color: #1A4F8B;"">Sistema calcula: quantas receitas podem ser feitas</div>
+            </div>
+        </div>
+
+        <div style=""margin-bottom: 16px;"">
+            <h4 style=""color: #374151; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Adição ao Estoque</h4>
+            <div style=""background: #F9FAFB; padding: 12px; border-radius: 4px; font-size: 13px;"">
+                <div>Tinha: 3 kg de farinha</div>
+                <div>Comprou mais: 5 kg de farinha</div>
+                <div style=""color: #1A4F8B;"">Registrar: 8.000g total no estoque</div>
+            </div>
+        </div>
+
+        <div style=""margin-bottom: 16px;"">
+            <h4 style=""color: #374151; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Uso de Ingredientes</h4>
+            <div style=""background: #F9FAFB; padding: 12px; border-radius: 4px; font-size: 13px;"">
+                <div>Estoque inicial: 5.000g de açúcar</div>
+                <div>Fez 3 bolos: cada um usa 200g</div>
+                <div style=""color: #1A4F8B;"">Estoque atual: 4.400g restantes</div>
+            </div>
+        </div>
+    </div>
+
+    <div style=""margin-bottom: 20px;"">
+        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">Alertas Automáticos</h3>
+        <div style=""background: #FEF3C7; padding: 12px; border-radius: 4px; margin-bottom: 8px;"">
+            <div style=""color: #92400E; font-size: 13px; font-weight: 600;"">Estoque Baixo</div>
+            <div style=""color: #92400E; font-size: 12px;"">""Restam apenas 500g de farinha - suficiente para 2 bolos""</div>
+        </div>
+        <div style=""background: #FEE2E2; padding: 12px; border-radius: 4px;"">
+            <div style=""color: #B91C1C; font-size: 13px; font-weight: 600;"">Estoque Esgotado</div>
+            <div style=""color: #B91C1C; font-size: 12px;"">""Açúcar em falta! Impossível fazer mais receitas""</div>
+        </div>
+    </div>
+
+    <div style=""margin-bottom: 20px;"">
+        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">Dicas de Gestão</h3>
+        <div style=""display: grid; gap: 8px; font-size: 14px;"">
+            <div style=""padding: 8px; background: #F9FAFB; border-radius: 4px;"">Atualize sempre após cada compra ou uso</div>
+            <div style=""padding: 8px; background: #F9FAFB; border-radius: 4px;"">Considere perdas (ingredientes que estragaram)</div>
+            <div style=""padding: 8px; background: #F9FAFB; border-radius: 4px;"">Use FIFO: primeiro que entra, primeiro que sai</div>
+            <div style=""padding: 8px; background: #F9FAFB; border-radius: 4px;"">Monitore validades para evitar desperdícios</div>
+        </div>
+    </div>
+
+    <div style=""background: #F0F9FF; padding: 16px; border-radius: 6px; border: 1px solid #0EA5E9;"">
+        <h4 style=""color: #0C4A6E; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Benefício Final</h4>
+        <p style=""margin: 0; font-size: 14px; color: #0C4A6E;"">Controle total! Saberá quantos pratos pode fazer, quando comprar e nunca ficará sem estoque no meio de um pedido importante.</p>
+    </div>
+</div>",
+                                                    "Entendi",
+                                                    "Fechar");
+
+
+
+
+                break;
+            
+            case 3:
+
+                await PopupService.ShowHelpAsync(
+                                                "Dica — Unidade de Compra",
+                                                @"<div style=""font-family: -apple-system, BlinkMacSystemFont, 'Segoe UI', Roboto, sans-serif; line-height: 1.6; color: #374151; max-width: 100%; margin: 0 auto;"">
+    <div style=""background: #F8FAFC; padding: 16px; border-radius: 8px; border-left: 4px solid #1A4F8B; margin-bottom: 20px;"">
+        <h2 style=""margin: 0 0 12px 0; color: #1A4F8B; font-size: 20px; font-weight: 600;"">Unidade e Forma de Compra</h2>
+        <p style=""margin: 0; font-size: 14px; color: #6B7280;"">
+            Aqui você define <strong>como o ingrediente é comprado</strong> e <strong>o que vem dentro de cada embalagem</strong>.
+        </p>
+    </div>
+
+    <div style=""margin-bottom: 20px;"">
+        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">1. Forma de Compra (ou Unidade Principal)</h3>
+        <p style=""margin: 0 0 12px 0; font-size: 14px;"">
+            É a forma como o produto é adquirido no mercado. Pode ser um <strong>pacote</strong>, <strong>caixa</strong>, <strong>dúzia</strong>, <strong>garrafa</strong> ou outro tipo de embalagem.
+        </p>
+        
+        <div style=""background: #F9FAFB; padding: 14px; border-radius: 6px; margin-bottom: 12px;"">
+            <div style=""display: grid; gap: 8px;"">
+                <div><strong style=""color: #1A4F8B;"">Exemplo:</strong> Compra um <strong>pacote</strong> de arroz por 5.000 Kz</div>
+                <div>O pacote contém <strong>5 kg</strong> de arroz</div>
+            </div>
+        </div>
+    </div>
+
+    <div style=""margin-bottom: 20px;"">
+        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">2. Unidade da Embalagem</h3>
+        <p style=""margin: 0 0 12px 0; font-size: 14px;"">
+            Indica o que existe dentro da embalagem principal. Pode ser <strong>gramas (g)</strong>, <strong>mililitros (ml)</strong>, <strong>unidades</strong> ou outro tipo de medida.
+        </p>
+
+        <div style=""background: #F9FAFB; padding: 14px; border-radius: 6px; margin-bottom: 12px;"">
+            <div style=""display: grid; gap: 8px;"">
+                <div><strong>Exemplo 1:</strong> Caixa com 12 garrafas de refrigerante</div>
+                <div><strong>Exemplo 2:</strong> Pacote com 1.000 g de farinha</div>
+                <div><strong>Exemplo 3:</strong> Dúzia com 12 ovos</div>
+            </div>
+        </div>
+    </div>
+
+    <div style=""margin-bottom: 20px;"">
+        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">3. Quantidade por Embalagem</h3>
+        <p style=""margin: 0 0 12px 0; font-size: 14px;"">
+            Informe quantas <strong>unidades da embalagem</strong> existem dentro da forma de compra principal.
+        </p>
+
+        <div style=""background: #F9FAFB; padding: 14px; border-radius: 6px; margin-bottom: 12px;"">
+            <div style=""display: grid; gap: 8px;"">
+                <div><strong>Exemplo 1:</strong> 1 caixa contém 12 garrafas</div>
+                <div><strong>Exemplo 2:</strong> 1 pacote contém 1.000 g</div>
+                <div><strong>Exemplo 3:</strong> 1 dúzia contém 12 unidades</div>
+            </div>
+        </div>
+    </div>
+
+    <div style=""background: #F0F9FF; padding: 16px; border-radius: 6px; border: 1px solid #0EA5E9;"">
+        <p style=""margin: 0 0 12px 0; font-size: 14px; color: #0C4A6E;"">
+            <strong>Resultado:</strong> O sistema calculará automaticamente o <strong>preço unitário de cada item</strong> com base nas informações da <strong>Unidade da Embalagem</strong> e do preço da forma de compra.
+        </p>
+        <div style=""background: #E0F2FE; padding: 12px; border-radius: 6px;"">
+            <p style=""margin: 0; font-size: 13px; color: #075985;"">
+                <strong>Exemplo:</strong> Se uma dúzia (12 unidades) de ovos custa <strong>3.600 Kz</strong>, o sistema calcula automaticamente que <strong>cada ovo custa 300 Kz</strong>.
+            </p>
+        </div>
+    </div>
+</div>", "Entendi", "Fechar");
+
+
+                break;
+        }
+    }   
+
+    // Comando para salvar os dados de ingredientes.
+    [RelayCommand]
+    private async Task SalvarIngredienteAsync()
+    {
+        Loading = true;
+        // This keeps the loading indicator up for at least 500 ms before any work starts.
+        await Task.Delay(500);
+
+        // A non-empty ID means an existing ingredient was loaded through ApplyQueryAttributes.
+        // That path updates instead of creating, and it resets Loading itself because it returns
+        // early.
+        if (ID != Guid.Empty)
+        {
+            await AtualizarIngredienteAsync();
+
+            Loading = false;
+
+            return;
+        }
+
+        CriarIngrediente.QuantidadeDeCompra = QuantidadePacote;
+        // The purchase unit is matched by its display name. If no name matches, FirstOrDefault
+        // leaves the ID at its default value.
+        CriarIngrediente.UnidadeMedidaCompraID = UnidadesDeMedida.Where(w => w.NomeUnidade == UnidadePacote).Select(s => s.UnidadeMedidaID).FirstOrDefault();
+        CriarIngrediente.CustoDeCompra = PrecoUnitario;
+        CriarIngrediente.CustoUnitario = PrecoCalculado;
+        // The form name, such as "Pacote", is first turned into its code by FindUnit and then
+        // matched against Sigla. A name FindUnit does not know becomes an empty string.
+        CriarIngrediente.UnidadeMedidaID = UnidadesDeMedida.Where(w => w.Sigla == FindUnit(SiglaUnidade)).Select(s => s.UnidadeMedidaID).FirstOrDefault();
+
+        var result = await _ingredienteService.SalvarAsync(CriarIngrediente);
+
+        if (result.IsSucesso)
+        {
+            await PopupService.ShowSuccessAsync("Sucesso", result.Mensagem);
+
+            // The fields are cleared only after a successful save, so a failed save keeps the
+            // user's input for another attempt.
+            CleanFields();
+        }
+        else
+        {
+            await PopupService.ShowErrorAsync("Falha", result.Mensagem);
+        }
+
+        Loading = false;
+    }
+
+    // Limpa os dados de criação após salvar
+    private void CleanFields()
+    {
+        // Limpa o objeto por completo
+        CriarIngrediente = new CriarIngredienteDTO();
+
+        // Reseta os valores auxiliares
+        ValorAnterior = 0;
+        QuantidadePacote = 0;
+        PrecoCalculado = 0;
+        PrecoUnitario = 0;
+    }
+
+    // Metodo para calcular o preço unitário automaticamente dependento da situação do ingrediente (SE FOI COMPRADO OU RETALHO)
+    public async void CalcularCustoIngrediente(bool isRetalho)
+    {
+        // ValorAnterior is kept in step with the current purchase price before it is used as the
+        // basis of the calculation.
+        if (ValorAnterior != PrecoUnitario)
+        {
+            ValorAnterior = PrecoUnitario;
+        }
+
+        if (!isRetalho)
+        {
+            // When the ingredient is not retail, the price is multiplied by the stock quantity.
+            // For example, 250 × 4 = 1000.00.
+            PrecoCalculado = Math.Round(ValorAnterior * CriarIngrediente.StockIngrediente.QuantidadeStock, 2);
+
+            return;
+        }
+
+        if (CriarIngrediente.StockIngrediente.QuantidadeStock > decimal.Zero)
+        {
+            // For retail, the price is divided by the stock quantity. For example, 1000 / 4 =
+            // 250.00. The check above keeps this from dividing by zero.
+            PrecoCalculado = Math.Round(ValorAnterior / CriarIngrediente.StockIngrediente.QuantidadeStock, 2);
+            await PopupService.ShowInformationAsync("Notificação", $"O preço unitário foi atualizado: de {ValorAnterior.ToString("C", System.Globalization.CultureInfo.CurrentCulture)} para {PrecoUnitario.ToString("C", System.Globalization.CultureInfo.CurrentCulture)}.");
+        }
+        else
+        {
+            // With no stock to divide by, the purchase price is left as it was.
+            PrecoUnitario = ValorAnterior;
+        }
+    }
+
+    public void MostraFields()
+    {
+        // Only "Pacote" and "Caixa" need an explicit quantity per package. "Dúzia" gets its count
+        // from the conversion factor instead.
+        if(SiglaUnidade == "Pacote" || SiglaUnidade == "Caixa")
+        {
+            IsVisibleUnidadePacote = true;
+        }
+        else
+        {
+            IsVisibleUnidadePacote = false; 
+        }
+    }
+    
+    // Método para calcular o preço unitário do ingrediente automaticamente (MEDIDAS DE PESO)
+    public void CalcularCusto()
+    {
+        // This mirrors the current price into ValorAnterior so the branches below all work from
+        // the same value.
+        if (ValorAnterior != PrecoUnitario)
+        {
+            ValorAnterior = PrecoUnitario;
+        }
+
+        // Package and box costs are the price divided by the quantity per package. For example,
+        // 5000 / 5 = 1000.00. Nothing changes until both values are above zero.
+        if (SiglaUnidade == "Pacote" || SiglaUnidade == "Caixa")
+        {
+            if (ValorAnterior > 0 && QuantidadePacote > 0)
+            {
+                PrecoCalculado = Math.Round(ValorAnterior / QuantidadePacote, 2);
+            }
+        }
+        else if (SiglaUnidade == "Dúzia")
+        {
+            // The factor for the "DZ" code is read from the loaded units. When the unit is
+            // missing, FirstOrDefault gives 0.
+            decimal fator = UnidadesDeMedida.Where(w => w.Sigla == FindUnit(SiglaUnidade)).Select(s => s.FatorConversao).FirstOrDefault();
+
+            if(fator <= 0)
+            {
+                // This falls back to 12 per dozen whenever no positive factor was found.
+                fator = 12;
+            }
+
+            if (ValorAnterior > 0 && CriarIngrediente.StockIngrediente.QuantidadeStock > 0)
+            {
+                // The number of dozens in stock times the factor gives the individual items. For
+                // example, 3 dozen × 12 = 36, and a price of 3600 then gives 3600 / 36 = 100.00.
+                decimal valor = CriarIngrediente.StockIngrediente.QuantidadeStock * fator;
+
+                PrecoCalculado = Math.Round(ValorAnterior / valor, 2);
+            }
+        }
+        else
+        {
+            // Any other form divides the price by the stock quantity. With zero stock, the price
+            // itself becomes the unit cost.
+            if (CriarIngrediente.StockIngrediente.QuantidadeStock > decimal.Zero)
+            {
+                PrecoCalculado = Math.Round(ValorAnterior / CriarIngrediente.StockIngrediente.QuantidadeStock, 2);
+            }
+            else
+            {
+                PrecoCalculado = ValorAnterior;
+            }
+        }
+    }
+
+    // Função para atualizar o ingrediente selecionado
+    private async Task AtualizarIngredienteAsync()
+    {
+        // A new update DTO is built on each save. The ingredient and stock IDs come from the
+        // record loaded in ApplyQueryAttributes.
+        AtualizarIngrediente = new AtualizarIngredienteDTO
+        {
+            IngredienteID = ID,
+            NomeIngrediente = CriarIngrediente.NomeIngrediente,
+            DescricaoIngrediente = CriarIngrediente.DescricaoIngrediente,
+            CustoUnitario = PrecoCalculado,
+            CustoDeCompra = PrecoUnitario,
+            StockIngrediente = new AtualizarStockIngrediente
+            {
+                IngredienteID = ID,
+                StockIngredienteID = Stock_ID,
+                QuantidadeStock = CriarIngrediente.StockIngrediente.QuantidadeStock
+            }
+        };
+
+        AtualizarIngrediente.QuantidadeDeCompra = QuantidadePacote;
+        // These use the same name and code lookups as the create path, so both paths resolve the
+        // same unit IDs.
+        AtualizarIngrediente.UnidadeMedidaCompraID = UnidadesDeMedida.Where(w => w.NomeUnidade == UnidadePacote).Select(s => s.UnidadeMedidaID).FirstOrDefault();
+        AtualizarIngrediente.UnidadeMedidaID = UnidadesDeMedida.Where(w => w.Sigla == FindUnit(SiglaUnidade)).Select(s => s.UnidadeMedidaID).FirstOrDefault();
+
+        var result = await _ingredienteService.AtualizarAsync(AtualizarIngrediente);
+
+        if (result.IsSucesso)
+        {
+            await PopupService.ShowSuccessAsync("Sucesso", result.Mensagem);            
+        }
+        else
+        {
+            await PopupService.ShowErrorAsync("Falha", result.Mensagem);
+        }
+    }
+    
+    // Método que recupera as unidades de medidas ligados ao ingrediente.
+    public async void CarregarUnidadesAsync()
+    {
+        // This is async void and is started from the constructor. Loading stays true until the
+        // whole load finishes.
+        Loading = true;
+        await Task.Delay(500);
+
+        var response = await _unidadeService.PegarUnidadesMedidaAsync();
+
+        // The unit lists are replaced only when the service returns at least one unit. Otherwise
+        // the previous lists stay as they were.
+        if (response.Data.Any())
+        {
+            UnidadeMedida = new List<string>();
+            UnidadesDeMedida = new List<DetalheUnidadeMedidaDTO>();
+            UnidadesDeMedida = response.Data;
+
+            // The package, dozen and box codes are left out of the base unit list because those
+            // forms are offered separately in UnidadePacoteMedida.
+            UnidadeMedida = response.Data.Where(u => u.Sigla != "PTC" && u.Sigla != "DZ" && u.Sigla != "CX").Select(u => u.NomeUnidade).ToList();
+
+            // In edit mode, the saved unit names are applied only here, after UnidadesDeMedida is
+            // filled, because the cost calculation and ID lookups depend on that list.
+            if (ID != Guid.Empty)
+            {
+                SiglaUnidade = UnidadeSigla;
+                UnidadePacote = UnidadeCompraSigla;
+                CalcularCusto();
+            }
+
+                       
+        }
+
+        // The three purchase forms are added on every run of this method. The names must match the
+        // strings tested in MostraFields, CalcularCusto and FindUnit.
+        UnidadePacoteMedida.Add("Pacote");        
+        UnidadePacoteMedida.Add("Dúzia");
+        UnidadePacoteMedida.Add("Caixa");
+
+        // This selects the first purchase form ("Pacote"), which through OnSiglaUnidadeChanged
+        // also sets field visibility.
+        SiglaUnidade = UnidadePacoteMedida.FirstOrDefault();
+
+        Loading = false;
+    }
+
+    /// <summary>
+    /// This maps a purchase form name to its unit code. An unrecognised name returns an empty
+    /// string.
+    /// </summary>
+    private string FindUnit(string unidade)
+    {
+        string unit = string.Empty;
+
+        switch (unidade)
+        {
+            case "Pacote": 
+                unit = "PTC";
+                break;            
+            case "Dúzia":
+                unit = "DZ";
+                break;            
+            case "Caixa":
+                unit = "CX";
+                break;
+        }
+
+        return unit;
+    }
+    
+    // Ação para popular os campos de editar Ingredientes
+    public async void ApplyQueryAttributes(IDictionary<string, object> query)
+    {
+        // Navigation passes the ingredient through the "id" key. A missing or unparseable value
+        // leaves the form in create mode.
+        if (query.TryGetValue("id", out var idValue))
+        {
+            if (Guid.TryParse(idValue?.ToString(), out var id))
+            {
+                // isEdit makes the ingredient load only once per view model instance, even if
+                // navigation applies the query attributes again.
+                if (!isEdit)
+                {
+                    var result = await _ingredienteService.PegarAsync(id);
+
+                    if (result.Data != null)
+                    {
+                        CriarIngrediente = new CriarIngredienteDTO
+                        {
+                            NomeIngrediente = result.Data.NomeIngrediente,
+                            DescricaoIngrediente = result?.Data.DescricaoIngrediente,
+                            CustoUnitario = result.Data.CustoUnitario,
+                            CustoDeCompra = result.Data.CustoDeCompra,
+                            StockIngrediente = new CriarStockIngrediente
+                            {
+                                IngredienteID = result.Data.IngredienteID,
+                                QuantidadeMinima = result.Data.StockIngrediente.QuantidadeMinima,
+                                QuantidadeStock = result.Data.StockIngrediente.QuantidadeStock,
+                                IsValidStock = result.Data.StockIngrediente.IsValidStock
+                            }
+                        };
+
+                        // Setting these properties fires their change hooks. Setting PrecoUnitario
+                        // runs CalcularCusto with the loaded values.
+                        QuantidadePacote = result.Data.QuantidadeDeCompra;
+                        PrecoUnitario = result.Data.CustoDeCompra;
+                        // The unit names are stored here and applied in CarregarUnidadesAsync once
+                        // the unit list is available.
+                        UnidadeCompraSigla = result.Data.UnidadeMedidaCompra;
+                        PrecoCalculado = PrecoCalculado;
+                        // Once ID is non-empty, SalvarIngredienteAsync takes the update path.
+                        ID = result.Data.IngredienteID;
+                        UnidadeSigla = result.Data.UnidadeMedida;
+                        Stock_ID = result.Data.StockIngrediente.StockIngredienteID;
+                    }
+
+                    // This is set even when the service returned no data, so later calls do not
+                    // try to load again.
+                    isEdit = true;
+                }
+            }
+        }
+    }
+}
