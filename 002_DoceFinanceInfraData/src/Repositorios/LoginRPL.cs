@@ -68,7 +68,7 @@ namespace DoceFinance_InfraData.Repositorios
         /// <summary>
         /// The email match lowercases the input, but the username match is exact.
         /// </summary>
-        public async Task<(string Message, Guid userID, string nome, bool dataValid)> VerificarCredenciaisAsync(string userOrEmail, string senha, Guid companyId)
+        public async Task<(string Mensagem, Guid UsuarioID, string Nome, bool IsCredenciaisValidas)> VerificarCredenciaisAsync(string userOrEmail, string senha, Guid companyId)
         {
             var response = await _doceContext.Usuarios
                 .Where(w => w.EmailUsuario == userOrEmail.ToLower() || w.UserName == userOrEmail)

@@ -1,0 +1,10 @@
+namespace DoceFinance_Domain
+{
+    public enum EstadoIngrediente
+    {
+        PlanoFalta,
+        Encomendado,
+        Completo,
+        CompraSugerida
+    }
+}

@@ -1,0 +1,9 @@
+namespace DoceFinance_Domain
+{
+    public enum EstadoStockMateriaPrima
+    {
+        EmStock,
+        Baixo,
+        Esgotado
+    }
+}

@@ -1,0 +1,9 @@
+namespace DoceFinance_Domain
+{
+    public enum TemaGeral
+    {
+        Light,
+        Dark,
+        System
+    }
+}

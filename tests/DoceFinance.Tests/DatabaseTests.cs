@@ -1,0 +1,39 @@
+using DoceFinance_InfraData.DoceFinanceDbContext;
+using DoceFinance_InfraData.Seeders;
+using Microsoft.EntityFrameworkCore;
+using Xunit;
+
+namespace DoceFinance.Tests;
+
+public class DatabaseTests
+{
+    [Fact]
+    public void Migrate_CreatesTheSnapshotSchema_AndTheSeederFillsTheUnits()
+    {
+        var path = Path.Combine(Path.GetTempPath(), $"docefinance-{Guid.NewGuid():N}.db");
+        var options = new DbContextOptionsBuilder<DoceContext>().UseSqlite($"Data Source={path}").Options;
+        try
+        {
+            using (var context = new DoceContext(options))
+            {
+                // Throws PendingModelChangesWarning if the entities differ from the snapshot.
+                context.Database.Migrate();
+                Assert.Empty(context.Database.GetPendingMigrations());
+                UnidadeMedidaSeeder.Seed(context);
+            }
+
+            using (var context = new DoceContext(options))
+            {
+                var siglas = context.UnidadeMedidas.Select(u => u.Sigla).ToList();
+                Assert.Equal(13, siglas.Count);
+                Assert.Contains("KG", siglas);
+                Assert.Contains("ML", siglas);
+            }
+        }
+        finally
+        {
+            Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+            File.Delete(path);
+        }
+    }
+}
