@@ -22,12 +22,14 @@ namespace DoceFinance_Service.Helpers
 
         {
             // Port 587 with EnableSsl uses STARTTLS, and the explicit credentials replace the
-            // default ones.
-            SmtpClient smtp = new SmtpClient("smtp.gmail.com", 587)
+            // default ones. DOCEFINANCE_SMTP_HOST, DOCEFINANCE_SMTP_PORT and DOCEFINANCE_SMTP_SSL,
+            // when set, replace the host, port and TLS setting.
+            SmtpClient smtp = new SmtpClient(Environment.GetEnvironmentVariable("DOCEFINANCE_SMTP_HOST") ?? "smtp.gmail.com",
+                int.TryParse(Environment.GetEnvironmentVariable("DOCEFINANCE_SMTP_PORT"), out int porta) ? porta : 587)
             {
                 DeliveryMethod = SmtpDeliveryMethod.Network,
                 UseDefaultCredentials = false,
-                EnableSsl = true,
+                EnableSsl = bool.TryParse(Environment.GetEnvironmentVariable("DOCEFINANCE_SMTP_SSL"), out bool ssl) ? ssl : true,
                 Credentials = new NetworkCredential(
                     "support@mailer.example",
                     "YOUR_SMTP_PASSWORD")

@@ -1,5 +1,4 @@
 using DoceFinance_Domain.ModelEnums;
-using Firebase.Auth;
 using Microsoft.Maui.Networking;
 using System;
 using System.Linq;

@@ -4,7 +4,6 @@ using DoceFinance_Service.DTOs.Ingredientes;
 using DoceFinance_Service.DTOs.Partilhados;
 using DoceFinance_Service.IService;
 using DoceFinance_Service.Mappers;
-using DoceFinance_Service.Validations;
 using FluentValidation;
 
 namespace DoceFinance_Service.Service;

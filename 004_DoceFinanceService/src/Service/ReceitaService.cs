@@ -1,11 +1,9 @@
 using DoceFinance_Domain.Model;
 using DoceFinance_InfraData.Shared;
-using DoceFinance_Service.DTOs.Mapeamento.Mapster;
 using DoceFinance_Service.DTOs.Partilhados;
 using DoceFinance_Service.DTOs.Receita;
 using DoceFinance_Service.DTOs.ReceitaIngredientes;
 using DoceFinance_Service.IService;
-using DoceFinance_Service.Partilhados;
 using System;
 using System.Collections.Generic;
 using System.Linq;

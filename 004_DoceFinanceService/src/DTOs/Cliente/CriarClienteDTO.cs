@@ -1,0 +1,15 @@
+using System;
+
+namespace DoceFinance_Service.DTOs.Cliente;
+
+public class CriarClienteDTO
+{
+    public bool IsAtivo { get; set; }
+    public string NomeCliente { get; set; } = string.Empty;
+    public string? MoradaCliente { get; set; }
+    public string? DetalheCliente { get; set; }
+    public string? TelefoneCliente { get; set; }
+    public string? TelefoneAlternativoCliente { get; set; }
+    public DateTime DataDeNascimento { get; set; }
+    public string ClassificacaoCliente { get; set; } = string.Empty;
+}

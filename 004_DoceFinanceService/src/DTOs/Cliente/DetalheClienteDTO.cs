@@ -1,0 +1,17 @@
+using System;
+
+namespace DoceFinance_Service.DTOs.Cliente;
+
+public class DetalheClienteDTO
+{
+    public Guid ClienteID { get; set; }
+    public bool StatusCliente { get; set; }
+    public string? NomeCliente { get; set; }
+    public DateTime DataCriacao { get; set; }
+    public string? MoradaCliente { get; set; }
+    public string? DetalheCliente { get; set; }
+    public string? TelefoneCliente { get; set; }
+    public DateTime DataDeNascimento { get; set; }
+    public string? TelefoneAlternativoCliente { get; set; }
+    public string ClassificacaoCliente { get; set; } = string.Empty;
+}

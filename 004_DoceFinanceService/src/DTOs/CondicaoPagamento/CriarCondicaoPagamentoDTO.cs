@@ -1,0 +1,10 @@
+namespace DoceFinance_Service.DTOs.CondicaoPagamento;
+
+public class CriarCondicaoPagamentoDTO
+{
+    public string? DescricaoCondicao { get; set; }
+    public decimal DiasEntreParcelas { get; set; }
+    public decimal NumeroParcelas { get; set; }
+    public decimal PercentualDesconto { get; set; }
+    public string TipoPagamento { get; set; } = string.Empty;
+}

@@ -1,0 +1,10 @@
+namespace DoceFinance_Service.DTOs.EnumsDTO;
+
+public enum ETipoPopup
+{
+    Success,
+    Error,
+    Warning,
+    Information,
+    Confirmation
+}

@@ -1,0 +1,5 @@
+namespace DoceFinance_Service.DTOs.EventoPedido;
+
+public class AtualizarEventoPedidoDTO
+{
+}

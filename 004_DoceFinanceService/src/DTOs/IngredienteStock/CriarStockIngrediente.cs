@@ -1,0 +1,11 @@
+using System;
+
+namespace DoceFinance_Service.DTOs.IngredienteStock;
+
+public class CriarStockIngrediente
+{
+    public Guid IngredienteID { get; set; }
+    public decimal QuantidadeStock { get; set; }
+    public decimal QuantidadeMinima { get; set; }
+    public bool IsValidStock { get; set; }
+}
