@@ -47,7 +47,10 @@ namespace DoceFinance_InfraData.Repositorios
         /// </summary>
         public async Task<(List<Tb_Ingredientes> Items, int Total)> PegarListaIngredientesDashboardAsync(Guid companyID)
         {
-            var items = await _context.Ingredientes.Where(w => w.EmpresaID == companyID && w.IsActive == true)
+            var items = await _context.Ingredientes.Include(w => w.UnidadeMedida)
+                                            .Include(w => w.UnidadeMedidaCompra)
+                                            .Include(w => w.Stock_Ingredientes)
+                                            .Where(w => w.EmpresaID == companyID && w.IsActive == true)
                                             .Take(5) // Máximo 5 itens para o dashboard
                                             .ToListAsync();
 
@@ -70,7 +73,7 @@ namespace DoceFinance_InfraData.Repositorios
 
         public async Task<Tb_Ingredientes> PegarIngredientePorIdAsync(Guid id)
         {
-            return await _context.Ingredientes.Include(w => w.Stock_Ingredientes).Where(w => w.IngredienteID == id).FirstOrDefaultAsync();
+            return await _context.Ingredientes.Include(w => w.Stock_Ingredientes).Include(w => w.UnidadeMedida).Include(w => w.UnidadeMedidaCompra).Where(w => w.IngredienteID == id).FirstOrDefaultAsync();
         }
 
         public async Task<Tb_Stock_Ingrediente> PegarStockIngredientePorIdAsync(Guid stockIngredienteID)

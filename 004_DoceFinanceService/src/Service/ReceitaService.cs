@@ -229,7 +229,7 @@ namespace DoceFinance_Service.Service
                 ReceitaID = receita.ReceitaID,
                 NomeReceita = receita.NomeReceita,
                 TempoPreparo = receita.TempoPreparo,
-                NomeCatalogo = receita.CatalogoReceita.NomeCatalogo ?? string.Empty,
+                NomeCatalogo = receita.CatalogoReceita?.NomeCatalogo ?? string.Empty,
                 ValorTotalReceita = receita.ValorTotalReceita,
                 ValorUnitarioFatia = receita.ValorUnitarioFatia,// 🔥 6. Mapeamento do Valor Unitário
                 FatiasReceita = receita.FatiasReceita,
@@ -267,7 +267,7 @@ namespace DoceFinance_Service.Service
                 NomeReceita = r.NomeReceita,
                 TempoPreparo = r.TempoPreparo,
                 FatiasReceita = r.FatiasReceita,
-                NomeCatalogo = r.CatalogoReceita.NomeCatalogo ?? string.Empty,
+                NomeCatalogo = r.CatalogoReceita?.NomeCatalogo ?? string.Empty,
                 ValorTotalReceita = r.ValorTotalReceita,
                 ValorUnitarioFatia = r.ValorUnitarioFatia, // 🔥 8. Mapeamento do Valor Unitário
                 DescricaoReceita = r.DescricaoReceita,
@@ -344,7 +344,7 @@ namespace DoceFinance_Service.Service
                             NomeReceita = receita.NomeReceita,
                             FatiasReceita = receita.FatiasReceita,
                             DescricaoReceita = receita.DescricaoReceita,
-                            NomeCatalogo = receita.CatalogoReceita.NomeCatalogo ?? string.Empty,
+                            NomeCatalogo = receita.CatalogoReceita?.NomeCatalogo ?? string.Empty,
                             DataCriacao = receita.DataCriacao
                         }; responseDTO.Data.Add(dados);
                     }
