@@ -1,8 +1,3 @@
-using DoceFinance.ViewModel.Contabilidade;
-using DoceFinance.ViewModel.Compras;
-using DoceFinance.Views.Compras;
-using DoceFinance.ViewModel.TaskPlanner;
-
 namespace DoceFinance;
 
 public partial class App : Application

@@ -28,13 +28,11 @@ using DoceFinance.ViewModel.Receita;
 using DoceFinance.ViewModel.Unidades;
 using DoceFinance.ViewModel.Usuario;
 using DoceFinance_Domain.Interfaces;
-using DoceFinance_Domain.Models;
 using DoceFinance_InfraData.DoceFinanceDbContext;
 using DoceFinance_InfraData.Repositorios;
 using DoceFinance_InfraData.Shared;
 using DoceFinance_Service.IService;
 using DoceFinance_Service.Service;
-using InputKit.Handlers;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
@@ -97,7 +95,7 @@ namespace DoceFinance.AppServices
             service.AddTransient<HomePage>();
             // Pages and view models are transient, so each navigation that resolves one starts
             // with fresh state.
-            service.AddTransient<PerfilPage>();
+            service.AddTransient<PerfilDetailPage>();
             service.AddTransient<RegistrarPage>();
             service.AddTransient<ConfiguracoesPage>();
             service.AddTransient<RecuperarContaPage>();
@@ -169,7 +167,6 @@ namespace DoceFinance.AppServices
             service.AddTransient<UnidadeDetalheViewModel>();
             service.AddTransient<UsuarioViewModel>();
             service.AddTransient<UsuarioPerfilViewModel>();
-            service.AddTransient<UsuarioDetailViewModel>();
 
             // Unidade 
             service.AddTransient<IUnitOfWork, UnitOfWork>();

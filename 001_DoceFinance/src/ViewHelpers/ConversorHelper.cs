@@ -1,11 +1,9 @@
 using System.Globalization;
 using DoceFinance_Domain;
-using DoceFinance_Domain.Helper;
-using static DoceFinance_Domain.ContaContabilidade;
 
 namespace DoceFinance.ViewHelpers
 {
-    public class ConversorHelper
+    namespace ConversorHelper
     {
         public class QuantidadeToColorConverter : IValueConverter
         {
@@ -104,37 +102,6 @@ namespace DoceFinance.ViewHelpers
             }
         }
 
-        public class DecimalToCurrencyConverter : IValueConverter
-        {
-            public object? Convert(object value, Type targetType, object parameter, CultureInfo culture)
-            {
-                if (value is decimal dec)
-                {
-                    // "C2" uses the current thread culture for the symbol and separators, whereas
-                    // non-decimal input returns the plain text "0.00" with no symbol.
-                    return dec.ToString("C2");
-                }
-                return "0.00";
-            }
-
-            public object? ConvertBack(object? value, Type targetType, object? parameter, System.Globalization.CultureInfo culture)
-            {
-                throw new NotSupportedException();
-            }
-        }
-        public class BoolToColorConverter : IValueConverter
-        {
-            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
-            {
-                // The direct cast throws on null or a non-bool, so the bound property must always
-                // be a bool.
-                return (bool)value ? Color.FromArgb("#4C63D2") : Color.FromArgb("#1f2444");
-            }
-
-            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
-                => throw new NotSupportedException();
-        }
-
         public class BoolToColorSecondConverter : IValueConverter
         {
             public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
@@ -190,26 +157,6 @@ namespace DoceFinance.ViewHelpers
                         _ => Colors.Gray
                     }
                     : Colors.Gray;
-            }
-
-            public object? ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture)
-                => throw new NotSupportedException();
-        }
-
-        public class EstadoStockToAlertBackgroundConverter : IValueConverter
-        {
-            public object? Convert(object? value, Type targetType, object? parameter, CultureInfo culture)
-            {
-                // Only the Baixo and Esgotado states get a highlight; EmStock and unknown values
-                // stay transparent, so no alert box shows.
-                return value is EstadoStockMateriaPrima estado
-                    ? estado switch
-                    {
-                        EstadoStockMateriaPrima.Baixo => Color.FromArgb("#FFFAEB"),
-                        EstadoStockMateriaPrima.Esgotado => Color.FromArgb("#FFF2F4"),
-                        _ => Colors.Transparent
-                    }
-                    : Colors.Transparent;
             }
 
             public object? ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture)

@@ -4,9 +4,9 @@ using System.Globalization;
 
 namespace DoceFinance.ViewHelpers
 {
-    public class QueryHelper
+    public static class QueryHelper
     {
-        public static decimal? ParseDecimalFromQuery(IDictionary<string, object> query, string key)
+        public static decimal? ParseDecimalFromQuery(this IDictionary<string, object> query, string key)
         {
             if (!query.TryGetValue(key, out var rawValue) || rawValue == null)
                 return null;

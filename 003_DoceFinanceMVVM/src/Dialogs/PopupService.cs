@@ -54,7 +54,7 @@ namespace DoceFinance_MVVM.Dialogs
                 message,
                 buttonText,
                 action,
-                iconColor: Color.FromArgb("#10B981"),
+                accentColor: Color.FromArgb("#10B981"),
                 isHtmlContent: isHtmlContent
             ));
         }
@@ -72,7 +72,7 @@ namespace DoceFinance_MVVM.Dialogs
                 message,
                 buttonText,
                 action,
-                iconColor: Color.FromArgb("#EF4444"),
+                accentColor: Color.FromArgb("#EF4444"),
                 isHtmlContent: isHtmlContent
             ));
         }
@@ -112,7 +112,7 @@ namespace DoceFinance_MVVM.Dialogs
                 message,
                 buttonText,
                 action,
-                iconColor: Color.FromArgb("#3B82F6"),
+                accentColor: Color.FromArgb("#3B82F6"),
                 isHtmlContent: isHtmlContent
             ));
         }
@@ -130,7 +130,7 @@ namespace DoceFinance_MVVM.Dialogs
                 message,
                 buttonText,
                 action,
-                iconColor: Color.FromArgb("#F59E0B"),
+                accentColor: Color.FromArgb("#F59E0B"),
                 isHtmlContent: isHtmlContent
             ));
         }
@@ -261,7 +261,7 @@ namespace DoceFinance_MVVM.Dialogs
                 htmlData,
                 buttonText,
                 action,
-                iconColor: Color.FromArgb("#6366F1"),
+                accentColor: Color.FromArgb("#6366F1"),
                 isHtmlContent: true
             ));
         }
@@ -276,7 +276,7 @@ namespace DoceFinance_MVVM.Dialogs
                 title,
                 message,
                 "Aguarde...",
-                iconColor: Color.FromArgb("#6B7280")
+                accentColor: Color.FromArgb("#6B7280")
             );
 
             // The show task starts without being awaited, so the close timer below runs while the

@@ -7,7 +7,7 @@ public partial class PerfilDetailPage : ContentPage
 	/// <summary>
 	/// The page shows only what the injected view model exposes; it holds no state itself.
 	/// </summary>
-	public PerfilDetailPage(UsuarioDetailViewModel usuarioDetailViewModel)
+	public PerfilDetailPage(UsuarioPerfilViewModel usuarioDetailViewModel)
 	{
 		InitializeComponent();
 		BindingContext = usuarioDetailViewModel;

@@ -54,7 +54,7 @@ namespace DoceFinance.ViewModel.Catalogo
             var result = await PopupService.ShowConfirmationWithResultAsync(
                     title: "Confirmação Necessária",
                     message: "Tem certeza de que deseja remover " + DetalheCatalogo.NomeCatalogo + "? Essa ação não poderá ser desfeita.",
-                    acceptText: "Sim",
+                    confirmText: "Sim",
                     cancelText: "Não"
                 );
 

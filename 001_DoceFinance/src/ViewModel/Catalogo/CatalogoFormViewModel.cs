@@ -68,8 +68,8 @@ public partial class CatalogoFormViewModel : ObservableObject, IQueryAttributabl
                 "Validação Necessária",
                 mensagem,
                 "OK",
-                onOk: null,
-                isHtml: true);
+                action: null,
+                isHtmlContent: true);
 
             Loading = false;
             return;
@@ -83,8 +83,8 @@ public partial class CatalogoFormViewModel : ObservableObject, IQueryAttributabl
                 "Sucesso",
                 result.Mensagem,
                 "OK",
-                onOk: null,
-                isHtml: false);
+                action: null,
+                isHtmlContent: false);
         }
         else
         {
@@ -93,8 +93,8 @@ public partial class CatalogoFormViewModel : ObservableObject, IQueryAttributabl
                 "Falha",
                 result.Mensagem,
                 "OK",
-                onOk: null,
-                isHtml: false);
+                action: null,
+                isHtmlContent: false);
         }
 
         // The form is reset after every create attempt that reached the service, whether it
@@ -126,8 +126,8 @@ public partial class CatalogoFormViewModel : ObservableObject, IQueryAttributabl
                 "Sucesso",
                 result.Mensagem,
                 "OK",
-                onOk: null,
-                isHtml: false);
+                action: null,
+                isHtmlContent: false);
         }
         else
         {
@@ -136,8 +136,8 @@ public partial class CatalogoFormViewModel : ObservableObject, IQueryAttributabl
                 "Falha",
                 result.Mensagem,
                 "OK",
-                onOk: null,
-                isHtml: false);
+                action: null,
+                isHtmlContent: false);
         }
     }
 

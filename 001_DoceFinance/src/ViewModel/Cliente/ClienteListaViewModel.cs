@@ -56,20 +56,20 @@ namespace DoceFinance.ViewModel.Cliente
         [RelayCommand]
         private async Task NavegarParaEditarClienteAsync(Guid clienteID)
         {
-            var route = $"{nameof(Pages.Clientes.ClienteFormPage)}?id={clienteID}";
+            var route = $"{nameof(Pages.Dashboard.Cliente.ClienteFormPage)}?id={clienteID}";
             await Shell.Current.GoToAsync(route);
         }
 
         [RelayCommand]
         private async Task NavegarParaCriarClienteAsync()
         {
-            await Shell.Current.GoToAsync($"{nameof(Pages.Clientes.ClienteFormPage)}");
+            await Shell.Current.GoToAsync($"{nameof(Pages.Dashboard.Cliente.ClienteFormPage)}");
         }
 
         [RelayCommand]
         private async Task NavegarParaDetalheClienteAsync(Guid clienteID)
         {
-            var route = $"{nameof(Pages.Clientes.ClienteDetailPage)}?id={clienteID}";
+            var route = $"{nameof(Pages.Dashboard.Cliente.ClienteDetailPage)}?id={clienteID}";
             await Shell.Current.GoToAsync(route);
         }
 

@@ -2,9 +2,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using DoceFinance_MVVM.Dialogs;
 using DoceFinance_Service.DTOs.Despesas;
-using DoceFinance_Service.DTOs.Receitas;
 using DoceFinance_Service.IService;
-using DoceFinance_Service.Services;
 
 namespace DoceFinance.ViewModel.Despesas
 {

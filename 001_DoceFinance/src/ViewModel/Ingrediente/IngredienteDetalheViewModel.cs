@@ -1,6 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using DoceFinance_MVVM;
+using Dialogs = DoceFinance_MVVM.Dialogs;
 using DoceFinance_Service.DTOs.Ingredientes;
 using DoceFinance_Service.DTOs.IngredienteStock;
 using DoceFinance_Service.DTOs.Partilhados;

@@ -1,6 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using DoceFinance.View.Ingrediente;
+using DoceFinance.Pages.Dashboard.Ingrediente;
 using DoceFinance_Service.DTOs.Ingredientes;
 using DoceFinance_Service.IService;
 using System.Collections.ObjectModel;

@@ -91,7 +91,7 @@ public async void CarregarEmpresas()
                         "Selecione a empresa para continuar",
                         "OK",
                         null,
-                        sobrescreveMensagem: false);
+                        isHtmlContent: false);
                 Loading = false;
                 return;
             }
@@ -108,14 +108,14 @@ public async void CarregarEmpresas()
             if (!validationResult.IsValid)
             {
                 // Validation errors are grouped per property as HTML, which is why this popup
-                // passes sobrescreveMensagem as true.
+                // passes isHtmlContent as true.
                 string errorList = ValidationHtmlFormatter.ToHtmlGroupedByProperty<LicencaValidator>(validationResult);
                 await PopupService.ShowErrorAsync(
                     "Validação Necessária",
                     errorList,
                     "OK",
                     null,
-                    sobrescreveMensagem: true);
+                    isHtmlContent: true);
                 Loading = false;
                 return;
             }
@@ -129,7 +129,7 @@ public async void CarregarEmpresas()
                 dados.Mensagem,
                 "OK",
                 null,
-                sobrescreveMensagem: false);
+                isHtmlContent: false);
                 // A fresh DTO clears the form only after a successful save; on failure the entered
                 // values remain for correction.
                 LicencaDTO = new CriarLicencaDTO();
@@ -142,7 +142,7 @@ public async void CarregarEmpresas()
                 dados.Mensagem,
                 "OK",
                 null,
-                sobrescreveMensagem: false);
+                isHtmlContent: false);
             }
             Loading = false;
         }

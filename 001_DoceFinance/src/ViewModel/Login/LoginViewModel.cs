@@ -5,7 +5,6 @@ using DoceFinance.Pages.Account;
 using DoceFinance.Pages.Dashboard;
 using DoceFinance.Pages.Dashboard.Licenca;
 using DoceFinance.Pages.ShellPages;
-using DoceFinance.Validations;
 using DoceFinance_MVVM.Dialogs;
 using DoceFinance_Service.DTOs.Empresa;
 using DoceFinance_Service.DTOs.Login;
@@ -89,7 +88,7 @@ namespace DoceFinance.ViewModel.Login
                     string mensageError = ValidationHtmlFormatter.ToHtmlGroupedByProperty<LoginUsuarioValidator>(result);
  
                     // Mostra todos os erros por prorpeidade
-                    await PopupService.ShowErrorAsync("Validação Necessária", mensageError, htmlFormat: true);
+                    await PopupService.ShowErrorAsync("Validação Necessária", mensageError, isHtmlContent: true);
  
                     return;
                 }
@@ -152,7 +151,7 @@ namespace DoceFinance.ViewModel.Login
         {
             // This instance is created but never passed to the page, which comes from the
             // container.
-            var _configSettingsPage = new ConfiguracoesViewModel(_serviceProvider, useCache: true);
+            var _configSettingsPage = new ConfiguracoesViewModel(_serviceProvider, fromMainPage: true);
             var _configPage = _serviceProvider.GetRequiredService<ConfiguracoesPage>();
 
             await Application.Current!.MainPage!.Navigation.PushAsync(_configPage);

@@ -129,8 +129,7 @@ public partial class ProducaoDetalheViewModel : ObservableObject, IQueryAttribut
             title: "Confirmação Necessária",
             message: "Tem certeza de que deseja remover esta previsão? Essa ação não poderá ser desfeita.",
             confirmText: "Sim",
-            cancelText: "Não",
-            disableBackdropClose: false);
+            cancelText: "Não");
 
         if (confirmar)
         {
@@ -146,9 +145,8 @@ public partial class ProducaoDetalheViewModel : ObservableObject, IQueryAttribut
                 await PopupService.ShowSuccessAsync(
                         title: "Sucesso",
                         message: resultado.Mensagem,
-                        confirmText: "OK",
-                        onConfirm: null,
-                        disableBackdropClose: false);
+                        buttonText: "OK",
+                        action: null);
 
                 // Returns to the previous page only after the success popup is awaited.
                 await Shell.Current.GoToAsync("..");
@@ -158,9 +156,8 @@ public partial class ProducaoDetalheViewModel : ObservableObject, IQueryAttribut
                 await PopupService.ShowErrorAsync(
                         title: "Falha",
                         message: resultado.Mensagem,
-                        confirmText: "OK",
-                        onConfirm: null,
-                        disableBackdropClose: false);
+                        buttonText: "OK",
+                        action: null);
             }
 
             // Runs on both outcomes, but an exception from the service call would leave Loading

@@ -116,14 +116,14 @@ public partial class ProducaoListaViewModel:ObservableObject
     [RelayCommand]
     private async Task NavegarParaCriarPrevisaoAsync()
     {
-        await Shell.Current.GoToAsync($"{nameof(Producao.ProducaoPage)}");
+        await Shell.Current.GoToAsync($"{nameof(Pages.Dashboard.Producao.ProducaoPage)}");
     }
 
     [RelayCommand]
     private async Task NavegarParaDetalhePrevisaoAsync(Guid previsaoID)
     {
         // The detail page reads the Guid from the "id" query parameter.
-        var caminho = $"{nameof(Producao.ProducaoDetailPage)}?id={previsaoID}";
+        var caminho = $"{nameof(Pages.Dashboard.Producao.ProducaoDetailPage)}?id={previsaoID}";
         await Shell.Current.GoToAsync(caminho);
     }
 

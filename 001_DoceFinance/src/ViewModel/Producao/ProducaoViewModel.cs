@@ -1,7 +1,7 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using DoceFinance.ViewHelpers;
-using DoceFinance.View.Producao;
+using DoceFinance.Pages.Dashboard.Producao;
 using DoceFinance.ViewModel.Login;
 using DoceFinance_MVVM.Dialogs;
 using DoceFinance_Service.DTOs.Partilhados;

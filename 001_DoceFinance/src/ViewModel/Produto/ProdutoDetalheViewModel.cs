@@ -74,10 +74,10 @@ namespace DoceFinance.ViewModel.Produto
             // Nothing is deleted or shown as loading unless the user confirms.
             bool confirmado = await Dialogs.PopupService.ShowConfirmationWithResultAsync
             (
-                titulo: "Confirmação Necessária",
-                mensagem: $"Tem certeza de que deseja remover {DetalheProduto.NomeProduto}? Essa ação não poderá ser desfeita.",
-                textoConfirmacao: "Sim",
-                textoCancelamento: "Não"
+                title: "Confirmação Necessária",
+                message: $"Tem certeza de que deseja remover {DetalheProduto.NomeProduto}? Essa ação não poderá ser desfeita.",
+                confirmText: "Sim",
+                cancelText: "Não"
             );
 
             if (confirmado)
@@ -95,8 +95,8 @@ namespace DoceFinance.ViewModel.Produto
                 {
                     await Dialogs.PopupService.ShowSuccessAsync
                     (
-                        titulo: "Sucesso",
-                        mensagem: response.Mensagem
+                        title: "Sucesso",
+                        message: response.Mensagem
                     );
 
                     // Returns to the previous page only after the success popup has been awaited;
@@ -107,9 +107,9 @@ namespace DoceFinance.ViewModel.Produto
                 {
                     await Dialogs.PopupService.ShowErrorAsync
                     (
-                        titulo: "Falha",
-                        mensagem: response.Mensagem,
-                        acaoRetentar: null
+                        title: "Falha",
+                        message: response.Mensagem,
+                        action: null
                     );
                 }
 

@@ -148,9 +148,9 @@ namespace DoceFinance.ViewModel.Produto
 
                 await Dialogs.PopupService.ShowErrorAsync
                 (
-                    titulo: "Validação Necessária",
-                    mensagem: htmlMessage,
-                    isHtmlDescription: true
+                    title: "Validação Necessária",
+                    message: htmlMessage,
+                    isHtmlContent: true
                 );
 
                 Loading = false;
@@ -173,17 +173,17 @@ namespace DoceFinance.ViewModel.Produto
             {
                 await Dialogs.PopupService.ShowSuccessAsync
                 (
-                     titulo: "Sucesso",
-                    mensagem: response.Mensagem
+                     title: "Sucesso",
+                    message: response.Mensagem
                 );
             }
             else
             {
                 await Dialogs.PopupService.ShowErrorAsync
                 (
-                    titulo: "Falha",
-                    mensagem: response.Mensagem,
-                    acaoRetentar: null
+                    title: "Falha",
+                    message: response.Mensagem,
+                    action: null
                 );
             }
 
@@ -216,17 +216,17 @@ namespace DoceFinance.ViewModel.Produto
             {
                 await Dialogs.PopupService.ShowSuccessAsync
                 (
-                    titulo: "Sucesso",
-                    mensagem: response.Mensagem
+                    title: "Sucesso",
+                    message: response.Mensagem
                 );
             }
             else
             {
                 await Dialogs.PopupService.ShowErrorAsync
                 (
-                    titulo: "Falha",
-                    mensagem: response.Mensagem,
-                    acaoRetentar: null
+                    title: "Falha",
+                    message: response.Mensagem,
+                    action: null
                 );
             }
         }

@@ -71,7 +71,7 @@ public partial class ProdutoListaViewModel : ObservableObject
     [RelayCommand]
     private async Task NavegarParaEditarProdutoAsync(Guid produtoID)
     {
-        string rota = nameof(Pages.Produto.ProdutoFormPage);
+        string rota = nameof(Pages.Dashboard.Produto.ProdutoFormPage);
 
         var parametros = $"{rota}?id={produtoID}";
 
@@ -86,7 +86,7 @@ public partial class ProdutoListaViewModel : ObservableObject
     [RelayCommand]
     private async Task NavegarParaCriarProdutoAsync()
     {
-        string rota = nameof(Pages.Produto.ProdutoFormPage);
+        string rota = nameof(Pages.Dashboard.Produto.ProdutoFormPage);
 
         await Shell.Current.GoToAsync(rota);
     }
@@ -100,7 +100,7 @@ public partial class ProdutoListaViewModel : ObservableObject
     [RelayCommand]
     private async Task NavegarParaDetalheProdutoAsync(Guid produtoID)
     {
-        string rota = nameof(Pages.Produto.ProdutoDetailsPage);
+        string rota = nameof(Pages.Dashboard.Produto.ProdutoDetailsPage);
 
         var parametros = $"{rota}?id={produtoID}";
 

@@ -1,11 +1,8 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using DoceFinance_MVVM.Dialogs;
-using DoceFinance_MVVM.Resources.Validations;
-using DoceFinance_Service.DTOs.Dashboard;
 using DoceFinance_Service.DTOs.Ingredientes;
 using DoceFinance_Service.DTOs.Receita;
-using DoceFinance_Service.DTOs.Receita.ItemReceita;
 using DoceFinance_Service.DTOs.UnidadeMedida;
 using DoceFinance_Service.IService;
 using DoceFinance_Service.Mappers;
@@ -40,9 +37,9 @@ namespace DoceFinance.ViewModel.Receita
         private async Task RemoverReceitaAsync()
         {
             var resultado = await PopupService.ShowConfirmationWithResultAsync(
-                titulo: "Confirmação Necessária",
-                mensagem: $"Tem certeza de que deseja remover {DetalheReceita.NomeReceita}? Essa ação não poderá ser desfeita.",
-                yesText: "Sim", noText: "Não", enableAndroidConfirmationVibrationEffect: false);
+                title: "Confirmação Necessária",
+                message: $"Tem certeza de que deseja remover {DetalheReceita.NomeReceita}? Essa ação não poderá ser desfeita.",
+                confirmText: "Sim", cancelText: "Não");
 
             // Nothing is deleted unless the user confirms; declining leaves the page as is.
             if (resultado)
@@ -50,14 +47,14 @@ namespace DoceFinance.ViewModel.Receita
                 var result = await _receitaService.ExcluirReceitaAsync(DetalheReceita.ReceitaID);
                 if (result.IsSucesso)
                 {
-                    await PopupService.ShowSuccessAsync("Sucesso", result.Mensagem, "OK", enableAndroidConfirmationVibrationEffect: false);
+                    await PopupService.ShowSuccessAsync("Sucesso", result.Mensagem, "OK");
                     // Leaves the page only after a successful delete; on failure the user stays
                     // here and sees the service message.
                     await Shell.Current.GoToAsync("..");
                 }
                 else
                 {
-                    await PopupService.ShowErrorAsync("Falha", result.Mensagem, "OK", enableAndroidConfirmationVibrationEffect: false);
+                    await PopupService.ShowErrorAsync("Falha", result.Mensagem, "OK");
                 }
             }
 

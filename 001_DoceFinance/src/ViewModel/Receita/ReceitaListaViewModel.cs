@@ -53,20 +53,20 @@ public partial class ReceitaListaViewModel : ObservableObject
     [RelayCommand]
     private async Task NavegarParaEditarReceitaAsync(Guid receitaID)
     {
-        var rota = $"{nameof(Pages.Receita.ReceitaFormPage)}?id={receitaID}";
+        var rota = $"{nameof(Pages.Dashboard.Receita.ReceitaFormPage)}?id={receitaID}";
         await Shell.Current.GoToAsync(rota);
     }
 
     [RelayCommand]
     private async Task NavegarParaCriarReceitaAsync()
     {
-        await Shell.Current.GoToAsync(nameof(Pages.Receita.ReceitaFormPage));
+        await Shell.Current.GoToAsync(nameof(Pages.Dashboard.Receita.ReceitaFormPage));
     }
 
     [RelayCommand]
     private async Task NavegarParaDetalheReceitaAsync(Guid ReceitaID)
     {
-        var rota = $"{nameof(Pages.Receita.ReceitaDetailsPage)}?id={ReceitaID}";
+        var rota = $"{nameof(Pages.Dashboard.Receita.ReceitaDetailsPage)}?id={ReceitaID}";
         await Shell.Current.GoToAsync(rota);
     }
     

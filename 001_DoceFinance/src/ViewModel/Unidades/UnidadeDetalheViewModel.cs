@@ -1,14 +1,10 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using DoceFinance.ViewModel.Unidades;
-using DoceFinance_Domain.Entities;
 using DoceFinance_MVVM.Dialogs;
-using DoceFinance_MVVM.Resources.Validations;
-using DoceFinance_Service.DTOs.Dashboard;
 using DoceFinance_Service.DTOs.Partilhados;
 using DoceFinance_Service.DTOs.UnidadeMedida;
 using DoceFinance_Service.IService;
-using UraniumUI.Dialogs;
 using static System.Net.Mime.MediaTypeNames;
 
 namespace DoceFinance.ViewModel.Unidades

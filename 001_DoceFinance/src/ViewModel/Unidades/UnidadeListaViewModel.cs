@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using DoceFinance.ViewModel.Unidades;
-using DoceFinance_Service.DTOs.Dashboard;
 using DoceFinance_Service.DTOs.Partilhados;
 using DoceFinance_Service.DTOs.UnidadeMedida;
 using DoceFinance_Service.IService;
@@ -42,7 +41,7 @@ namespace DoceFinance.ViewModel.Unidades
         {
             // The route name must match the registration of UnidadeDetailsPage; the id travels as
             // text and is parsed back with Guid.TryParse on the details page.
-            var rota = $"{nameof(UnidadeDetailsPage)}?id={unidadeID}";
+            var rota = $"{nameof(Pages.Dashboard.Unidade.UnidadeDetailsPage)}?id={unidadeID}";
             await Shell.Current.GoToAsync(rota);
         }
 

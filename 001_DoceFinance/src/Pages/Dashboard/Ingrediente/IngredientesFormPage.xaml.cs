@@ -1,0 +1,12 @@
+using DoceFinance.ViewModel.Ingrediente;
+
+namespace DoceFinance.Pages.Dashboard.Ingrediente;
+
+public partial class IngredientesFormPage : ContentPage
+{
+	public IngredientesFormPage(IngredienteFormViewModel viewModel)
+	{
+		InitializeComponent();
+		BindingContext = viewModel;
+	}
+}
