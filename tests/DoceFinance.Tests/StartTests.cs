@@ -1,0 +1,45 @@
+using DoceFinance.ViewModel.Login;
+using DoceFinance_MVVM.Dialogs;
+using Xunit;
+
+namespace DoceFinance.Tests;
+
+[Collection("App")]
+public class StartTests(AppFixture app)
+{
+    [Fact]
+    public void Start_OpensTheLoginPage_InANavigationPage()
+    {
+        var navigation = Assert.IsType<NavigationPage>(app.Hosted.Window.Page);
+        var login = Assert.IsType<MainPage>(navigation.RootPage);
+        Assert.IsType<LoginViewModel>(login.BindingContext);
+        Assert.True(File.Exists(Path.Combine(app.DataFolder, "docefinance.db")));
+    }
+
+    [Fact]
+    public void AppResources_ResolveEveryConverterAndStyleKey()
+    {
+        var resources = Application.Current!.Resources;
+        foreach (var key in new[] { "TemaSelectionConverter", "InverseBoolConverter", "DecimalToCurrencyConverter", "BoolToColorConverter",
+                     "EstadoStockToAlertBackgroundConverter", "EstadoStockToIconConverter", "ImageStatusConverter", "IndexToDelayConverter ", "Primary" })
+            Assert.True(resources.TryGetValue(key, out var value) && value != null, key);
+    }
+
+    [Fact]
+    public async Task Popups_ShowTheirText_AndCompleteWhenTapped()
+    {
+        var error = PopupService.ShowErrorAsync("Falha", "Algo correu mal", "OK");
+        var texts = await Ui.AnswerAsync(error, "OK");
+        await error;
+        Assert.Contains("Falha", texts);
+        Assert.Contains("Algo correu mal", texts);
+
+        var confirm = PopupService.ShowConfirmationWithResultAsync("Apagar", "Tem a certeza?");
+        await Ui.AnswerAsync(confirm, "Sim");
+        Assert.True(await confirm);
+
+        confirm = PopupService.ShowConfirmationWithResultAsync("Apagar", "Tem a certeza?");
+        await Ui.AnswerAsync(confirm, "Não");
+        Assert.False(await confirm);
+    }
+}
