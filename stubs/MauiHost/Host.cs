@@ -35,6 +35,9 @@ public static class Host
         // On a device the app data folder exists before the app starts.
         _ = FileSystem.AppDataDirectory;
 
+        // Each start is a fresh app process: no routes are registered yet.
+        typeof(Routing).GetMethod("Clear", BindingFlags.Static | BindingFlags.NonPublic)!.Invoke(null, null);
+
         var mauiApp = createMauiApp();
         var mauiContext = new MauiContext(mauiApp.Services);
         var app = (Application)mauiApp.Services.GetRequiredService<IApplication>();
