@@ -323,7 +323,7 @@ public partial class ConfiguracoesViewModel : ObservableObject
             await Task.Delay(500); // Aguarda liberação dos handles
 
             // Copia o arquivo sobrepondo o anterior
-            using (var stream = await resultado.OpenReadAsync())
+            using (var stream = File.OpenRead(resultado.FullPath))
             using (var fileStream = File.Create(_dbPath))
             {
                 await stream.CopyToAsync(fileStream);
