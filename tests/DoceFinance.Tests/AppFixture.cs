@@ -95,7 +95,7 @@ public static class Ui
         string.Join("\n", element.GetVisualTreeDescendants().Select(e => e switch
         {
             Label label => label.Text ?? string.Join("", label.FormattedText?.Spans.Select(s => s.Text) ?? []),
-            WebView { Source: HtmlWebViewSource html } => html.Html,
+            WebView { Source: HtmlWebViewSource html } => System.Net.WebUtility.HtmlDecode(html.Html),
             _ => null
         }).OfType<string>());
 

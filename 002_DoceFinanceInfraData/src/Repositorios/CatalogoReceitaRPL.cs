@@ -51,6 +51,6 @@ public class CatalogoReceitaRPL : BaseRPL<Tb_CatalogoReceita>, ICatalogoReceitaR
 
     public async Task<List<Tb_CatalogoReceita>> PegarListaCatalogosAsync(Guid companyID)
     {
-        return await _context.CatalogoReceitas.Where(w =>w.EmpresaID == companyID && w.IsActive == true).ToListAsync();
+        return await _context.CatalogoReceitas.AsNoTracking().Where(w =>w.EmpresaID == companyID && w.IsActive == true).ToListAsync();
     }
 }

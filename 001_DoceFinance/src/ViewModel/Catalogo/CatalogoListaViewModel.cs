@@ -77,8 +77,7 @@ public partial class CatalogoListaViewModel : ObservableObject
         await Task.Delay(200);
         var result = await _catalogoService.PegarListaAsync();
 
-        // An empty result keeps the previous list and TotalItens.
-        if (result.Data.Any())
+        if (result.Data is not null)
         {
             // Assigning the new, empty collection already triggers a filter pass. The
             // AplicarFiltro call after the loop is what shows the filled list.
@@ -105,7 +104,7 @@ public partial class CatalogoListaViewModel : ObservableObject
         await Task.Delay(200);
         var result = await _catalogoService.PegarListaAsync();
 
-        if (result.Data.Any())
+        if (result.Data is not null)
         {
             DetalheCatalogos = new ObservableCollection<DetalheCatalogoReceitaDTO>();
 

@@ -79,9 +79,7 @@ namespace DoceFinance.ViewModel.Cliente
             await Task.Delay(200);
 
             var resultado = await _clienteService.ObterListaClienteAsync();
-            // On an empty result the previous list and TotalItens are kept, so a client list that
-            // becomes empty on the server keeps showing the old entries.
-            if (resultado.Data.Any())
+            if (resultado.Data is not null)
             {
                 // Assigning the new empty collection triggers AplicarFiltro through
                 // PropertyChanged before any item is added; the explicit call below applies the
@@ -109,7 +107,7 @@ namespace DoceFinance.ViewModel.Cliente
             await Task.Delay(200);
 
             var resultado = await _clienteService.ObterListaClienteAsync();
-            if (resultado.Data.Any())
+            if (resultado.Data is not null)
             {
                 DetalheCliente = new ObservableCollection<DetalheClienteDTO>();
                 TotalItens = resultado.Data.Count();

@@ -85,9 +85,7 @@ namespace DoceFinance.ViewModel.Despesas
 
             var listaDepesas = await _despesasService.PegarListaAsync();
 
-            // With an empty result the old items and totals stay as they were, so deleting the
-            // last expense does not clear the list.
-            if (listaDepesas.Data.Any())
+            if (listaDepesas.Data is not null)
             {
                 // Assigning a new collection fires the handler once, filtering while it is still
                 // empty; the later AplicarFiltro picks up the added items.
@@ -119,7 +117,7 @@ namespace DoceFinance.ViewModel.Despesas
 
             var listaDepesas = await _despesasService.PegarListaAsync();
 
-            if (listaDepesas.Data.Any())
+            if (listaDepesas.Data is not null)
             {
                 DetalheDespesas = new ObservableCollection<DetalheDespesaDTO>();
                 TotalItens = listaDepesas.Data.Count();
