@@ -56,6 +56,7 @@ namespace DoceFinance_InfraData.Repositorios
         public async Task<Tb_Login> PegarUltimoLoginAsync()
         {
             return await _doceContext.Logins
+                .AsNoTracking()
                 .Where(w => w.IsActive == true)
                 .Include(b => b.Usuario)
                     .ThenInclude(b => b.Empresa)
@@ -71,6 +72,7 @@ namespace DoceFinance_InfraData.Repositorios
         public async Task<(string Mensagem, Guid UsuarioID, string Nome, bool IsCredenciaisValidas)> VerificarCredenciaisAsync(string userOrEmail, string senha, Guid companyId)
         {
             var response = await _doceContext.Usuarios
+                .AsNoTracking()
                 .Where(w => w.EmailUsuario == userOrEmail.ToLower() || w.UserName == userOrEmail)
                 .FirstOrDefaultAsync();
 

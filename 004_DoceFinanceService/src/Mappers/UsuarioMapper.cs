@@ -83,6 +83,7 @@ namespace DoceFinance_Service.Mappers
             return new AtualizarUsuarioDTO
             {
                 UsuarioID = dto.UsuarioID,
+                EmpresaID = dto.DetalheEmpresaDTO.EmpresaID,
                 Nome = dto.Nome,
                 EmailUsuario = dto.EmailUsuario,
                 UserName = dto.UserName,

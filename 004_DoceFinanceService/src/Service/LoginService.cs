@@ -97,7 +97,7 @@ namespace DoceFinance_Service.Service
 
                     responseDTO.Data = renponseUsuario.Data;
                     responseDTO.IsSucesso = true;
-                    responseDTO.Mensagem = $"Dados aceitos com sucesso! Seja bem-vindo(a) {_helper.PegarPrimeiroNome(isValidUser.Nome)}";
+                    responseDTO.Mensagem = $"Dados aceitos com sucesso! Seja bem-vindo(a) {_helper.PegarPrimeiroNome(isValidUser.Nome)}\n{licencaResultado.Mensagem}";
                 }
                 else
                 {

@@ -165,7 +165,7 @@ namespace DoceFinance_Service.Service
             usuario.UsuarioFinanca.UsaMargemLucro = dto.UsuarioFinancaDTO.UsaMargemLucro;
 
             // Atualiza a empresa se veio no DTO
-            if (dto.EmpresaID != Guid.Empty && dto.EmpresaID != usuario.EmpresaID)
+            if (dto.EmpresaID != Guid.Empty)
             {
                 var empresaExistente = await _unitOfWork.EmpresasRPL.PegarEmpresaIdAsync(dto.EmpresaID);
                 if (empresaExistente == null)
@@ -271,6 +271,7 @@ namespace DoceFinance_Service.Service
             }
 
             _unitOfWork.UsuarioRPL.ExcluirDados(usuario);
+            _unitOfWork.LicencaRPL.ExcluirLoteDados(await _unitOfWork.LicencaRPL.ListarLicencasOrdenadasPorEmpresa(usuario.EmpresaID));
             _unitOfWork.EmpresasRPL.ExcluirDados(usuario.Empresa);
 
             await _unitOfWork.SaveChangesAsync();

@@ -54,7 +54,7 @@ public partial class RecuperarContaViewModel : ObservableObject
 
         var userFound = await _usuarioService.ObterUsuarioPorTermoAsync(EmailUsuario);
 
-        if (userFound == null)
+        if (!userFound.IsSucesso)
         {
             await PopupService.ShowErrorAsync("Falha", $"Não encontramos uma conta associada a este email. Verifique o e-mail e tente novamente.", "Entendido");
             IsLoading = false;

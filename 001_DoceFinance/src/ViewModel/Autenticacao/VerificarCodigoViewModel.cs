@@ -200,12 +200,14 @@ public double PasswordMatchProgress
         OnPropertyChanged(nameof(PasswordMatchProgress));
         OnPropertyChanged(nameof(PasswordMatchColor));
         OnPropertyChanged(nameof(PasswordMessage));
+        OnPropertyChanged(nameof(PasswordMessageColor));
     }
     partial void OnConfirmarSenhaChanged(string value)
     {
         OnPropertyChanged(nameof(PasswordMatchProgress));
         OnPropertyChanged(nameof(PasswordMatchColor));
         OnPropertyChanged(nameof(PasswordMessage));
+        OnPropertyChanged(nameof(PasswordMessageColor));
     }
 
 }

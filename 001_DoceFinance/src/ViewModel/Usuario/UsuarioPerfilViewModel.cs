@@ -294,6 +294,7 @@ namespace DoceFinance.ViewModel.Usuario
                 SalarioMensal = dto.UsuarioFinancaDTO.SalarioMensal;
                 TotalDeHoras = dto.UsuarioFinancaDTO.TotalDeHoras;
                 ValorPorHora = dto.UsuarioFinancaDTO.ValorPorHora;
+                UsaMargemLucro = dto.UsuarioFinancaDTO.UsaMargemLucro;
                 // NumeroDeSemanas is the last input assigned here, so its change hook overwrites
                 // the stored TotalDeHoras and ValorPorHora with values recomputed from the loaded
                 // inputs.

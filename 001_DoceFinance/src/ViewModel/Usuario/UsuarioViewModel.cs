@@ -548,6 +548,7 @@ public partial class UsuarioViewModel : ObservableObject
         OnPropertyChanged(nameof(PasswordMatchProgress));
         OnPropertyChanged(nameof(PasswordMatchColor));
         OnPropertyChanged(nameof(PasswordMessage));
+        OnPropertyChanged(nameof(PasswordMessageColor));
     }
     /// <summary>
     /// Both password fields feed every indicator, so the confirmation must raise the same
@@ -558,6 +559,7 @@ public partial class UsuarioViewModel : ObservableObject
         OnPropertyChanged(nameof(PasswordMatchProgress));
         OnPropertyChanged(nameof(PasswordMatchColor));
         OnPropertyChanged(nameof(PasswordMessage));
+        OnPropertyChanged(nameof(PasswordMessageColor));
     }
     /// <summary>
     /// Each input of the calculation recomputes the derived values when it changes, so they never
