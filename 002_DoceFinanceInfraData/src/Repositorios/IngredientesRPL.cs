@@ -35,7 +35,7 @@ namespace DoceFinance_InfraData.Repositorios
 
         public async Task<List<Tb_Ingredientes>> PegarListaIngredientesAsync(Guid companyID)
         {
-            return await _context.Ingredientes.Include(w => w.UnidadeMedida)
+            return await _context.Ingredientes.AsNoTracking().Include(w => w.UnidadeMedida)
                                               .Include(w => w.UnidadeMedidaCompra)
                                               .Include(w => w.Stock_Ingredientes)
                                               .Where(w => w.EmpresaID == companyID && w.IsActive == true).ToListAsync();

@@ -43,7 +43,7 @@ namespace DoceFinance_InfraData.Repositorios
 
         public async Task<List<Tb_Receita>> PegarListaReceitaAsync(Guid empresaID)
         {
-            return await ReceitasCompletas().Where(w => w.EmpresaID == empresaID && w.IsActive == true).ToListAsync();
+            return await ReceitasCompletas().AsNoTracking().Where(w => w.EmpresaID == empresaID && w.IsActive == true).ToListAsync();
         }
 
         public async Task<(List<Tb_Receita>, int)> PegarListaReceitasParaDashbordAsync(Guid empresaID)

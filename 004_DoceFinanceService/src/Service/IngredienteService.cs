@@ -23,15 +23,15 @@ public class IngredienteService : IIngredienteService
             if (model is null)
                 return new ResultDto<Guid> { IsSucesso = false, Mensagem = "Nenhum dado informado." };
 
-            // Everything from here to the commit runs in one transaction. The catch block rolls it
-            // back on any exception.
-            await _unitOfWork.BeginTransactionAsync();
-
             Tb_Ingredientes ingrediente = await _unitOfWork.IngredienteRPL
                 .PegarIngredientePorIdAsync(model.IngredienteID);
 
             if (ingrediente is null)
                 return new ResultDto<Guid> { IsSucesso = false, Mensagem = "Ingrediente não encontrado." };
+
+            // Everything from here to the commit runs in one transaction. The catch block rolls it
+            // back on any exception.
+            await _unitOfWork.BeginTransactionAsync();
 
             ingrediente.CustoDeCompra = model.CustoDeCompra;
             ingrediente.CustoUnitario = model.CustoUnitario;

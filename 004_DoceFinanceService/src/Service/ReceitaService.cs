@@ -93,8 +93,6 @@ namespace DoceFinance_Service.Service
                 return new ResultDto<DetalheReceitaDTO> { IsSucesso = false, Mensagem = "Uma receita deve conter pelo menos um ingrediente." };
             }
 
-            await _unitOfWork.BeginTransactionAsync();
-
             try
             {
                 var receita = await _unitOfWork.ReceitaRPL.PegarReceitaIdAsync(dto.ReceitaID);
@@ -103,6 +101,8 @@ namespace DoceFinance_Service.Service
                 {
                     return new ResultDto<DetalheReceitaDTO> { IsSucesso = false, Mensagem = "Receita não encontrada." };
                 }
+
+                await _unitOfWork.BeginTransactionAsync();
 
                 receita.NomeReceita = dto.NomeReceita;
                 receita.DescricaoReceita = dto.DescricaoReceita;
@@ -140,7 +140,6 @@ namespace DoceFinance_Service.Service
                     {
                         var novo = new Tb_IngredientesReceita
                         {
-                            IngredienteReceitaID = Guid.NewGuid(),
                             ReceitaID = receita.ReceitaID,
                             IngredienteID = ingredienteDto.IngredienteID,
                             UnidadeMedidaID = ingredienteDto.UnidadeMedidaID,

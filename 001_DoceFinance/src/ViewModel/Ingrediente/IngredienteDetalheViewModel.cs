@@ -57,6 +57,7 @@ namespace DoceFinance.ViewModel.Ingrediente
                          UnidadeMedida = result.Data.UnidadeMedida,
                          DescricaoIngrediente = result?.Data.DescricaoIngrediente,
                          CustoUnitario = result.Data.CustoUnitario,
+                         DataCriacao = result.Data.DataCriacao,
                          StockIngrediente = new()
                          {
                              StockIngredienteID = result.Data.StockIngrediente.StockIngredienteID,

@@ -546,9 +546,9 @@ public partial class IngredienteFormViewModel : ObservableObject, IQueryAttribut
         UnidadePacoteMedida.Add("Dúzia");
         UnidadePacoteMedida.Add("Caixa");
 
-        // This selects the first purchase form ("Pacote"), which through OnSiglaUnidadeChanged
-        // also sets field visibility.
-        SiglaUnidade = UnidadePacoteMedida.FirstOrDefault();
+        // This selects the saved purchase form in edit mode, else the first one ("Pacote"), which
+        // through OnSiglaUnidadeChanged also sets field visibility.
+        SiglaUnidade = ID != Guid.Empty ? UnidadeSigla : UnidadePacoteMedida.FirstOrDefault();
 
         Loading = false;
     }

@@ -105,13 +105,6 @@ public partial class ReceitaFormViewModel : ObservableObject, IQueryAttributable
             return;
         }
 
-        // The service matches existing lines by ingredient, so each ingredient appears once.
-        if (DisplayIngredientes.Any(i => i.IngredienteID == linha.IngredienteID))
-        {
-            await PopupService.ShowWarningAsync("Aviso", "Este ingrediente já foi adicionado à receita.");
-            return;
-        }
-
         DisplayIngredientes.Add(new DisplayIngrediente
         {
             IngredienteID = linha.IngredienteID,
