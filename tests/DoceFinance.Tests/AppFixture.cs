@@ -17,6 +17,8 @@ namespace DoceFinance.Tests;
 public sealed class AppFixture : IDisposable
 {
     public HostedApp Hosted { get; }
+    /// <summary>The page the window opened with, before any test logs in.</summary>
+    public Page StartPage { get; }
     public SmtpListener Smtp { get; } = new();
     public string DataFolder { get; } = Directory.CreateTempSubdirectory("docefinance-tests-").FullName;
 
@@ -30,6 +32,7 @@ public sealed class AppFixture : IDisposable
         Environment.SetEnvironmentVariable("DOCEFINANCE_SMTP_PORT", Smtp.Port.ToString());
         Environment.SetEnvironmentVariable("DOCEFINANCE_SMTP_SSL", "false");
         Hosted = Host.Start();
+        StartPage = Hosted.Window.Page!;
     }
 
     public T Get<T>() where T : notnull => Services.GetRequiredService<T>();

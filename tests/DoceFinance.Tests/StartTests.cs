@@ -10,9 +10,7 @@ public class StartTests(AppFixture app)
     [Fact]
     public void Start_OpensTheLoginPage_InANavigationPage()
     {
-        // A new window, as the platform asks the app for one at start (other tests log in on the first).
-        var window = ((IApplication)app.Hosted.App).CreateWindow(null);
-        var navigation = Assert.IsType<NavigationPage>(((Window)window).Page);
+        var navigation = Assert.IsType<NavigationPage>(app.StartPage);
         var login = Assert.IsType<MainPage>(navigation.RootPage);
         Assert.IsType<LoginViewModel>(login.BindingContext);
         Assert.True(File.Exists(Path.Combine(app.DataFolder, "docefinance.db")));

@@ -278,7 +278,7 @@ public class CalculadoraService : ICalculadoraService
             model.DetalheReceita.FatiasReceita,
             model.Margem);
 
-        return (custoPorUnidade, valorPorFatia, despesasTotais, custoFinalTotalProduto,
+        return (custoFinalProduto, valorPorFatia, despesasTotais, custoFinalTotalProduto,
                 precoVendaUnitario, precoVendaTotal, lucroPorUnidade, lucroTotal);
     }
     
@@ -298,9 +298,7 @@ public class CalculadoraService : ICalculadoraService
     private DetalheCalculoDTO ConstruirDetalheCalculoDTO(
         CalcularDTO model, (decimal, decimal, decimal, decimal, decimal, decimal, decimal, decimal) calculo)
     {
-        // CustoFinalUnitario receives Item1, the ingredient cost per unit, not the cost per unit
-        // including expenses returned by CalcularValorTotal. The returned ingredients carry the
-        // batch-scaled values.
+        // The returned ingredients carry the batch-scaled values.
         return new DetalheCalculoDTO
         {
             MargemCalculada = model.Margem,

@@ -248,7 +248,7 @@ namespace DoceFinance_Service.Service
                     }
 
                     var qtdProduzivel = CalculadoraHelper
-                            .QtdProduzivelIngrediente(ingredienteStock.Stock_Ingredientes.QuantidadeStock, quantidadeNecessaria);
+                            .QtdProduzivelIngrediente(ingredienteStock.Stock_Ingredientes.QuantidadeStock, quantidadeNecessaria / model.Quantidade);
 
                     // The percentage is capped at 100, e.g. stock 300 against need 250 gives 120
                     // and is stored as 100.

@@ -110,8 +110,6 @@ namespace DoceFinance.ViewModel.Calculadora
 
             var request = await _calculadoraService.PegarDadosCalculoAsync();
 
-            // When the service returns no items the previous collection and TotalItens are kept;
-            // only CanClear changes.
             if (request.Data.Any())
             {
                 CanClear = true;
@@ -128,6 +126,8 @@ namespace DoceFinance.ViewModel.Calculadora
             else
             {
                 CanClear = false;
+                DetalheCalculoDTO = new ObservableCollection<DetalheCalculoDTO>();
+                TotalItens = 0;
             }
 
             // Needed because the Add calls above do not trigger the PropertyChanged filter hook.
@@ -161,6 +161,8 @@ namespace DoceFinance.ViewModel.Calculadora
             else
             {
                 CanClear = false;
+                DetalheCalculoDTO = new ObservableCollection<DetalheCalculoDTO>();
+                TotalItens = 0;
             }
 
             AplicarFiltro();

@@ -19,6 +19,7 @@ public partial class ProducaoDetalheViewModel : ObservableObject, IQueryAttribut
     }
 
     [ObservableProperty]
+    [NotifyPropertyChangedFor(nameof(StatusPrevisaoTexto), nameof(StatusPrevisaoCor), nameof(QuantidadeMaximaTexto), nameof(PercentagemTexto), nameof(ResumoIngredientes))]
     public partial ResultadoPrevisaoDTO ReceitaSelecionada { get; set; } = new ResultadoPrevisaoDTO();
 
     [ObservableProperty]
@@ -36,10 +37,6 @@ public partial class ProducaoDetalheViewModel : ObservableObject, IQueryAttribut
     #endregion Propriedades auxiliares de Edição
 
 
-    /// <summary>
-    /// Computed from ReceitaSelecionada but no change notification is raised for it here, so the
-    /// view only shows the value read at binding time unless it is notified elsewhere.
-    /// </summary>
     public string StatusPrevisaoTexto
     {
         get

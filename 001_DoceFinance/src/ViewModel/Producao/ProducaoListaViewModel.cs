@@ -74,6 +74,8 @@ public partial class ProducaoListaViewModel:ObservableObject
         else
         {
             CanClear = false;
+            DetalhesDTO = new ObservableCollection<ResultadoPrevisaoDTO>();
+            TotalItens = 0;
         }
 
         // Needed because the Add calls above change DetalhesDTO's contents without raising
@@ -107,6 +109,8 @@ public partial class ProducaoListaViewModel:ObservableObject
         else
         {
             CanClear = false;
+            DetalhesDTO = new ObservableCollection<ResultadoPrevisaoDTO>();
+            TotalItens = 0;
         }
         AplicarFiltro();
 

@@ -158,8 +158,6 @@ namespace DoceFinance.ViewModel.Produto
             }
             else if (ID != Guid.Empty)
             {
-                // The update uses the ReceitaID field taken from the navigation query, not the
-                // ReceitaID just resolved from the selected name.
                 await AtualizarProdutoAsync();
 
                 Loading = false;
@@ -203,7 +201,7 @@ namespace DoceFinance.ViewModel.Produto
             AtualizarProdutoDTO = new()
             {
                 ProdutoID = ID,
-                ReceitaID = ReceitaID,
+                ReceitaID = CriarProdutoDTO.ReceitaID,
                 NomeProduto = CriarProdutoDTO.NomeProduto,
                 ValorPorFatia = CriarProdutoDTO.ValorPorFatia,
                 DescricaoProduto = CriarProdutoDTO.DescricaoProduto,
@@ -293,9 +291,7 @@ namespace DoceFinance.ViewModel.Produto
                         // creating.
                         ID = response.Data.ProdutoID;
                         NomeReceita = response.Data.NomeReceita;
-                        // Runs the load again so the selected recipe name gets applied. Because
-                        // the list is not cleared, the recipes are appended a second time.
-                        CarregarReceitas();
+                        ReceitaSelecionada = NomeReceita;
                     }
                 }
 

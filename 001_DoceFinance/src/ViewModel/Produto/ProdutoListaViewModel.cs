@@ -119,9 +119,7 @@ public partial class ProdutoListaViewModel : ObservableObject
 
         var resultado = await _produtoService.ListarProdutosAsync();
 
-        // When the service returns no items, the previous list and TotalItens are kept unchanged
-        // rather than cleared.
-        if (resultado.Data.Any())
+        if (resultado.Data is not null)
         {
             // Assigning a new collection raises PropertyChanged for DetalheProdutoDTO, which runs
             // AplicarFiltro through the handler before any item is added; the explicit
@@ -159,7 +157,7 @@ public partial class ProdutoListaViewModel : ObservableObject
 
         var resultado = await _produtoService.ListarProdutosAsync();
 
-        if (resultado.Data.Any())
+        if (resultado.Data is not null)
         {
             DetalheProdutoDTO = new ObservableCollection<DetalheProdutoDTO>();
 
