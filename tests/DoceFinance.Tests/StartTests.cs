@@ -20,8 +20,16 @@ public class StartTests(AppFixture app)
     public void AppResources_ResolveEveryConverterAndStyleKey()
     {
         var resources = Application.Current!.Resources;
-        foreach (var key in new[] { "TemaSelectionConverter", "InverseBoolConverter", "DecimalToCurrencyConverter", "BoolToColorConverter",
-                     "EstadoStockToAlertBackgroundConverter", "EstadoStockToIconConverter", "ImageStatusConverter", "IndexToDelayConverter ", "Primary" })
+        // Every key App.xaml declares, and the keyed styles and values the XAML files use.
+        foreach (var key in new[] { "TemaSelectionConverter", "EqualConverter", "InverseBoolConverter", "BoolToObjectConverter",
+                     "DecimalToCurrencyConverter", "BoolToColorConverter", "BoolToColorSecondConverter", "BoolToTextConverter",
+                     "EstadoStockToColorConverter", "EstadoStockToTextColorConverter", "EstadoStockToAlertBackgroundConverter",
+                     "EstadoStockToAlertBorderConverter", "IsGreaterThanZeroConverter", "IsNotNullConverter", "EstadoStockToIconConverter",
+                     "PercentagemToColorConverter", "EstadoStockToMessageConverter", "FiltroToColorConverter", "PercentagemToWidthConverter",
+                     "IsNotNullOrEmptyConverter", "StatusIngredienteConverter", "EstadoToPrioridadeConverter", "NumberToTextConverter",
+                     "UrgenciaCompraConverter", "IndexToDelayConverter ", "MultiConditionVisibilityConverter", "ImageStatusConverter",
+                     "ListItemStyle", "IconButtonStyle", "PrimaryButtonStyle", "OutlineButtonStyle", "IconView", "IconEdit", "IconDelete",
+                     "ResponsiveFontSize", "Primary", "PrimaryDark", "TextPrimary", "BorderLight", "SurfaceColor" })
             Assert.True(resources.TryGetValue(key, out var value) && value != null, key);
     }
 
