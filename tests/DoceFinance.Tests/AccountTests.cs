@@ -29,12 +29,6 @@ public class AccountTests(AppFixture app)
         return db.Usuarios.Include(u => u.Empresa).Include(u => u.UsuarioFinanca).Single(u => u.UserName == conta.Usuario);
     }
 
-    private static async Task Until(Func<bool> condition)
-    {
-        for (var i = 0; i < 250 && !condition(); i++)
-            await Task.Delay(20);
-        Assert.True(condition());
-    }
 
     /// <summary>The window as the start opens it: the login page in a NavigationPage.</summary>
     private LoginViewModel AbrirLogin()
@@ -47,7 +41,7 @@ public class AccountTests(AppFixture app)
     private async Task<LoginViewModel> LoginScreenAsync(Conta conta, string senha)
     {
         var login = AbrirLogin();
-        await Until(() => login.Empresas.Count > 0);
+        await Ui.UntilAsync(() => login.Empresas.Count > 0);
         login.NomeEmpresa = conta.Empresa;
         login.LoginDTO.UserOrEmail = conta.Usuario;
         login.LoginDTO.Password = senha;
@@ -87,7 +81,7 @@ public class AccountTests(AppFixture app)
             Assert.Equal(Enum_TipoLicenca.Free, db.Licencas.Single(l => l.EmpresaID == usuario.EmpresaID).TipoLicenca);
         // Back on the login screen, which lists the new company (the first one stays preselected).
         var loginPage = Assert.IsType<MainPage>(Ui.CurrentPage);
-        await Until(() => login.Empresas.Contains($"Bolos {tag}"));
+        await Ui.UntilAsync(() => login.Empresas.Contains($"Bolos {tag}"));
         Assert.Same(login, loginPage.BindingContext);
         Assert.Equal(login.Empresas[0], login.NomeEmpresa);
     }
@@ -196,7 +190,7 @@ public class AccountTests(AppFixture app)
         var conta = await Conta.RegistrarAsync(app);
         await conta.LoginAsync(app);
         var vm = app.Get<LicencaFormViewModel>();
-        await Until(() => vm.NomeEmpresa == conta.Empresa);
+        await Ui.UntilAsync(() => vm.NomeEmpresa == conta.Empresa);
 
         vm.LicencaDTO.SerieLicenca = "A-7QX2-AB9C-K03Z";
         var texts = await Ui.RunAsync(() => vm.SalvarLicencaCommand.ExecuteAsync(null));
@@ -240,7 +234,7 @@ public class AccountTests(AppFixture app)
     {
         var login = AbrirLogin();
         login.NavigateToRecoveryAccountAsyncCommand.Execute(null);
-        await Until(() => Ui.CurrentPage is RecuperarContaPage);
+        await Ui.UntilAsync(() => Ui.CurrentPage is RecuperarContaPage);
         var vm = (RecuperarContaViewModel)Ui.CurrentPage.BindingContext;
         var email = $"{conta.Usuario}@example.com";
         vm.EmailUsuario = email;
@@ -285,7 +279,7 @@ public class AccountTests(AppFixture app)
         Assert.False(senhaSection!.IsVisible);
 
         digits[0].Text = codigo[0].ToString();
-        await Until(() => senhaSection.IsVisible);
+        await Ui.UntilAsync(() => senhaSection.IsVisible);
 
         var enviados = app.Smtp.Messages.Count;
         Assert.Contains("Email reenvido com sucesso!", await Ui.RunAsync(() => vm.ReenviarCodigoCommand.ExecuteAsync(null)));
@@ -308,19 +302,14 @@ public class AccountTests(AppFixture app)
     {
         var page = app.Get<PerfilDetailPage>();
         var vm = Assert.IsType<UsuarioPerfilViewModel>(page.BindingContext);
-        await Until(() => vm.AtualizarUsuarioDTO.UserName == conta.Usuario && !vm.IsLoading);
+        await Ui.UntilAsync(() => vm.AtualizarUsuarioDTO.UserName == conta.Usuario && !vm.IsLoading);
         return (page, vm);
     }
 
     /// <summary>Pulls the page's RefreshView, which runs its command; returns the popups' texts.</summary>
     private static Task<string> PuxarAsync(Page page)
     {
-        var refresh = page.GetVisualTreeDescendants().OfType<RefreshView>().Single();
-        return Ui.RunAsync(async () =>
-        {
-            refresh.IsRefreshing = true;
-            await Until(() => !refresh.IsRefreshing);
-        });
+        return Ui.RunAsync(() => Ui.PullToRefreshAsync(page));
     }
 
     [Fact]
@@ -370,7 +359,7 @@ public class AccountTests(AppFixture app)
         using (var db = Db())
             Assert.False(db.Usuarios.Any(u => u.UserName == conta.Usuario));
         var login = (LoginViewModel)Assert.IsType<MainPage>(Assert.IsType<NavigationPage>(Ui.MainPage).CurrentPage).BindingContext;
-        await Until(() => login.Empresas.Count > 0);
+        await Ui.UntilAsync(() => login.Empresas.Count > 0);
         Assert.DoesNotContain(conta.Empresa, login.Empresas);
         login.LoginDTO.UserOrEmail = conta.Usuario;
         login.LoginDTO.Password = conta.Senha;
@@ -395,7 +384,7 @@ public class AccountTests(AppFixture app)
         }
         var page = app.Get<HomePage>();
         var vm = (DashboardViewModel)page.BindingContext;
-        await Until(() => vm.DashBoard.Count == 3 && !vm.IsLoading);
+        await Ui.UntilAsync(() => vm.DashBoard.Count == 3 && !vm.IsLoading);
 
         Assert.Equal("Maria", vm.NomeUsuario);
         Assert.Equal([("Clientes", 2), ("Produtos", 1), ("Receitas", 1)], vm.DashBoard.Select(c => (c.NomeCard, c.Total)));

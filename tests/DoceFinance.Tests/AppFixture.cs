@@ -123,6 +123,22 @@ public static class Ui
         return texts;
     }
 
+    /// <summary>Waits for what a page loads without being awaited (its query, its first load).</summary>
+    public static async Task UntilAsync(Func<bool> condition)
+    {
+        for (var i = 0; i < 250 && !condition(); i++)
+            await Task.Delay(20);
+        Assert.True(condition());
+    }
+
+    /// <summary>Pulls the page's RefreshView, as a person does, which runs its reload command.</summary>
+    public static async Task PullToRefreshAsync(Page page)
+    {
+        var refresh = page.GetVisualTreeDescendants().OfType<RefreshView>().Single();
+        refresh.IsRefreshing = true;
+        await UntilAsync(() => !refresh.IsRefreshing);
+    }
+
     /// <summary>Runs a job, answering every popup it shows with its first button; returns their texts.</summary>
     public static async Task<string> RunAsync(Func<Task> job)
     {

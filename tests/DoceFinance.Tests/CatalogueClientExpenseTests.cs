@@ -23,7 +23,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
         // The page loads its list each time it appears; the reload waits for that load to end.
         async Task Recarregar()
         {
-            await Ate(() => !lista.Loading);
+            await Ui.UntilAsync(() => !lista.Loading);
             await PuxarParaAtualizarAsync();
         }
 
@@ -49,7 +49,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
 
         // Edit.
         form = await AbrirAsync<CatalogoFormPage, CatalogoFormViewModel>(() => lista.NavegarParaEditarCatalogoCommand.ExecuteAsync(bolos.CatalogoReceitaID));
-        await Ate(() => form.CriarCatalogo.NomeCatalogo == "Bolos");
+        await Ui.UntilAsync(() => form.CriarCatalogo.NomeCatalogo == "Bolos");
         form.CriarCatalogo.NomeCatalogo = "Bolos de festa";
         Assert.Contains("Item atualizado com sucesso", await ExecutarAsync(() => form.SalvarCatalogoCommand.ExecuteAsync(null)));
         await VoltarAsync();
@@ -58,7 +58,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
 
         // Detail, then remove: declined leaves it, confirmed takes it out of the list.
         var detalhe = await AbrirAsync<CatalogoDetailsPage, CatalogoDetalheViewModel>(() => lista.NavegarParaDetalheCatalogoCommand.ExecuteAsync(bolos.CatalogoReceitaID));
-        await Ate(() => detalhe.DetalheCatalogo.NomeCatalogo == "Bolos de festa");
+        await Ui.UntilAsync(() => detalhe.DetalheCatalogo.NomeCatalogo == "Bolos de festa");
         Assert.Contains("Bolos de aniversário", Ui.Texts(Ui.CurrentPage));
         await RemoverAsync(() => detalhe.DesabilitarCatalogoCommand.ExecuteAsync(null), "Não");
         await VoltarAsync();
@@ -77,7 +77,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
     {
         await (await Conta.RegistrarAsync(app)).LoginAsync(app);
         var lista = await AbrirAsync<ClienteListaPage, ClienteListaViewModel>("//ClienteListaPage");
-        await Ate(() => !lista.Loading); // its first load, which its constructor starts
+        await Ui.UntilAsync(() => !lista.Loading); // its first load, which its constructor starts
 
         // Create: missing required fields show the validator's messages and store nothing.
         var form = await AbrirAsync<ClienteFormPage, ClienteFormViewModel>(() => lista.NavegarParaCriarClienteCommand.ExecuteAsync(null));
@@ -107,7 +107,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
 
         // Edit.
         form = await AbrirAsync<ClienteFormPage, ClienteFormViewModel>(() => lista.NavegarParaEditarClienteCommand.ExecuteAsync(ana.ClienteID));
-        await Ate(() => form.CriarCliente.NomeCliente == "Ana Sousa");
+        await Ui.UntilAsync(() => form.CriarCliente.NomeCliente == "Ana Sousa");
         Assert.Equal("Fiel", form.CriarCliente.ClassificacaoCliente);
         form.CriarCliente.MoradaCliente = "Rua Nova 5, Braga";
         form.CriarCliente.ClassificacaoCliente = "VIP";
@@ -118,7 +118,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
 
         // Detail, then disable: declined leaves it, confirmed takes it out of the list.
         var detalhe = await AbrirAsync<ClienteDetailPage, ClienteDetalheViewModel>(() => lista.NavegarParaDetalheClienteCommand.ExecuteAsync(ana.ClienteID));
-        await Ate(() => detalhe.DetalheCliente.NomeCliente == "Ana Sousa");
+        await Ui.UntilAsync(() => detalhe.DetalheCliente.NomeCliente == "Ana Sousa");
         var detalheTexts = Ui.Texts(Ui.CurrentPage);
         Assert.Contains("Morada: Rua Nova 5, Braga", detalheTexts);
         Assert.Contains("Classificação: VIP", detalheTexts);
@@ -140,7 +140,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
     {
         await (await Conta.RegistrarAsync(app)).LoginAsync(app);
         var lista = await AbrirAsync<DespesasListaPage, DespesaListaViewModel>("//DespesasListaPage");
-        await Ate(() => !lista.Loading); // its first load, which its constructor starts
+        await Ui.UntilAsync(() => !lista.Loading); // its first load, which its constructor starts
 
         // Create a fixed expense; the form is cleared after it.
         var form = await AbrirAsync<DespesasFormPage, DespesaFormViewModel>(() => lista.NavegarParaCriarDespesaCommand.ExecuteAsync(null));
@@ -167,7 +167,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
 
         // Edit: the rent becomes variable and dearer.
         form = await AbrirAsync<DespesasFormPage, DespesaFormViewModel>(() => lista.NavegarParaEditarDespesaCommand.ExecuteAsync(renda.DespesaID));
-        await Ate(() => form.CriarDespesa.NomeDespesa == "Renda");
+        await Ui.UntilAsync(() => form.CriarDespesa.NomeDespesa == "Renda");
         form.CriarDespesa.ValorDespesa = 450m;
         form.CriarDespesa.IsDespesaFixa = false;
         Assert.Contains("Item atualizado com sucesso", await ExecutarAsync(() => form.SalvarDespesaCommand.ExecuteAsync(null)));
@@ -177,7 +177,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
 
         // Detail, then remove: declined leaves it, confirmed takes it out of the list.
         var detalhe = await AbrirAsync<DespesasDetailsPage, DespesaDetalheViewModel>(() => lista.NavegarParaDetalheDespesaCommand.ExecuteAsync(renda.DespesaID));
-        await Ate(() => detalhe.DetalheDespesa.NomeDespesa == "Renda");
+        await Ui.UntilAsync(() => detalhe.DetalheDespesa.NomeDespesa == "Renda");
         var detalheTexts = Ui.Texts(Ui.CurrentPage);
         Assert.Contains("Tipo: Variável", detalheTexts);
         Assert.Contains("Renda da loja", detalheTexts);
@@ -194,9 +194,8 @@ public class CatalogueClientExpenseTests(AppFixture app)
         Assert.Equal((0, 0m, 0m), (lista.TotalItens, lista.TotalDepesasFixa, lista.TotalDespesaVariavel));
     }
 
-    /// <summary>Runs a command, answering its popups; returns their texts as shown (HTML decoded).</summary>
-    static async Task<string> ExecutarAsync(Func<Task> comando) =>
-        System.Net.WebUtility.HtmlDecode(await Ui.RunAsync(comando));
+    /// <summary>Runs a command, answering its popups; returns their texts as shown.</summary>
+    static Task<string> ExecutarAsync(Func<Task> comando) => Ui.RunAsync(comando);
 
     /// <summary>Goes to a shell route; returns the view model of the page it shows.</summary>
     static Task<TViewModel> AbrirAsync<TPage, TViewModel>(string route) where TPage : Page =>
@@ -209,13 +208,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
         return Assert.IsType<TViewModel>(Assert.IsType<TPage>(Ui.CurrentPage).BindingContext);
     }
 
-    /// <summary>Pulls the list page's refresh view, which runs the view model's reload command.</summary>
-    static async Task PuxarParaAtualizarAsync()
-    {
-        var refresh = Ui.CurrentPage.GetVisualTreeDescendants().OfType<RefreshView>().Single();
-        refresh.IsRefreshing = true;
-        await Ate(() => !refresh.IsRefreshing);
-    }
+    static Task PuxarParaAtualizarAsync() => Ui.PullToRefreshAsync(Ui.CurrentPage);
 
     static Task VoltarAsync() => Shell.Current.GoToAsync("..");
 
@@ -227,11 +220,4 @@ public class CatalogueClientExpenseTests(AppFixture app)
         await Ui.RunAsync(() => running);
     }
 
-    /// <summary>Waits for what a page loads without being awaited (its query, its first load).</summary>
-    static async Task Ate(Func<bool> condicao)
-    {
-        for (var i = 0; i < 250 && !condicao(); i++)
-            await Task.Delay(20);
-        Assert.True(condicao());
-    }
 }

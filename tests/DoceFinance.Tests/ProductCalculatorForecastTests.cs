@@ -10,7 +10,6 @@ using DoceFinance_Service.DTOs.Ingredientes;
 using DoceFinance_Service.DTOs.Receita;
 using DoceFinance_Service.DTOs.ReceitaIngredientes;
 using DoceFinance_Service.IService;
-using System.Net;
 using Xunit;
 
 namespace DoceFinance.Tests;
@@ -75,12 +74,6 @@ public class ProductCalculatorForecastTests(AppFixture app)
         return Assert.IsType<T>(Ui.CurrentPage);
     }
 
-    private static async Task Esperar(Func<bool> condicao)
-    {
-        for (var i = 0; i < 250 && !condicao(); i++)
-            await Task.Delay(20);
-        Assert.True(condicao());
-    }
 
     [Fact]
     public async Task Produto_CriarListarEditarVerERemover()
@@ -91,7 +84,7 @@ public class ProductCalculatorForecastTests(AppFixture app)
         await Shell.Current.GoToAsync("//ProdutoListaPage");
 
         var form = (ProdutoFormViewModel)(await AbrirAsync<ProdutoFormPage>("ProdutoFormPage")).BindingContext;
-        await Esperar(() => form.NomeReceitas.Count == 2);
+        await Ui.UntilAsync(() => form.NomeReceitas.Count == 2);
         form.ReceitaSelecionada = dados.Receita;
         form.CriarProdutoDTO.NomeProduto = $"Fatia {dados.Tag}";
         form.CriarProdutoDTO.ValorPorFatia = 2.5m;
@@ -99,7 +92,7 @@ public class ProductCalculatorForecastTests(AppFixture app)
         Assert.Contains("Produto criado com sucesso.", await Ui.RunAsync(() => form.SalvarProdutoCommand.ExecuteAsync(null)));
 
         var lista = app.Get<ProdutoListaViewModel>();
-        await Esperar(() => !lista.Loading);
+        await Ui.UntilAsync(() => !lista.Loading);
         var produto = Assert.Single(lista.DetalheProdutoDTOFiltrados);
         Assert.Equal((1, dados.Receita), (lista.TotalItens, produto.NomeReceita));
         lista.TextoFiltro = "nada";
@@ -108,7 +101,7 @@ public class ProductCalculatorForecastTests(AppFixture app)
         Assert.Single(lista.DetalheProdutoDTOFiltrados);
 
         var edit = (ProdutoFormViewModel)(await AbrirAsync<ProdutoFormPage>($"ProdutoFormPage?id={produto.ProdutoID}")).BindingContext;
-        await Esperar(() => edit.CriarProdutoDTO.NomeProduto == produto.NomeProduto && edit.ReceitaSelecionada == dados.Receita);
+        await Ui.UntilAsync(() => edit.CriarProdutoDTO.NomeProduto == produto.NomeProduto && edit.ReceitaSelecionada == dados.Receita);
         Assert.Equal(2, edit.NomeReceitas.Count);
         edit.CriarProdutoDTO.NomeProduto = $"Fatia de torta {dados.Tag}";
         edit.ReceitaSelecionada = outra;
@@ -116,7 +109,7 @@ public class ProductCalculatorForecastTests(AppFixture app)
 
         var page = await AbrirAsync<ProdutoDetailsPage>($"ProdutoDetailsPage?id={produto.ProdutoID}");
         var detalhe = (ProdutoDetalheViewModel)page.BindingContext;
-        await Esperar(() => detalhe.DetalheProduto.NomeProduto == $"Fatia de torta {dados.Tag}");
+        await Ui.UntilAsync(() => detalhe.DetalheProduto.NomeProduto == $"Fatia de torta {dados.Tag}");
         Assert.Contains($"Receita: {outra}", Ui.Texts(page));
 
         var remover = detalhe.DesabilitarProdutoCommand.ExecuteAsync(null);
@@ -133,12 +126,12 @@ public class ProductCalculatorForecastTests(AppFixture app)
     {
         await PrepararAsync();
         var form = app.Get<ProdutoFormViewModel>();
-        await Esperar(() => form.NomeReceitas.Count == 1);
+        await Ui.UntilAsync(() => form.NomeReceitas.Count == 1);
         form.ReceitaSelecionada = form.NomeReceitas[0];
         form.CriarProdutoDTO.ValorPorFatia = 1;
         form.CriarProdutoDTO.ValorTotalProduto = 8;
 
-        Assert.Contains("O nome do produto é obrigatório.", WebUtility.HtmlDecode(await Ui.RunAsync(() => form.SalvarProdutoCommand.ExecuteAsync(null))));
+        Assert.Contains("O nome do produto é obrigatório.", await Ui.RunAsync(() => form.SalvarProdutoCommand.ExecuteAsync(null)));
         Assert.Empty((await app.Get<IProdutoService>().ListarProdutosAsync()).Data);
     }
 
@@ -148,7 +141,7 @@ public class ProductCalculatorForecastTests(AppFixture app)
         var dados = await PrepararAsync();
         await Shell.Current.GoToAsync("//CalculadoraListaPage");
         var calc = (CalculadoraViewModel)(await AbrirAsync<CalculadoraPage>("CalculadoraPage")).BindingContext;
-        await Esperar(() => !calc.Loading);
+        await Ui.UntilAsync(() => !calc.Loading);
         calc.ReceitaSelecionada = Assert.Single(calc.ListaReceitas);
         foreach (var despesa in calc.ListaDespesas)
             calc.DespesasSelecionadas.Add(despesa);
@@ -164,13 +157,13 @@ public class ProductCalculatorForecastTests(AppFixture app)
 
         await calc.CriarProdutoCommand.ExecuteAsync(null);
         var form = (ProdutoFormViewModel)Assert.IsType<ProdutoFormPage>(Ui.CurrentPage).BindingContext;
-        await Esperar(() => form.ReceitaSelecionada == dados.Receita);
+        await Ui.UntilAsync(() => form.ReceitaSelecionada == dados.Receita);
         Assert.Equal((dados.Receita, 1.6875m, 13.5m), (form.CriarProdutoDTO.NomeProduto, form.CriarProdutoDTO.ValorPorFatia, form.CriarProdutoDTO.ValorTotalProduto));
         Assert.Contains("Produto criado com sucesso.", await Ui.RunAsync(() => form.SalvarProdutoCommand.ExecuteAsync(null)));
 
         var lista = app.Get<CalculadoraListaViewModel>();
         lista.CarregarCalculosAsync(); // as its page does when it appears
-        await Esperar(() => !lista.Loading);
+        await Ui.UntilAsync(() => !lista.Loading);
         var calculo = Assert.Single(lista.DetalheCalculoDTOFiltrados);
         Assert.Equal((dados.Receita, 27m), (calculo.NomeReceita, calculo.PrecoVendaTotal));
         lista.TextoFiltro = "nada";
@@ -180,7 +173,7 @@ public class ProductCalculatorForecastTests(AppFixture app)
 
         var page = await AbrirAsync<CalculadoraDetailPage>($"CalculadoraDetailPage?id={calculo.CalculoReceitaID}");
         var detalhe = (CalculadoraDetalheViewModel)page.BindingContext;
-        await Esperar(() => detalhe.DetalheCalculoDTO.NomeReceita == dados.Receita);
+        await Ui.UntilAsync(() => detalhe.DetalheCalculoDTO.NomeReceita == dados.Receita);
         Assert.Contains(dados.Receita, Ui.Texts(page));
         var excluir = detalhe.ExcluirCalculadoraCommand.ExecuteAsync(null);
         await Ui.AnswerAsync(excluir, "Sim");
@@ -207,11 +200,11 @@ public class ProductCalculatorForecastTests(AppFixture app)
     {
         await PrepararAsync();
         var calc = app.Get<CalculadoraViewModel>();
-        await Esperar(() => !calc.Loading);
+        await Ui.UntilAsync(() => !calc.Loading);
         calc.ReceitaSelecionada = Assert.Single(calc.ListaReceitas);
         (calc.Margem, calc.Quantidade, calc.QuantidadeProduzida) = (50, 0, 100);
 
-        Assert.Contains("A quantidade deve ser maior que zero.", WebUtility.HtmlDecode(await Ui.RunAsync(() => calc.CalcularCommand.ExecuteAsync(null))));
+        Assert.Contains("A quantidade deve ser maior que zero.", await Ui.RunAsync(() => calc.CalcularCommand.ExecuteAsync(null)));
         Assert.False(calc.TemResultado);
         Assert.Empty((await app.Get<ICalculadoraService>().PegarDadosCalculoAsync()).Data);
     }
@@ -222,7 +215,7 @@ public class ProductCalculatorForecastTests(AppFixture app)
         var dados = await PrepararAsync();
         await Shell.Current.GoToAsync("//ProducaoListaPage");
         var prev = (ProducaoViewModel)(await AbrirAsync<ProducaoPage>("ProducaoPage")).BindingContext;
-        await Esperar(() => !prev.IsLoading);
+        await Ui.UntilAsync(() => !prev.IsLoading);
         prev.Quantidade = 8;
         await prev.SelecionarReceitaCommand.ExecuteAsync(Assert.Single(prev.ListaReceitas));
 
@@ -240,7 +233,7 @@ public class ProductCalculatorForecastTests(AppFixture app)
         foreach (var previsao in lista.DetalhesDTOFiltrados.ToList())
         {
             var page = await AbrirAsync<ProducaoDetailPage>($"ProducaoDetailPage?id={previsao.PrevisaoProducaoID}");
-            await Esperar(() => Ui.Texts(page).Contains("✅ Produção Possível"));
+            await Ui.UntilAsync(() => Ui.Texts(page).Contains("✅ Produção Possível"));
             Assert.Contains("16 unidades", Ui.Texts(page));
             var excluir = ((ProducaoDetalheViewModel)page.BindingContext).ExcluirPrevisaoCommand.ExecuteAsync(null);
             await Ui.AnswerAsync(excluir, "Sim");
@@ -257,7 +250,7 @@ public class ProductCalculatorForecastTests(AppFixture app)
     {
         await PrepararAsync();
         var prev = app.Get<ProducaoViewModel>();
-        await Esperar(() => !prev.IsLoading);
+        await Ui.UntilAsync(() => !prev.IsLoading);
         prev.Quantidade = 20;
         await prev.SelecionarReceitaCommand.ExecuteAsync(Assert.Single(prev.ListaReceitas));
 
@@ -279,7 +272,7 @@ public class ProductCalculatorForecastTests(AppFixture app)
         Assert.True(criar.IsSucesso, criar.Mensagem);
 
         var dashboard = app.Get<DashboardViewModel>();
-        await Esperar(() => dashboard.DashBoard.Count == 3);
+        await Ui.UntilAsync(() => dashboard.DashBoard.Count == 3);
         Assert.Equal([1, 2], dashboard.DashBoard.Where(c => c.NomeCard is "Produtos" or "Receitas").Select(c => c.Total));
         Assert.Equal($"Fatia {dados.Tag}", Assert.Single(dashboard.Produtos).NomeProduto);
     }

@@ -6,7 +6,6 @@ using DoceFinance_Service.DTOs.Ingredientes;
 using DoceFinance_Service.DTOs.Receita;
 using DoceFinance_Service.DTOs.ReceitaIngredientes;
 using DoceFinance_Service.IService;
-using System.Net;
 using Xunit;
 
 namespace DoceFinance.Tests;
@@ -24,7 +23,7 @@ public class UnitIngredientRecipeTests(AppFixture app)
     {
         await NovaContaAsync();
         var lista = await AbrirAsync<UnidadeListaViewModel>("//UnidadeListaPage");
-        await AteAsync(() => !lista.Loading && lista.TotalItens == 13 && lista.UnidadeDetalhesFiltrados.Count == 13);
+        await Ui.UntilAsync(() => !lista.Loading && lista.TotalItens == 13 && lista.UnidadeDetalhesFiltrados.Count == 13);
 
         lista.TextoFiltro = "grama";
         Assert.Equal(["Grama", "Quilograma"], lista.UnidadeDetalhesFiltrados.Select(u => u.NomeUnidade).Order());
@@ -35,7 +34,7 @@ public class UnitIngredientRecipeTests(AppFixture app)
 
         await lista.NavegarParaDetalheUnidadeCommand.ExecuteAsync(kg.UnidadeMedidaID);
         var detalhe = Assert.IsType<UnidadeDetalheViewModel>(Ui.CurrentPage.BindingContext);
-        await AteAsync(() => detalhe.DetalheUnidade.NomeUnidade == "Quilograma");
+        await Ui.UntilAsync(() => detalhe.DetalheUnidade.NomeUnidade == "Quilograma");
         Assert.Equal(("KG", 1000m), (detalhe.DetalheUnidade.Sigla, detalhe.DetalheUnidade.FatorConversao));
         Assert.Contains("1000 gramas", Ui.Texts(Ui.CurrentPage));
     }
@@ -47,10 +46,10 @@ public class UnitIngredientRecipeTests(AppFixture app)
     {
         await NovaContaAsync();
         var lista = await AbrirAsync<IngredienteListaViewModel>("//IngredientesListaPage");
-        await AteAsync(() => !lista.Loading);
+        await Ui.UntilAsync(() => !lista.Loading);
         await lista.NavegarParaCriarIngredienteCommand.ExecuteAsync(null);
         var form = Assert.IsType<IngredienteFormViewModel>(Ui.CurrentPage.BindingContext);
-        await AteAsync(() => !form.Loading && form.UnidadeMedida.Contains("Grama"));
+        await Ui.UntilAsync(() => !form.Loading && form.UnidadeMedida.Contains("Grama"));
         Assert.DoesNotContain("Pacote", form.UnidadeMedida);
 
         Assert.Contains("Preço de Compra Real", await Ui.RunAsync(() => form.DicaFormCommand.ExecuteAsync(1)));
@@ -82,7 +81,7 @@ public class UnitIngredientRecipeTests(AppFixture app)
         await NovoIngredienteAsync("Leite", "ML", 1m);
 
         var lista = await AbrirAsync<IngredienteListaViewModel>("//IngredientesListaPage");
-        await AteAsync(() => !lista.Loading);
+        await Ui.UntilAsync(() => !lista.Loading);
         await PuxarAsync();
         Assert.Equal((2, 3.5m), (lista.TotalItens, lista.TotalIngredientes));
         Assert.Equal(["Farinha", "Leite"], lista.DetalheIngredienteFiltrados.Select(i => i.NomeIngrediente).Order());
@@ -100,11 +99,11 @@ public class UnitIngredientRecipeTests(AppFixture app)
         var id = await NovoIngredienteAsync("Farinha", "G", 2.5m, stock: 5000, forma: "CX");
 
         var lista = await AbrirAsync<IngredienteListaViewModel>("//IngredientesListaPage");
-        await AteAsync(() => !lista.Loading);
+        await Ui.UntilAsync(() => !lista.Loading);
         await PuxarAsync();
         await lista.NavegarParaEditarIngredienteCommand.ExecuteAsync(id);
         var form = Assert.IsType<IngredienteFormViewModel>(Ui.CurrentPage.BindingContext);
-        await AteAsync(() => !form.Loading && form.UnidadePacote == "Grama" && form.CriarIngrediente.NomeIngrediente == "Farinha");
+        await Ui.UntilAsync(() => !form.Loading && form.UnidadePacote == "Grama" && form.CriarIngrediente.NomeIngrediente == "Farinha");
 
         form.CriarIngrediente.NomeIngrediente = "Farinha fina";
         form.CriarIngrediente.StockIngrediente.QuantidadeStock = 7000;
@@ -127,10 +126,10 @@ public class UnitIngredientRecipeTests(AppFixture app)
         var id = await NovoIngredienteAsync("Farinha", "G", 2.5m, stock: 5000);
 
         var lista = await AbrirAsync<IngredienteListaViewModel>("//IngredientesListaPage");
-        await AteAsync(() => !lista.Loading);
+        await Ui.UntilAsync(() => !lista.Loading);
         await lista.NavegarParaDetalheIngredienteCommand.ExecuteAsync(id);
         var detalhe = Assert.IsType<IngredienteDetalheViewModel>(Ui.CurrentPage.BindingContext);
-        await AteAsync(() => detalhe.DetalheIngrediente.NomeIngrediente == "Farinha");
+        await Ui.UntilAsync(() => detalhe.DetalheIngrediente.NomeIngrediente == "Farinha");
         Assert.Equal((2.5m, 5000m), (detalhe.DetalheIngrediente.CustoUnitario, detalhe.DetalheIngrediente.StockIngrediente.QuantidadeStock));
 
         Assert.Contains($"Custo unitário: {2.5m:N2}", Ui.Texts(Ui.CurrentPage));
@@ -147,10 +146,10 @@ public class UnitIngredientRecipeTests(AppFixture app)
         var id = await NovoIngredienteAsync("Farinha", "G", 2.5m);
 
         var lista = await AbrirAsync<IngredienteListaViewModel>("//IngredientesListaPage");
-        await AteAsync(() => !lista.Loading);
+        await Ui.UntilAsync(() => !lista.Loading);
         await lista.NavegarParaDetalheIngredienteCommand.ExecuteAsync(id);
         var detalhe = Assert.IsType<IngredienteDetalheViewModel>(Ui.CurrentPage.BindingContext);
-        await AteAsync(() => detalhe.DetalheIngrediente.IngredienteID == id);
+        await Ui.UntilAsync(() => detalhe.DetalheIngrediente.IngredienteID == id);
 
         var remover = detalhe.RemoverIngredienteCommand.ExecuteAsync(null);
         Assert.Contains("Farinha", await Ui.AnswerAsync(remover, "Sim"));
@@ -171,13 +170,13 @@ public class UnitIngredientRecipeTests(AppFixture app)
 
         await Shell.Current.GoToAsync($"IngredientesFormPage?id={farinha}");
         var ingredienteForm = Assert.IsType<IngredienteFormViewModel>(Ui.CurrentPage.BindingContext);
-        await AteAsync(() => !ingredienteForm.Loading && ingredienteForm.UnidadePacote == "Grama");
+        await Ui.UntilAsync(() => !ingredienteForm.Loading && ingredienteForm.UnidadePacote == "Grama");
         Assert.True((await app.Get<IIngredienteService>().RemoverAsync(farinha)).IsSucesso);
         Assert.Contains("Ingrediente não encontrado.", await Ui.RunAsync(() => ingredienteForm.SalvarIngredienteCommand.ExecuteAsync(null)));
 
         await Shell.Current.GoToAsync($"ReceitaFormPage?id={receita}");
         var receitaForm = Assert.IsType<ReceitaFormViewModel>(Ui.CurrentPage.BindingContext);
-        await AteAsync(() => !receitaForm.Loading && receitaForm.ValorTotalReceita == 200m);
+        await Ui.UntilAsync(() => !receitaForm.Loading && receitaForm.ValorTotalReceita == 200m);
         Assert.True((await app.Get<IReceitaService>().ExcluirReceitaAsync(receita)).IsSucesso);
         Assert.Contains("Receita não encontrada.", await Ui.RunAsync(() => receitaForm.SalvarReceitaCommand.ExecuteAsync(null)));
 
@@ -197,10 +196,10 @@ public class UnitIngredientRecipeTests(AppFixture app)
         await NovoIngredienteAsync("Leite", "ML", 1m);
 
         var lista = await AbrirAsync<ReceitaListaViewModel>("//ReceitaListaPage");
-        await AteAsync(() => !lista.Loading);
+        await Ui.UntilAsync(() => !lista.Loading);
         await lista.NavegarParaCriarReceitaCommand.ExecuteAsync(null);
         var form = Assert.IsType<ReceitaFormViewModel>(Ui.CurrentPage.BindingContext);
-        await AteAsync(() => !form.Loading && form.Ingredientes.Count == 2 && form.Catalogos.Count == 1);
+        await Ui.UntilAsync(() => !form.Loading && form.Ingredientes.Count == 2 && form.Catalogos.Count == 1);
 
         form.CriarReceita.NomeReceita = "Bolo de leite";
         form.CriarReceita.FatiasReceita = 10;
@@ -230,17 +229,17 @@ public class UnitIngredientRecipeTests(AppFixture app)
         Assert.Equal(("Pão", "", 300m, 2), (guardada.NomeReceita, guardada.NomeCatalogo, guardada.ValorTotalReceita, guardada.IngredientesReceita.Count));
 
         var lista = await AbrirAsync<ReceitaListaViewModel>("//ReceitaListaPage");
-        await AteAsync(() => !lista.Loading);
+        await Ui.UntilAsync(() => !lista.Loading);
         await lista.NavegarParaCriarReceitaCommand.ExecuteAsync(null);
         var form = Assert.IsType<ReceitaFormViewModel>(Ui.CurrentPage.BindingContext);
-        await AteAsync(() => !form.Loading && form.Ingredientes.Count == 2);
+        await Ui.UntilAsync(() => !form.Loading && form.Ingredientes.Count == 2);
         form.IngredienteSelecionado = form.Ingredientes[0];
         form.UnidadeSelecionada = form.Unidades[0];
-        Assert.Contains("A quantidade deve ser maior que zero.", WebUtility.HtmlDecode(await Ui.RunAsync(() => form.AdicionarIngredienteCommand.ExecuteAsync(null))));
+        Assert.Contains("A quantidade deve ser maior que zero.", await Ui.RunAsync(() => form.AdicionarIngredienteCommand.ExecuteAsync(null)));
         Assert.Empty(form.DisplayIngredientes);
         await AdicionarAsync(form, "Farinha", "G", 100);
 
-        Assert.Contains("O nome da receita é obrigatório.", WebUtility.HtmlDecode(await Ui.RunAsync(() => form.SalvarReceitaCommand.ExecuteAsync(null))));
+        Assert.Contains("O nome da receita é obrigatório.", await Ui.RunAsync(() => form.SalvarReceitaCommand.ExecuteAsync(null)));
         Assert.Single((await app.Get<IReceitaService>().ListarReceitasAsync()).Data);
     }
 
@@ -253,7 +252,7 @@ public class UnitIngredientRecipeTests(AppFixture app)
         await NovaReceitaAsync("Bolo", null, (farinha, "G", 200, 500));
 
         var lista = await AbrirAsync<ReceitaListaViewModel>("//ReceitaListaPage");
-        await AteAsync(() => !lista.Loading);
+        await Ui.UntilAsync(() => !lista.Loading);
         await PuxarAsync();
         Assert.Equal((2, 750m), (lista.TotalItens, lista.TotalReceita));
         lista.TextoFiltro = "bolo";
@@ -273,11 +272,11 @@ public class UnitIngredientRecipeTests(AppFixture app)
         var id = await NovaReceitaAsync("Bolo", catalogoId, (farinha, "G", 500, 1250), (leite, "ML", 200, 200));
 
         var lista = await AbrirAsync<ReceitaListaViewModel>("//ReceitaListaPage");
-        await AteAsync(() => !lista.Loading);
+        await Ui.UntilAsync(() => !lista.Loading);
         await PuxarAsync();
         await lista.NavegarParaEditarReceitaCommand.ExecuteAsync(id);
         var form = Assert.IsType<ReceitaFormViewModel>(Ui.CurrentPage.BindingContext);
-        await AteAsync(() => !form.Loading && form.CatalogoSelecionado != null && form.ValorTotalReceita == 1450m);
+        await Ui.UntilAsync(() => !form.Loading && form.CatalogoSelecionado != null && form.ValorTotalReceita == 1450m);
 
         form.RemoverIngredienteCommand.Execute(form.DisplayIngredientes.First(i => i.NomeIngrediente == "Farinha"));
         form.RemoverIngredienteCommand.Execute(form.DisplayIngredientes.First(i => i.NomeIngrediente == "Leite"));
@@ -306,10 +305,10 @@ public class UnitIngredientRecipeTests(AppFixture app)
         var id = await NovaReceitaAsync("Bolo", null, (farinha, "G", 500, 1250), (leite, "ML", 200, 200));
 
         var lista = await AbrirAsync<ReceitaListaViewModel>("//ReceitaListaPage");
-        await AteAsync(() => !lista.Loading);
+        await Ui.UntilAsync(() => !lista.Loading);
         await lista.NavegarParaDetalheReceitaCommand.ExecuteAsync(id);
         var detalhe = Assert.IsType<ReceitaDetalheViewModel>(Ui.CurrentPage.BindingContext);
-        await AteAsync(() => detalhe.DisplayIngredientes.Count == 2);
+        await Ui.UntilAsync(() => detalhe.DisplayIngredientes.Count == 2);
 
         Assert.Equal(("Bolo", 1450m, 145m, 2m), (detalhe.DetalheReceita.NomeReceita, detalhe.DetalheReceita.ValorTotalReceita,
             detalhe.DetalheReceita.ValorUnitarioFatia, detalhe.TotalIngrediente));
@@ -326,10 +325,10 @@ public class UnitIngredientRecipeTests(AppFixture app)
         var id = await NovaReceitaAsync("Bolo", null, (farinha, "G", 500, 1250));
 
         var lista = await AbrirAsync<ReceitaListaViewModel>("//ReceitaListaPage");
-        await AteAsync(() => !lista.Loading);
+        await Ui.UntilAsync(() => !lista.Loading);
         await lista.NavegarParaDetalheReceitaCommand.ExecuteAsync(id);
         var detalhe = Assert.IsType<ReceitaDetalheViewModel>(Ui.CurrentPage.BindingContext);
-        await AteAsync(() => detalhe.DetalheReceita.ReceitaID == id);
+        await Ui.UntilAsync(() => detalhe.DetalheReceita.ReceitaID == id);
 
         var remover = detalhe.RemoverReceitaCommand.ExecuteAsync(null);
         Assert.Contains("Bolo", await Ui.AnswerAsync(remover, "Sim"));
@@ -358,19 +357,8 @@ public class UnitIngredientRecipeTests(AppFixture app)
     }
 
     /// <summary>Pull to refresh on the current page, as the person does.</summary>
-    static async Task PuxarAsync()
-    {
-        var refresh = Ui.CurrentPage.GetVisualTreeDescendants().OfType<RefreshView>().Single();
-        refresh.IsRefreshing = true;
-        await AteAsync(() => !refresh.IsRefreshing);
-    }
+    static Task PuxarAsync() => Ui.PullToRefreshAsync(Ui.CurrentPage);
 
-    static async Task AteAsync(Func<bool> condicao)
-    {
-        for (var i = 0; i < 250 && !condicao(); i++)
-            await Task.Delay(20);
-        Assert.True(condicao());
-    }
 
     /// <summary>An ingredient bought in a pack (or box) of 1000 of the given unit, at the given cost per unit.</summary>
     async Task<Guid> NovoIngredienteAsync(string nome, string unidade, decimal custoUnitario, decimal stock = 10, string forma = "PTC")
