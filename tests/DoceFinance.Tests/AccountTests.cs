@@ -100,7 +100,15 @@ public class AccountTests(AppFixture app)
         Assert.Contains("Nome Completo", texts);
         Assert.Contains("Campo obrigat", texts);
 
+        // The company group: an empty name and an 8-digit phone are refused, and the form keeps them.
         vm.CriarUsuarioDTO.Nome = "Ana Vaz";
+        (vm.CriarEmpresaDTO.NomeEmpresa, vm.CriarEmpresaDTO.TelefoneEmpresa, vm.CriarEmpresaDTO.EmailEmpresa) = ("", "91234567", $"loja{tag}@example.com");
+        texts = await Ui.RunAsync(() => vm.CriarUsuarioCommand.ExecuteAsync(null));
+        Assert.Contains("'Nome da Empresa' must be at least 3 characters", texts);
+        Assert.Contains("'Número da Empresa' must be at least 9 characters. You entered 8", texts);
+        Assert.Equal(("Ana Vaz", "", "91234567"), (vm.CriarUsuarioDTO.Nome, vm.CriarEmpresaDTO.NomeEmpresa, vm.CriarEmpresaDTO.TelefoneEmpresa));
+
+        (vm.CriarEmpresaDTO.NomeEmpresa, vm.CriarEmpresaDTO.TelefoneEmpresa) = ($"Vazio {tag}", "912345678");
         vm.ConfirmarSenha = "Outra123";
         texts = await Ui.RunAsync(() => vm.CriarUsuarioCommand.ExecuteAsync(null));
         Assert.Contains("A senha não foi confirmada", texts);
@@ -300,7 +308,9 @@ public class AccountTests(AppFixture app)
     /// <summary>The page the shell's profile item creates (the shell keeps the one an earlier test's user opened).</summary>
     private async Task<(PerfilDetailPage Page, UsuarioPerfilViewModel Vm)> AbrirPerfilAsync(Conta conta)
     {
+        // Shown in the window, so its popups close over it as they do in the app.
         var page = app.Get<PerfilDetailPage>();
+        app.Hosted.Window.Page = new NavigationPage(page);
         var vm = Assert.IsType<UsuarioPerfilViewModel>(page.BindingContext);
         await Ui.UntilAsync(() => vm.AtualizarUsuarioDTO.UserName == conta.Usuario && !vm.IsLoading);
         return (page, vm);
@@ -382,7 +392,10 @@ public class AccountTests(AppFixture app)
                 new Tb_Clientes { ClienteID = Guid.NewGuid(), EmpresaID = empresaId, NomeCliente = "Pedro", IsActive = true });
             await db.SaveChangesAsync();
         }
-        var page = app.Get<HomePage>();
+        // The shell keeps its pages: shown again, the home page loads the logged-in company's data.
+        await Shell.Current.GoToAsync("//ClienteListaPage");
+        await Shell.Current.GoToAsync("//HomePage");
+        var page = Assert.IsType<HomePage>(Ui.CurrentPage);
         var vm = (DashboardViewModel)page.BindingContext;
         await Ui.UntilAsync(() => vm.DashBoard.Count == 3 && !vm.IsLoading);
 

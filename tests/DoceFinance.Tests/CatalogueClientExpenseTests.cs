@@ -77,7 +77,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
     {
         await (await Conta.RegistrarAsync(app)).LoginAsync(app);
         var lista = await AbrirAsync<ClienteListaPage, ClienteListaViewModel>("//ClienteListaPage");
-        await Ui.UntilAsync(() => !lista.Loading); // its first load, which its constructor starts
+        await Ui.UntilAsync(() => !lista.Loading); // the load its appearing starts
 
         // Create: missing required fields show the validator's messages and store nothing.
         var form = await AbrirAsync<ClienteFormPage, ClienteFormViewModel>(() => lista.NavegarParaCriarClienteCommand.ExecuteAsync(null));
@@ -93,8 +93,8 @@ public class CatalogueClientExpenseTests(AppFixture app)
         Assert.Contains("Cliente criado com sucesso.", await ExecutarAsync(() => form.SalvarClienteCommand.ExecuteAsync(null)));
         await VoltarAsync();
 
-        // List, filter (by name or phone), clear.
-        await PuxarParaAtualizarAsync();
+        // Back on the list, which reloads as it appears: list, filter (by name or phone), clear.
+        await Ui.UntilAsync(() => lista.DetalheClienteFiltrados.Count == 1);
         var ana = Assert.Single(lista.DetalheClienteFiltrados);
         Assert.Equal(1, lista.TotalItens);
         lista.TextoFiltro = "rui";
@@ -113,8 +113,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
         form.CriarCliente.ClassificacaoCliente = "VIP";
         Assert.Contains("Cliente atualizado com sucesso.", await ExecutarAsync(() => form.SalvarClienteCommand.ExecuteAsync(null)));
         await VoltarAsync();
-        await PuxarParaAtualizarAsync();
-        Assert.Equal("VIP", Assert.Single(lista.DetalheClienteFiltrados).ClassificacaoCliente);
+        await Ui.UntilAsync(() => lista.DetalheClienteFiltrados.SingleOrDefault()?.ClassificacaoCliente == "VIP");
 
         // Detail, then disable: declined leaves it, confirmed takes it out of the list.
         var detalhe = await AbrirAsync<ClienteDetailPage, ClienteDetalheViewModel>(() => lista.NavegarParaDetalheClienteCommand.ExecuteAsync(ana.ClienteID));
@@ -130,8 +129,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
         detalhe = await AbrirAsync<ClienteDetailPage, ClienteDetalheViewModel>(() => lista.NavegarParaDetalheClienteCommand.ExecuteAsync(ana.ClienteID));
         await RemoverAsync(() => detalhe.DesabilitarClienteCommand.ExecuteAsync(null), "Sim");
         Assert.IsType<ClienteListaPage>(Ui.CurrentPage);
-        await PuxarParaAtualizarAsync();
-        Assert.Empty(lista.DetalheClienteFiltrados);
+        await Ui.UntilAsync(() => lista.DetalheClienteFiltrados.Count == 0);
         Assert.Equal(0, lista.TotalItens);
     }
 
@@ -140,7 +138,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
     {
         await (await Conta.RegistrarAsync(app)).LoginAsync(app);
         var lista = await AbrirAsync<DespesasListaPage, DespesaListaViewModel>("//DespesasListaPage");
-        await Ui.UntilAsync(() => !lista.Loading); // its first load, which its constructor starts
+        await Ui.UntilAsync(() => !lista.Loading); // the load its appearing starts
 
         // Create a fixed expense; the form is cleared after it.
         var form = await AbrirAsync<DespesasFormPage, DespesaFormViewModel>(() => lista.NavegarParaCriarDespesaCommand.ExecuteAsync(null));

@@ -1,3 +1,4 @@
+using DoceFinance.Pages.Dashboard;
 using DoceFinance.Pages.Dashboard.Calculadora;
 using DoceFinance.Pages.Dashboard.Producao;
 using DoceFinance.Pages.Dashboard.Produto;
@@ -91,8 +92,10 @@ public class ProductCalculatorForecastTests(AppFixture app)
         form.CriarProdutoDTO.ValorTotalProduto = 20;
         Assert.Contains("Produto criado com sucesso.", await Ui.RunAsync(() => form.SalvarProdutoCommand.ExecuteAsync(null)));
 
-        var lista = app.Get<ProdutoListaViewModel>();
-        await Ui.UntilAsync(() => !lista.Loading);
+        // Back on the list, which reloads as it appears.
+        await Shell.Current.GoToAsync("..");
+        var lista = (ProdutoListaViewModel)Assert.IsType<ProdutoListaPage>(Ui.CurrentPage).BindingContext;
+        await Ui.UntilAsync(() => lista.DetalheProdutoDTOFiltrados.Count == 1);
         var produto = Assert.Single(lista.DetalheProdutoDTOFiltrados);
         Assert.Equal((1, dados.Receita), (lista.TotalItens, produto.NomeReceita));
         lista.TextoFiltro = "nada";
@@ -116,8 +119,9 @@ public class ProductCalculatorForecastTests(AppFixture app)
         await Ui.AnswerAsync(remover, "Sim");
         Assert.Contains("Produto excluído com sucesso.", await Ui.AnswerAsync(remover));
         await remover;
-        await lista.RecarregarProdutosAsync();
-        Assert.Equal(0, lista.TotalItens);
+        await Shell.Current.GoToAsync("..");
+        Assert.IsType<ProdutoListaPage>(Ui.CurrentPage);
+        await Ui.UntilAsync(() => !lista.Loading && lista.TotalItens == 0);
         Assert.Empty(lista.DetalheProdutoDTOFiltrados);
     }
 
@@ -196,6 +200,31 @@ public class ProductCalculatorForecastTests(AppFixture app)
     }
 
     [Fact]
+    public async Task Calculadora_LimparHistorico_EsvaziaSempre_ComARecargaDaPaginaAoAparecer()
+    {
+        await PrepararAsync();
+        var lista = (CalculadoraListaViewModel)(await AbrirAsync<CalculadoraListaPage>("//CalculadoraListaPage")).BindingContext;
+        for (var vez = 0; vez < 5; vez++)
+        {
+            var calc = (CalculadoraViewModel)(await AbrirAsync<CalculadoraPage>("CalculadoraPage")).BindingContext;
+            await Ui.UntilAsync(() => !calc.Loading);
+            calc.ReceitaSelecionada = Assert.Single(calc.ListaReceitas);
+            (calc.Margem, calc.Quantidade, calc.QuantidadeProduzida) = (50, 2, 100);
+            Assert.Equal("", await Ui.RunAsync(() => calc.CalcularCommand.ExecuteAsync(null)));
+            await Shell.Current.GoToAsync("..");
+            await Ui.UntilAsync(() => !lista.Loading && lista.TotalItens == 1);
+
+            // Each popup that closes shows the list page again, which reloads as it appears.
+            var limpar = lista.ExcluirAllCalculadoraCommand.ExecuteAsync(null);
+            await Ui.AnswerAsync(limpar, "Sim");
+            Assert.Contains("Histório de calculos excluído com sucesso.", await Ui.AnswerAsync(limpar));
+            await limpar;
+            await Ui.UntilAsync(() => !lista.Loading && lista.TotalItens == 0);
+            Assert.Empty(lista.DetalheCalculoDTOFiltrados);
+        }
+    }
+
+    [Fact]
     public async Task Calculadora_QuantidadeZero_EhRecusadaSemGuardar()
     {
         await PrepararAsync();
@@ -267,13 +296,19 @@ public class ProductCalculatorForecastTests(AppFixture app)
     public async Task Dashboard_ContaOsProdutosEReceitasDaEmpresa()
     {
         var dados = await PrepararAsync();
+        await Shell.Current.GoToAsync("//ProdutoListaPage");
+        var dashboard = (DashboardViewModel)(await AbrirAsync<HomePage>("//HomePage")).BindingContext;
+        IEnumerable<int> Totais() => dashboard.DashBoard.Where(c => c.NomeCard is "Produtos" or "Receitas").Select(c => c.Total);
+        await Ui.UntilAsync(() => !dashboard.IsLoading && Totais().SequenceEqual([0, 1]));
+
+        // Shown again after a product and a recipe are added, it counts them.
         await CriarReceitaAsync(dados, $"Torta {dados.Tag}");
         var criar = await app.Get<IProdutoService>().CriarProdutoAsync(new() { ReceitaID = dados.ReceitaID, NomeProduto = $"Fatia {dados.Tag}", ValorPorFatia = 2, ValorTotalProduto = 16 });
         Assert.True(criar.IsSucesso, criar.Mensagem);
-
-        var dashboard = app.Get<DashboardViewModel>();
-        await Ui.UntilAsync(() => dashboard.DashBoard.Count == 3);
-        Assert.Equal([1, 2], dashboard.DashBoard.Where(c => c.NomeCard is "Produtos" or "Receitas").Select(c => c.Total));
+        await Shell.Current.GoToAsync("//ProdutoListaPage");
+        await Shell.Current.GoToAsync("//HomePage");
+        await Ui.UntilAsync(() => !dashboard.IsLoading && Totais().SequenceEqual([1, 2]));
+        Assert.Equal(3, dashboard.DashBoard.Count);
         Assert.Equal($"Fatia {dados.Tag}", Assert.Single(dashboard.Produtos).NomeProduto);
     }
 }

@@ -74,6 +74,44 @@ public class UnitIngredientRecipeTests(AppFixture app)
     }
 
     [Fact]
+    public async Task IngredienteForm_PreenchidoPelaOrdemDaPagina_GuardaOCustoDaDuzia_ERecusaSemNomeOuSemCusto()
+    {
+        await NovaContaAsync();
+        var lista = await AbrirAsync<IngredienteListaViewModel>("//IngredientesListaPage");
+        await lista.NavegarParaCriarIngredienteCommand.ExecuteAsync(null);
+        var page = Ui.CurrentPage;
+        var form = Assert.IsType<IngredienteFormViewModel>(page.BindingContext);
+        await Ui.UntilAsync(() => !form.Loading && form.UnidadeMedida.Contains("Grama"));
+
+        // Fills the page top to bottom, as a person does: each value goes into the entry under its label.
+        Task<string> PreencherESalvarAsync(string forma, string embalagem, params (string Rotulo, string Valor)[] valores)
+        {
+            (form.SiglaUnidade, form.UnidadePacote) = (forma, embalagem);
+            string? rotulo = null;
+            foreach (var elemento in page.GetVisualTreeDescendants())
+            {
+                if (elemento is Label { Text: { } texto } && valores.Any(v => v.Rotulo == texto))
+                    rotulo = texto;
+                else if (elemento is Entry entry && rotulo is not null)
+                    (entry.Text, rotulo) = (valores.Single(v => v.Rotulo == rotulo).Valor, null);
+            }
+            return Ui.RunAsync(() => form.SalvarIngredienteCommand.ExecuteAsync(null));
+        }
+
+        var texts = await PreencherESalvarAsync("Dúzia", "Unidade", ("Nome do ingrediente", ""), ("Preço de compra", "1800"), ("Quantidade em stock", "1"));
+        Assert.Equal(150m, form.PrecoCalculado);
+        Assert.Contains("O campo 'Nome do Ingrediente' é obrigatório.", texts);
+        Assert.Contains("Ingrediente e Stock cadastrados com sucesso.", await PreencherESalvarAsync("Dúzia", "Unidade", ("Nome do ingrediente", "Ovos")));
+        texts = await PreencherESalvarAsync("Pacote", "Grama", ("Nome do ingrediente", "Farinha"), ("Quantidade por embalagem", "0"),
+            ("Preço de compra", "2500"), ("Quantidade em stock", "5"));
+        Assert.Contains("O campo 'Preço Unitário' deve ser maior que zero.", texts);
+
+        var guardado = Assert.Single((await app.Get<IIngredienteService>().PegarListaAsync()).Data);
+        Assert.Equal(("Ovos", "Dúzia", 1800m, 150m, 1m), (guardado.NomeIngrediente, guardado.UnidadeMedida,
+            guardado.CustoDeCompra, guardado.CustoUnitario, guardado.StockIngrediente.QuantidadeStock));
+    }
+
+    [Fact]
     public async Task IngredienteLista_MostraOsDaEmpresa_ContaTotal_FiltraERecarrega()
     {
         await NovaContaAsync();

@@ -16,6 +16,7 @@ public partial class DashboardViewModel : ObservableObject
     UtilitarioHelper helper = new();
 
     private readonly ILoginService _loginService;
+    private readonly OperacaoExclusiva _operacao = new();
     private readonly IEmpresaService _empresaService;
     private readonly CacheServiceHelper _cacheServiceHelper; 
 
@@ -38,19 +39,16 @@ public partial class DashboardViewModel : ObservableObject
         _empresaService = empresaService;
         _loginService = loginService;
         _cacheServiceHelper = cacheServiceHelper;
-
-        // Starts loading without awaiting it, so the constructor returns before any data arrives.
-        // Failures are caught inside the method and never reach the caller.
-        CarregarDashboardAsync();
     }
 
     /// <summary>
-    /// This is async void so the constructor can start it, which means no caller can observe its
-    /// failures. It appends to the current collections without clearing them.
-    /// RecarregarDashboardAsync replaces them before refilling.
+    /// This is async void so the page can start it each time it appears, which means no caller can
+    /// observe its failures. Like RecarregarDashboardAsync, it replaces the collections before
+    /// refilling them.
     /// </summary>
     public async void CarregarDashboardAsync()
     {
+        using var vez = await _operacao.AguardarAsync();
         try
         {
             try
@@ -58,6 +56,9 @@ public partial class DashboardViewModel : ObservableObject
                 IsLoading = true;
 
                 await Task.Delay(200);
+
+                DashBoard = new ObservableCollection<DashboardTotaisDTO>();
+                Produtos = new ObservableCollection<DetalheDashboardProdutoDTO>();
 
                 // The cached user under "usuario" is used first, and the login service is called
                 // only when the cache has no entry. A failed or empty login result leaves
@@ -144,6 +145,7 @@ public partial class DashboardViewModel : ObservableObject
     [RelayCommand]
     public async Task RecarregarDashboardAsync()
     {
+        using var vez = await _operacao.AguardarAsync();
         try
         {
             try

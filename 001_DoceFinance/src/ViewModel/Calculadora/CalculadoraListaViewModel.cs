@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
+using DoceFinance.ViewHelpers;
 using DoceFinance_MVVM.Dialogs;
 using DoceFinance_Service.DTOs.Calculadora;
 using DoceFinance_Service.IService;
@@ -31,6 +32,7 @@ namespace DoceFinance.ViewModel.Calculadora
         private ObservableCollection<DetalheCalculoDTO> _detalheCalculoDTOFiltrados = new();
 
         private readonly ICalculadoraService _calculadoraService;
+        private readonly OperacaoExclusiva _operacao = new();
 
         public CalculadoraListaViewModel(ICalculadoraService calculadoraService)
         {
@@ -59,6 +61,7 @@ namespace DoceFinance.ViewModel.Calculadora
         [RelayCommand]
         private async Task ExcluirAllCalculadoraAsync()
         {
+            using var vez = await _operacao.AguardarAsync();
             bool response = await PopupService.ShowConfirmationWithResultAsync(
                 "Confirmação Necessária",
                 "Tem certeza de que deseja remover todos os calculos feitos? Essa ação não poderá ser desfeita.",
@@ -103,6 +106,7 @@ namespace DoceFinance.ViewModel.Calculadora
         /// </summary>
         public async void CarregarCalculosAsync()
         {
+            using var vez = await _operacao.AguardarAsync();
 
             Loading = true;
 
@@ -139,6 +143,7 @@ namespace DoceFinance.ViewModel.Calculadora
         [RelayCommand]
         public async Task RecarregarCalculosAsync()
         {
+            using var vez = await _operacao.AguardarAsync();
             // Uses IsRefreshing instead of Loading so the pull-to-refresh indicator, not the
             // loading overlay, is shown.
             IsRefreshing = true;

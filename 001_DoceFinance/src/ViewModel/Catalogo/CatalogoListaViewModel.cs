@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
+using DoceFinance.ViewHelpers;
 using DoceFinance_Service.DTOs.CatalogoReceitas;
 using DoceFinance_Service.IService;
 using Microsoft.Maui.Controls;
@@ -30,6 +31,7 @@ public partial class CatalogoListaViewModel : ObservableObject
 
     //Serviço
     private readonly ICatalogoReceitaService _catalogoService;
+    private readonly OperacaoExclusiva _operacao = new();
 
 
     //Construtor
@@ -72,6 +74,7 @@ public partial class CatalogoListaViewModel : ObservableObject
 
     public async void CarregarCatalogosAsync()
     {
+        using var vez = await _operacao.AguardarAsync();
         Loading = true;
 
         await Task.Delay(200);
@@ -99,6 +102,7 @@ public partial class CatalogoListaViewModel : ObservableObject
     [RelayCommand]
     public async Task RecarregarCatalogosAsync()
     {
+        using var vez = await _operacao.AguardarAsync();
         IsRefreshing = true;
 
         await Task.Delay(200);

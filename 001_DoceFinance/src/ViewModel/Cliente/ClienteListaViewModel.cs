@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
+using DoceFinance.ViewHelpers;
 using DoceFinance_Service.DTOs.Cliente;
 using DoceFinance_Service.DTOs.Partilhados;
 using DoceFinance_Service.IService;
@@ -21,6 +22,7 @@ namespace DoceFinance.ViewModel.Cliente
 
         
         private readonly IClienteService _clienteService;
+        private readonly OperacaoExclusiva _operacao = new();
 
         [ObservableProperty]
         private ObservableCollection<DetalheClienteDTO> detalheCliente = new ObservableCollection<DetalheClienteDTO>();
@@ -35,10 +37,6 @@ namespace DoceFinance.ViewModel.Cliente
         public ClienteListaViewModel(IClienteService clienteService)
         {
             _clienteService = clienteService;
-
-            // Started without awaiting, so the constructor returns before the list arrives;
-            // loading state is signalled through Loading.
-            CarregarClienteAsync();
 
             // Escuta mudanças no texto de pesquisa e nos dados originais
             this.PropertyChanged += (_, e) =>
@@ -75,6 +73,7 @@ namespace DoceFinance.ViewModel.Cliente
 
         public async void CarregarClienteAsync()
         {
+            using var vez = await _operacao.AguardarAsync();
             Loading = true;
             await Task.Delay(200);
 
@@ -101,6 +100,7 @@ namespace DoceFinance.ViewModel.Cliente
         [RelayCommand]
         public async Task RecarregarClienteAsync()
         {
+            using var vez = await _operacao.AguardarAsync();
             // Same flow as CarregarClienteAsync but drives the pull-to-refresh indicator instead
             // of Loading.
             IsRefreshing = true;

@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
+using DoceFinance.ViewHelpers;
 using DoceFinance_Service.DTOs.Despesas;
 using DoceFinance_Service.IService;
 using System.Collections.ObjectModel;
@@ -37,14 +38,11 @@ namespace DoceFinance.ViewModel.Despesas
         private ObservableCollection<DetalheDespesaDTO> _detalheDespesasFiltrados = new ObservableCollection<DetalheDespesaDTO>();
 
         private readonly IDespesasService _despesasService;
+        private readonly OperacaoExclusiva _operacao = new();
 
         public DespesaListaViewModel(IDespesasService despesasService)
         {
             _despesasService = despesasService;
-
-            // Starts loading without awaiting it, so the constructor returns before the data
-            // arrives.
-            CarregarDespesasAsync();
 
             // Reapplies the filter whenever the text changes or the whole collection is replaced;
             // Add calls on the existing collection raise no PropertyChanged, so AplicarFiltro is
@@ -79,6 +77,7 @@ namespace DoceFinance.ViewModel.Despesas
         [RelayCommand]
         public async Task RecarregarDespesasAsync()
         {
+            using var vez = await _operacao.AguardarAsync();
             IsRefreshing = true;
 
             await Task.Delay(200);
@@ -111,6 +110,7 @@ namespace DoceFinance.ViewModel.Despesas
         /// </summary>
         public async void CarregarDespesasAsync()
         {
+            using var vez = await _operacao.AguardarAsync();
             Loading = true;
 
             await Task.Delay(200);

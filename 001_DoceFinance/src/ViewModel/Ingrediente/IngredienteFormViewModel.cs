@@ -4,6 +4,7 @@ using DoceFinance_MVVM.Dialogs;
 using DoceFinance_Service.DTOs.Ingredientes;
 using DoceFinance_Service.DTOs.IngredienteStock;
 using DoceFinance_Service.DTOs.UnidadeMedida;
+using DoceFinance_Service.Helpers;
 using DoceFinance_Service.IService;
 using System.Collections.ObjectModel;
 
@@ -334,6 +335,16 @@ public partial class IngredienteFormViewModel : ObservableObject, IQueryAttribut
         // The form name, such as "Pacote", is first turned into its code by FindUnit and then
         // matched against Sigla. A name FindUnit does not know becomes an empty string.
         CriarIngrediente.UnidadeMedidaID = UnidadesDeMedida.Where(w => w.Sigla == FindUnit(SiglaUnidade)).Select(s => s.UnidadeMedidaID).FirstOrDefault();
+
+        var validation = await new IngredientesValidator().ValidateAsync(CriarIngrediente);
+
+        if (!validation.IsValid)
+        {
+            var mensagem = ValidationHtmlFormatter.ToHtmlGroupedByProperty<IngredientesValidator>(validation);
+            await PopupService.ShowErrorAsync("Validação Necessária", mensagem, "OK", null, true);
+            Loading = false;
+            return;
+        }
 
         var result = await _ingredienteService.SalvarAsync(CriarIngrediente);
 

@@ -1,6 +1,7 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using DoceFinance.Pages.Dashboard.Ingrediente;
+using DoceFinance.ViewHelpers;
 using DoceFinance_Service.DTOs.Ingredientes;
 using DoceFinance_Service.IService;
 using System.Collections.ObjectModel;
@@ -10,6 +11,7 @@ namespace DoceFinance.ViewModel.Ingrediente
     public partial class IngredienteListaViewModel : ObservableObject
     {
         readonly IIngredienteService _ingredienteService;
+        private readonly OperacaoExclusiva _operacao = new();
 
         [ObservableProperty]
         private int _totalItens;
@@ -35,10 +37,6 @@ namespace DoceFinance.ViewModel.Ingrediente
         public IngredienteListaViewModel(IIngredienteService ingredienteService)
         {
             _ingredienteService = ingredienteService;
-            // The load runs fire-and-forget before the PropertyChanged handler below is attached,
-            // so its own reassignment of DetalheIngrediente may not trigger the handler; the
-            // explicit AplicarFiltro call at the end of the load covers that.
-            CarregarIngredienteAsync();
 
             // Observa mudanças em DetalheIngrediente e TextoFiltro
             this.PropertyChanged += (s, e) =>
@@ -82,6 +80,7 @@ namespace DoceFinance.ViewModel.Ingrediente
         [RelayCommand]
         public async Task RecarregarIngredienteAsync()
         {
+            using var vez = await _operacao.AguardarAsync();
             // Ativa o estado de "Refreshing" (aparece o spinner)
             IsRefreshing = true;
 
@@ -122,6 +121,7 @@ namespace DoceFinance.ViewModel.Ingrediente
         /// </summary>
         public async void CarregarIngredienteAsync()
         {
+            using var vez = await _operacao.AguardarAsync();
             Loading = true;
 
             await Task.Delay(200);

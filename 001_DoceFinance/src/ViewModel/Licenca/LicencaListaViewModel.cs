@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
+using DoceFinance.ViewHelpers;
 using DoceFinance_Service.DTOs.Licenca;
 using DoceFinance_Service.IService;
 using Microsoft.Maui.Controls;
@@ -27,6 +28,7 @@ namespace DoceFinance.ViewModel.Licenca
         [ObservableProperty] private bool _isRefreshing;
 
         private readonly ILicencaService _licencaService;
+        private readonly OperacaoExclusiva _operacao = new();
 
         [ObservableProperty]
         public ObservableCollection<DetalheLicencaDTO> _detalheLicencaDTO = new();
@@ -56,6 +58,7 @@ namespace DoceFinance.ViewModel.Licenca
 
         public async Task CarregarLicencasAsync()
         {
+            using var vez = await _operacao.AguardarAsync();
             Loading = true;
             await Task.Delay(200);
 
@@ -87,6 +90,7 @@ namespace DoceFinance.ViewModel.Licenca
         [RelayCommand]
         public async Task RecarregarLicencasAsync()
         {
+            using var vez = await _operacao.AguardarAsync();
 
             // Same loading as CarregarLicencasAsync, but it drives the pull-to-refresh indicator
             // instead of Loading.

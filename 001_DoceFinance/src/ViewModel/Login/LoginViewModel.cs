@@ -5,6 +5,7 @@ using DoceFinance.Pages.Account;
 using DoceFinance.Pages.Dashboard;
 using DoceFinance.Pages.Dashboard.Licenca;
 using DoceFinance.Pages.ShellPages;
+using DoceFinance.ViewHelpers;
 using DoceFinance_MVVM.Dialogs;
 using DoceFinance_Service.DTOs.Empresa;
 using DoceFinance_Service.DTOs.Login;
@@ -24,6 +25,7 @@ namespace DoceFinance.ViewModel.Login
         /// </summary>
         private List<DetalheEmpresaDTO> EmpresaDTOs { get; set; } = []; 
         private readonly InjectionService _injectionService;
+        private readonly OperacaoExclusiva _operacao = new();
 
         [ObservableProperty]
         public LoginDTO _loginDTO = new();
@@ -53,6 +55,7 @@ namespace DoceFinance.ViewModel.Login
         /// </summary>
         public async void CarregarEmpresas()
         {
+            using var vez = await _operacao.AguardarAsync();
             var result = await _injectionService._empresaService.ListarEmpresasAsync();
 
             // When no companies come back, the lists stay empty and NomeEmpresa stays empty, so

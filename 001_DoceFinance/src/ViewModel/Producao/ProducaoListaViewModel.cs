@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
+using DoceFinance.ViewHelpers;
 using DoceFinance_Service.DTOs.Previsao;
 using DoceFinance_Service.IService;
 using System.Collections.ObjectModel;
@@ -21,6 +22,7 @@ public partial class ProducaoListaViewModel:ObservableObject
     [ObservableProperty]
     private ObservableCollection<ResultadoPrevisaoDTO> _detalhesDTO = new ObservableCollection<ResultadoPrevisaoDTO>();
     private readonly IPrevisaoService  _previsaoService;
+    private readonly OperacaoExclusiva _operacao = new();
     [ObservableProperty]
     private string _textoFiltro = string.Empty;
     [ObservableProperty]
@@ -53,6 +55,7 @@ public partial class ProducaoListaViewModel:ObservableObject
     /// </summary>
     public async Task CarregarPrevisaoAsync()
     {
+        using var vez = await _operacao.AguardarAsync();
         Loading = true;
         await Task.Delay(200);
 
@@ -92,6 +95,7 @@ public partial class ProducaoListaViewModel:ObservableObject
     [RelayCommand]
     public async Task RecarregarPrevisaoAsync()
     {
+        using var vez = await _operacao.AguardarAsync();
         IsRefreshing = true;
         await Task.Delay(200);
         var resultPrevisao = await _previsaoService.PegarDadosPrevisaoAsync();

@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
+using DoceFinance.ViewHelpers;
 using DoceFinance_Service.DTOs.Partilhados;
 using DoceFinance_Service.DTOs.Produto;
 using DoceFinance_Service.IService;
@@ -28,6 +29,7 @@ public partial class ProdutoListaViewModel : ObservableObject
     public partial bool IsRefreshing { get; set; }
 
     private readonly IProdutoService _produtoService;
+    private readonly OperacaoExclusiva _operacao = new();
 
     [ObservableProperty]
     public partial string TextoFiltro { get; set; } = string.Empty;
@@ -46,12 +48,6 @@ public partial class ProdutoListaViewModel : ObservableObject
     {
         _produtoService = produtoService;
 
-        // Started without await, so the constructor returns before the list loads; being async
-        // void, an exception thrown here is not observed by the caller.
-        CarregarProdutosAsync();
-
-        // Subscribed after the load is started, but the load only assigns after its awaits, so the
-        // handler is already in place when DetalheProdutoDTO is replaced.
         this.PropertyChanged += (s, e) =>
         {
             // Sempre que o texto do filtro ou a lista original mudar, reaplica o filtro.
@@ -113,6 +109,7 @@ public partial class ProdutoListaViewModel : ObservableObject
     /// </summary>
     public async void CarregarProdutosAsync()
     {
+        using var vez = await _operacao.AguardarAsync();
         Loading = true;
 
         await Task.Delay(200);
@@ -151,6 +148,7 @@ public partial class ProdutoListaViewModel : ObservableObject
     [RelayCommand]
     public async Task RecarregarProdutosAsync()
     {
+        using var vez = await _operacao.AguardarAsync();
         IsRefreshing = true;
 
         await Task.Delay(200);

@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
+using DoceFinance.ViewHelpers;
 using DoceFinance_Service.DTOs.Receita;
 using DoceFinance_Service.IService;
 using System.Collections.ObjectModel;
@@ -32,13 +33,11 @@ public partial class ReceitaListaViewModel : ObservableObject
     private string _textoFiltro = string.Empty;
 
     private readonly IReceitaService _receitaService;
+    private readonly OperacaoExclusiva _operacao = new();
 
     public ReceitaListaViewModel(IReceitaService receitaService)
     {
         _receitaService = receitaService;
-        // The load starts without being awaited. Its first await yields before any list is
-        // assigned, so the filter handler below is attached in time.
-        CarregarReceitaAsync();
 
         // Para conseguir realisar a pesquisa
         PropertyChanged += (s, e) =>
@@ -73,6 +72,7 @@ public partial class ReceitaListaViewModel : ObservableObject
     [RelayCommand]
     public async Task RecarregarReceitaAsync()
     {
+        using var vez = await _operacao.AguardarAsync();
         IsRefreshing = true;
 
         // Se a operação for muito rápida, o refresco aparece e desaparece num instante,
@@ -105,6 +105,7 @@ public partial class ReceitaListaViewModel : ObservableObject
 
     public async void CarregarReceitaAsync()
     {
+        using var vez = await _operacao.AguardarAsync();
         Loading = true;
 
         // Se a operação for muito rápida, o refresco aparece e desaparece num instante,

@@ -459,6 +459,7 @@ public partial class UsuarioViewModel : ObservableObject
     {
         var validatorUsuario = new UsuarioValidator();
         var validatorUsuarioFinanca = new UsuarioFinancaValidator();
+        var validatorEmpresa = new EmpresaValidator();
 
         var resultUsuario = await validatorUsuario.ValidateAsync(CriarUsuarioDTO);
 
@@ -468,6 +469,19 @@ public partial class UsuarioViewModel : ObservableObject
 
             await PopupService.ShowErrorAsync(
                 "Validação Necessária",message,
+                "OK", null, true);
+
+            return false;
+        }
+
+        var resultEmpresa = await validatorEmpresa.ValidateAsync(CriarEmpresaDTO);
+
+        if (!resultEmpresa.IsValid)
+        {
+            var message = ValidationHtmlFormatter.ToHtmlGroupedByProperty<EmpresaValidator>(resultEmpresa);
+
+            await PopupService.ShowErrorAsync(
+                "Validação Necessária", message,
                 "OK", null, true);
 
             return false;

@@ -4,9 +4,20 @@ namespace DoceFinance.Pages.Dashboard.Produto;
 
 public partial class ProdutoListaPage : ContentPage
 {
+	private readonly ProdutoListaViewModel _viewModel;
+
 	public ProdutoListaPage(ProdutoListaViewModel viewModel)
 	{
 		InitializeComponent();
-		BindingContext = viewModel;
+		BindingContext = _viewModel = viewModel;
+	}
+
+	/// <summary>
+	/// The view model does not load its list by itself, so each appearance loads it.
+	/// </summary>
+	protected override void OnAppearing()
+	{
+		base.OnAppearing();
+		_viewModel.CarregarProdutosAsync();
 	}
 }

@@ -4,9 +4,20 @@ namespace DoceFinance.Pages.Dashboard.Receita;
 
 public partial class ReceitaListaPage : ContentPage
 {
+	private readonly ReceitaListaViewModel _viewModel;
+
 	public ReceitaListaPage(ReceitaListaViewModel viewModel)
 	{
 		InitializeComponent();
-		BindingContext = viewModel;
+		BindingContext = _viewModel = viewModel;
+	}
+
+	/// <summary>
+	/// The view model does not load its list by itself, so each appearance loads it.
+	/// </summary>
+	protected override void OnAppearing()
+	{
+		base.OnAppearing();
+		_viewModel.CarregarReceitaAsync();
 	}
 }
