@@ -31,16 +31,16 @@ public class AccountTests(AppFixture app)
 
 
     /// <summary>The window as the start opens it: the login page in a NavigationPage.</summary>
-    private LoginViewModel AbrirLogin()
+    private async Task<LoginViewModel> AbrirLoginAsync()
     {
         var page = app.Get<MainPage>();
-        app.Hosted.Window.Page = new NavigationPage(page);
+        await Ui.ShowAsync(app, new NavigationPage(page));
         return (LoginViewModel)page.BindingContext;
     }
 
     private async Task<LoginViewModel> LoginScreenAsync(Conta conta, string senha)
     {
-        var login = AbrirLogin();
+        var login = await AbrirLoginAsync();
         await Ui.UntilAsync(() => login.Empresas.Count > 0);
         login.NomeEmpresa = conta.Empresa;
         login.LoginDTO.UserOrEmail = conta.Usuario;
@@ -51,7 +51,7 @@ public class AccountTests(AppFixture app)
     [Fact]
     public async Task CriarConta_StoresUserCompanyFinanceAndFreeLicence_AndReturnsToLogin()
     {
-        var login = AbrirLogin();
+        var login = await AbrirLoginAsync();
         await login.NavigateToCreateAccountCommand.ExecuteAsync(null);
         var vm = Assert.IsType<UsuarioViewModel>(Assert.IsType<RegistrarPage>(Ui.CurrentPage).BindingContext);
         var tag = Guid.NewGuid().ToString("N")[..8];
@@ -182,7 +182,6 @@ public class AccountTests(AppFixture app)
         using (var db = Db())
             await db.Licencas.Where(l => l.EmpresaID == empresaId)
                 .ExecuteUpdateAsync(s => s.SetProperty(l => l.DataCriacao, DateTime.Today.AddDays(-8)));
-        AbrirLogin();
 
         var texts = await conta.LoginAsync(app);
 
@@ -240,7 +239,7 @@ public class AccountTests(AppFixture app)
 
     private async Task<(VerificarCodigoPage Page, string Codigo)> EnviarCodigoAsync(Conta conta)
     {
-        var login = AbrirLogin();
+        var login = await AbrirLoginAsync();
         login.NavigateToRecoveryAccountAsyncCommand.Execute(null);
         await Ui.UntilAsync(() => Ui.CurrentPage is RecuperarContaPage);
         var vm = (RecuperarContaViewModel)Ui.CurrentPage.BindingContext;
@@ -310,7 +309,7 @@ public class AccountTests(AppFixture app)
     {
         // Shown in the window, so its popups close over it as they do in the app.
         var page = app.Get<PerfilDetailPage>();
-        app.Hosted.Window.Page = new NavigationPage(page);
+        await Ui.ShowAsync(app, new NavigationPage(page));
         var vm = Assert.IsType<UsuarioPerfilViewModel>(page.BindingContext);
         await Ui.UntilAsync(() => vm.AtualizarUsuarioDTO.UserName == conta.Usuario && !vm.IsLoading);
         return (page, vm);
@@ -344,7 +343,6 @@ public class AccountTests(AppFixture app)
         Assert.Equal(("Rita Sousa Lima", conta.Empresa + " Lda"), (usuario.Nome, usuario.Empresa.NomeEmpresa));
         Assert.Equal((5, 100, 16m, true), (usuario.UsuarioFinanca.HorasPorDia, usuario.UsuarioFinanca.TotalDeHoras, usuario.UsuarioFinanca.ValorPorHora, usuario.UsuarioFinanca.UsaMargemLucro));
 
-        AbrirLogin();
         Assert.Contains("Seja bem-vindo(a) Rita", await (conta with { Empresa = conta.Empresa + " Lda" }).LoginAsync(app));
         (_, vm) = await AbrirPerfilAsync(conta);
         Assert.Equal((true, 5, 100), (vm.UsaMargemLucro, vm.HorasPorDia, vm.TotalDeHoras));

@@ -1,4 +1,5 @@
 using CommunityToolkit.Maui.Views;
+using DoceFinance.Pages.ShellPages;
 using DoceFinance.ViewModel.Login;
 using DoceFinance_Service.DTOs.Empresa;
 using DoceFinance_Service.DTOs.Usuario;
@@ -139,6 +140,25 @@ public static class Ui
         await UntilAsync(() => !refresh.IsRefreshing);
     }
 
+    /// <summary>
+    /// Shows the page in the window in place of the shell, as logging out does, and waits until the
+    /// loads the shell's pages started as they appeared have ended: the shell is kept for the whole
+    /// run, and such a load reads the active login that a login or an account removal ends.
+    /// </summary>
+    public static async Task ShowAsync(AppFixture app, Page page)
+    {
+        app.Hosted.Window.Page = page;
+        var viewModels = app.Get<AppShell>().Items.SelectMany(i => i.Items)
+            .SelectMany(s => s.Stack.Concat(s.Items.Select(c => ((IShellContentController)c).Page)))
+            .Select(p => p?.BindingContext).OfType<object>().ToList();
+        bool Loading() => viewModels.Any(vm => new[] { "Loading", "IsLoading", "IsRefreshing", "IsBusy" }
+            .Any(name => vm.GetType().GetProperty(name)?.GetValue(vm) is true));
+        // A load waiting for the one before it shows nothing until it starts, so the view models
+        // must stay idle for a while.
+        for (int i = 0, idle = 0; i < 500 && idle < 15; i++, idle = Loading() ? 0 : idle + 1)
+            await Task.Delay(20);
+    }
+
     /// <summary>Runs a job, answering every popup it shows with its first button; returns their texts.</summary>
     public static async Task<string> RunAsync(Func<Task> job)
     {
@@ -180,6 +200,7 @@ public sealed record Conta(string Usuario, string Senha, string Empresa)
     /// <summary>Logs in on a new login screen; returns the texts of the popups it showed.</summary>
     public async Task<string> LoginAsync(AppFixture app, string? senha = null)
     {
+        await Ui.ShowAsync(app, new NavigationPage(app.Get<MainPage>()));
         var login = app.Get<LoginViewModel>();
         for (var i = 0; i < 250 && string.IsNullOrEmpty(login.DireitosReservados); i++)
             await Task.Delay(20);

@@ -20,8 +20,12 @@ public class ServiceTests(AppFixture app)
         return db.Empresas.Single(e => e.NomeEmpresa == nome).EmpresaID;
     }
 
-    private Task<(DoceFinance_Service.DTOs.Partilhados.ResultDto<DoceFinance_Service.DTOs.Usuario.DetalheUsuarioDTO>, bool)> LogarAsync(string user, string senha, Guid empresa) =>
-        app.Get<ILoginService>().LogarAsync(new LoginDTO { UserOrEmail = user, Password = senha, CompanyID = empresa });
+    /// <summary>Logs in through the service with the login screen in the window, as the app does.</summary>
+    private async Task<(DoceFinance_Service.DTOs.Partilhados.ResultDto<DoceFinance_Service.DTOs.Usuario.DetalheUsuarioDTO>, bool)> LogarAsync(string user, string senha, Guid empresa)
+    {
+        await Ui.ShowAsync(app, new NavigationPage(app.Get<MainPage>()));
+        return await app.Get<ILoginService>().LogarAsync(new LoginDTO { UserOrEmail = user, Password = senha, CompanyID = empresa });
+    }
 
     [Fact]
     public async Task CriarUsuario_StoresUserCompanyFinanceAndFreeLicence()

@@ -116,7 +116,7 @@ public class SettingsTests(AppFixture app)
     private async Task<ConfiguracoesPage> AbrirAsync()
     {
         var main = app.Get<MainPage>();
-        app.Hosted.Window.Page = new NavigationPage(main);
+        await Ui.ShowAsync(app, new NavigationPage(main));
         await ((LoginViewModel)main.BindingContext).NavigateToConfiguracoesCommand.ExecuteAsync(null);
         return Assert.IsType<ConfiguracoesPage>(Ui.CurrentPage);
     }
