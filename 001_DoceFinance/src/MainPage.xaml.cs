@@ -12,7 +12,7 @@ public partial class MainPage : ContentPage
             "carousel_image2.jpg",
             "carousel_image3.jpg"
         };
-    private bool _isRunning = true;
+    private int _rotacao;
 
     public MainPage(LoginViewModel vm)
     {
@@ -35,8 +35,7 @@ public partial class MainPage : ContentPage
             IsVisible = false
         });
 
-        // OnAppearing never sets _isRunning back to true, so after the page disappears a later
-        // call returns without rotating; each call that does enter the loop adds another one.
+        // Each appearing starts one rotation, and ends the one before it.
         StartImageRotation();
     }
 
@@ -44,14 +43,15 @@ public partial class MainPage : ContentPage
     {
         base.OnDisappearing();
         // Parar a rotação de imagens quando a página é fechada
-        _isRunning = false;
+        _rotacao++;
     }
 
     private async void StartImageRotation()
     {
-        // The loop checks _isRunning only once per pass, so after OnDisappearing one more fade
+        // The loop checks its turn only once per pass, so after OnDisappearing one more fade
         // cycle can still run.
-        while (_isRunning)
+        var rotacao = ++_rotacao;
+        while (rotacao == _rotacao)
         {
             await Task.Delay(5000); // Espera 5 segundos
 

@@ -4,6 +4,7 @@ using DoceFinance.Pages.Dashboard.Despesa;
 using DoceFinance.ViewModel.Catalogo;
 using DoceFinance.ViewModel.Cliente;
 using DoceFinance.ViewModel.Despesas;
+using DoceFinance_Service.IService;
 using Xunit;
 
 namespace DoceFinance.Tests;
@@ -70,6 +71,14 @@ public class CatalogueClientExpenseTests(AppFixture app)
         await Recarregar();
         Assert.Empty(lista.DetalheCatalogosFiltrados);
         Assert.Equal(0, lista.TotalItens);
+
+        // Another company neither reads this catalogue nor opens it for editing: its form stays
+        // in create mode.
+        await (await Conta.RegistrarAsync(app)).LoginAsync(app);
+        Assert.False((await app.Get<ICatalogoReceitaService>().PegarAsync(bolos.CatalogoReceitaID)).IsSucesso);
+        await Shell.Current.GoToAsync("//CatalogoListaPage");
+        form = await AbrirSemDadosAsync<CatalogoFormPage, CatalogoFormViewModel>($"CatalogoFormPage?id={bolos.CatalogoReceitaID}");
+        Assert.Equal("", form.CriarCatalogo.NomeCatalogo ?? "");
     }
 
     [Fact]
@@ -190,6 +199,13 @@ public class CatalogueClientExpenseTests(AppFixture app)
         await PuxarParaAtualizarAsync();
         Assert.Empty(lista.DetalheDespesasFiltrados);
         Assert.Equal((0, 0m, 0m), (lista.TotalItens, lista.TotalDepesasFixa, lista.TotalDespesaVariavel));
+
+        // The removed expense opens neither its detail nor its form: both stay empty.
+        detalhe = await AbrirSemDadosAsync<DespesasDetailsPage, DespesaDetalheViewModel>($"DespesasDetailsPage?id={renda.DespesaID}");
+        Assert.Null(detalhe.DetalheDespesa.NomeDespesa);
+        await VoltarAsync();
+        form = await AbrirSemDadosAsync<DespesasFormPage, DespesaFormViewModel>($"DespesasFormPage?id={renda.DespesaID}");
+        Assert.Null(form.CriarDespesa.NomeDespesa);
     }
 
     /// <summary>Runs a command, answering its popups; returns their texts as shown.</summary>
@@ -204,6 +220,14 @@ public class CatalogueClientExpenseTests(AppFixture app)
     {
         await navegar();
         return Assert.IsType<TViewModel>(Assert.IsType<TPage>(Ui.CurrentPage).BindingContext);
+    }
+
+    /// <summary>Goes to a route whose id names nothing the company has; returns the view model once its lookup has ended.</summary>
+    static async Task<TViewModel> AbrirSemDadosAsync<TPage, TViewModel>(string route) where TPage : Page
+    {
+        var viewModel = await AbrirAsync<TPage, TViewModel>(route);
+        await Task.Delay(500);
+        return viewModel;
     }
 
     static Task PuxarParaAtualizarAsync() => Ui.PullToRefreshAsync(Ui.CurrentPage);

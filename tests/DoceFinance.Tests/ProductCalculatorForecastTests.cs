@@ -126,9 +126,9 @@ public class ProductCalculatorForecastTests(AppFixture app)
     }
 
     [Fact]
-    public async Task Produto_SemNome_EhRecusadoComAMensagemDoValidador()
+    public async Task Produto_SemNome_EhRecusadoComAMensagemDoValidador_ERecusadoPeloServicoGuardaOFormulario()
     {
-        await PrepararAsync();
+        var dados = await PrepararAsync();
         var form = app.Get<ProdutoFormViewModel>();
         await Ui.UntilAsync(() => form.NomeReceitas.Count == 1);
         form.ReceitaSelecionada = form.NomeReceitas[0];
@@ -137,6 +137,12 @@ public class ProductCalculatorForecastTests(AppFixture app)
 
         Assert.Contains("O nome do produto é obrigatório.", await Ui.RunAsync(() => form.SalvarProdutoCommand.ExecuteAsync(null)));
         Assert.Empty((await app.Get<IProdutoService>().ListarProdutosAsync()).Data);
+
+        // Refused by the service (its recipe was removed meanwhile), the form keeps what was typed.
+        form.CriarProdutoDTO.NomeProduto = "Fatia";
+        Assert.True((await app.Get<IReceitaService>().ExcluirReceitaAsync(dados.ReceitaID)).IsSucesso);
+        Assert.Contains("Receita associada não encontrada.", await Ui.RunAsync(() => form.SalvarProdutoCommand.ExecuteAsync(null)));
+        Assert.Equal(("Fatia", 8m), (form.CriarProdutoDTO.NomeProduto, form.CriarProdutoDTO.ValorTotalProduto));
     }
 
     [Fact]
@@ -290,6 +296,11 @@ public class ProductCalculatorForecastTests(AppFixture app)
         var farinha = Assert.Single(r.DetalhePrevisaoProducoes, d => d.EstadoStock != "Suficiente");
         Assert.Equal(("Farinha", "Parcial", 1250m, 1000m), (farinha.NomeIngrediente, farinha.EstadoStock, farinha.QuantidadeNecessaria, farinha.QuantidadeDisponivel));
         Assert.Contains("Máximo: 16 unidades", await Ui.RunAsync(() => prev.PreverProducaoCommand.ExecuteAsync(null)));
+
+        // Cleared, the screen's quantity is the one the next forecast uses.
+        prev.LimparResultadosCommand.Execute(null);
+        await prev.SelecionarReceitaCommand.ExecuteAsync(Assert.Single(prev.ListaReceitas));
+        Assert.Equal(prev.Quantidade, prev.ResultadoDTO.QuantidadeSolicitada);
     }
 
     [Fact]

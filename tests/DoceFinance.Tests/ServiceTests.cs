@@ -66,7 +66,7 @@ public class ServiceTests(AppFixture app)
     }
 
     [Fact]
-    public async Task Logar_RefusesAWrongPassword_AndAUserOfAnotherCompany()
+    public async Task Logar_RefusesAWrongPassword_AUserOfAnotherCompany_AndADeactivatedUser()
     {
         var conta = await Conta.RegistrarAsync(app);
         var outra = await Conta.RegistrarAsync(app);
@@ -78,6 +78,16 @@ public class ServiceTests(AppFixture app)
         var (outraEmpresa, _) = await LogarAsync(conta.Usuario, conta.Senha, EmpresaId(outra.Empresa));
         Assert.False(outraEmpresa.IsSucesso);
         Assert.Equal("Este usuário não pertence a esta empresa", outraEmpresa.Mensagem);
+
+        // A deactivated user is not found, even with the right password.
+        using (var db = Db())
+        {
+            db.Usuarios.Single(u => u.UserName == conta.Usuario).IsActive = false;
+            db.SaveChanges();
+        }
+        var (desativado, _) = await LogarAsync(conta.Usuario, conta.Senha, EmpresaId(conta.Empresa));
+        Assert.False(desativado.IsSucesso);
+        Assert.Equal("Usuário não encontrado", desativado.Mensagem);
     }
 
     [Fact]

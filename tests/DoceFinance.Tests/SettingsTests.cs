@@ -91,7 +91,7 @@ public class SettingsTests(AppFixture app)
     }
 
     [Fact]
-    public async Task Import_RefusesAnEmptyFile_AndStopsOnNoForAnotherExtension()
+    public async Task Import_RefusesAnEmptyFile_PutsTheDatabaseBackAfterAFailure_AndStopsOnNoForAnotherExtension()
     {
         var (backup, _) = await ExportarAsync();
         var conta = await Conta.RegistrarAsync(app);
@@ -101,6 +101,13 @@ public class SettingsTests(AppFixture app)
         File.WriteAllBytes(vazio, []);
         var texts = await ImportarAsync(vazio, "Sim, Importar", "OK");
         Assert.Contains("O arquivo de backup está vazio e não pode ser importado.", texts);
+        Assert.Equal(linhas, Linhas(DbPath));
+
+        // A file that is no database fails, and the database it was to replace is put back.
+        var corrompido = Path.Combine(app.DataFolder, "corrompido.db");
+        File.WriteAllText(corrompido, "isto não é um banco de dados");
+        texts = await ImportarAsync(corrompido, "Sim, Importar", "OK");
+        Assert.Contains("Falha ao importar o banco de dados.", texts);
         Assert.Equal(linhas, Linhas(DbPath));
 
         var outro = Path.ChangeExtension(backup, ".txt");

@@ -34,7 +34,7 @@ public class StartTests(AppFixture app)
     }
 
     [Fact]
-    public async Task Popups_ShowTheirText_AndCompleteWhenTapped()
+    public async Task Popups_ShowTheirText_AndCompleteWhenTappedOrClosed()
     {
         var error = PopupService.ShowErrorAsync("Falha", "Algo correu mal", "OK");
         var texts = await Ui.AnswerAsync(error, "OK");
@@ -49,5 +49,18 @@ public class StartTests(AppFixture app)
         confirm = PopupService.ShowConfirmationWithResultAsync("Apagar", "Tem a certeza?");
         await Ui.AnswerAsync(confirm, "Não");
         Assert.False(await confirm);
+
+        // Closed without an answer, the confirmation is a no.
+        confirm = PopupService.ShowConfirmationWithResultAsync("Apagar", "Tem a certeza?");
+        await (await Ui.PopupAsync(confirm))!.CloseAsync();
+        Assert.Same(confirm, await Task.WhenAny(confirm, Task.Delay(5000)));
+        Assert.False(await confirm);
+
+        // The save confirmation offers its discard button, which runs the discard action.
+        var descartado = false;
+        var guardar = PopupService.ShowSaveConfirmationAsync(discardAction: () => descartado = true);
+        Assert.Contains("Deseja salvar as alterações feitas?", await Ui.AnswerAsync(guardar, "Descartar"));
+        await guardar;
+        Assert.True(descartado);
     }
 }

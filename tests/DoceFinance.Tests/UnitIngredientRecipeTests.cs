@@ -145,16 +145,32 @@ public class UnitIngredientRecipeTests(AppFixture app)
 
         form.CriarIngrediente.NomeIngrediente = "Farinha fina";
         form.CriarIngrediente.StockIngrediente.QuantidadeStock = 7000;
+        form.CriarIngrediente.StockIngrediente.QuantidadeMinima = 500;
         Assert.Contains("Ingrediente e Stock atualizados com sucesso.", await Ui.RunAsync(() => form.SalvarIngredienteCommand.ExecuteAsync(null)));
 
         var guardado = (await app.Get<IIngredienteService>().PegarAsync(id)).Data;
-        Assert.Equal(("Farinha fina", "Caixa", "Grama", 2500m, 2.5m, 7000m), (guardado.NomeIngrediente, guardado.UnidadeMedida,
-            guardado.UnidadeMedidaCompra, guardado.CustoDeCompra, guardado.CustoUnitario, guardado.StockIngrediente.QuantidadeStock));
+        Assert.Equal(("Farinha fina", "Caixa", "Grama", 2500m, 2.5m, 7000m, 500m), (guardado.NomeIngrediente, guardado.UnidadeMedida,
+            guardado.UnidadeMedidaCompra, guardado.CustoDeCompra, guardado.CustoUnitario, guardado.StockIngrediente.QuantidadeStock,
+            guardado.StockIngrediente.QuantidadeMinima));
 
         await Shell.Current.GoToAsync("..");
         await PuxarAsync();
         var naLista = Assert.Single(lista.DetalheIngredienteFiltrados);
         Assert.Equal(("Farinha fina", 2.5m, 7000m), (naLista.NomeIngrediente, naLista.CustoUnitario, naLista.StockIngrediente.QuantidadeStock));
+
+        // An update that names another ingredient's stock row changes this ingredient's own.
+        var service = app.Get<IIngredienteService>();
+        var acucar = await NovoIngredienteAsync("Açúcar", "G", 1m, stock: 300);
+        var stockDoAcucar = (await service.PegarAsync(acucar)).Data.StockIngrediente.StockIngredienteID;
+        var result = await service.AtualizarAsync(new AtualizarIngredienteDTO
+        {
+            IngredienteID = id, NomeIngrediente = "Farinha fina", CustoUnitario = 2.5m, CustoDeCompra = 2500, QuantidadeDeCompra = 1000,
+            UnidadeMedidaID = unidades["CX"], UnidadeMedidaCompraID = unidades["G"],
+            StockIngrediente = new() { StockIngredienteID = stockDoAcucar, QuantidadeStock = 9000, QuantidadeMinima = 500 }
+        });
+        Assert.True(result.IsSucesso, result.Mensagem);
+        Assert.Equal(9000m, (await service.PegarAsync(id)).Data.StockIngrediente.QuantidadeStock);
+        Assert.Equal(300m, (await service.PegarAsync(acucar)).Data.StockIngrediente.QuantidadeStock);
     }
 
     [Fact]
@@ -178,7 +194,7 @@ public class UnitIngredientRecipeTests(AppFixture app)
     }
 
     [Fact]
-    public async Task IngredienteRemover_Confirmado_TiraOIngrediente()
+    public async Task IngredienteRemover_Confirmado_TiraOIngrediente_EAListaVazia()
     {
         await NovaContaAsync();
         var id = await NovoIngredienteAsync("Farinha", "G", 2.5m);
@@ -196,6 +212,10 @@ public class UnitIngredientRecipeTests(AppFixture app)
 
         Assert.False((await app.Get<IIngredienteService>().PegarAsync(id)).IsSucesso);
         Assert.IsType<IngredienteListaViewModel>(Ui.CurrentPage.BindingContext);
+        // The list, emptied, no longer shows it.
+        await PuxarAsync();
+        Assert.Empty(lista.DetalheIngredienteFiltrados);
+        Assert.Equal(0, lista.TotalItens);
     }
 
     [Fact]
@@ -300,7 +320,7 @@ public class UnitIngredientRecipeTests(AppFixture app)
     }
 
     [Fact]
-    public async Task ReceitaEditar_MudaQuantidade_AdicionaERemoveIngrediente_EOsCustosAcompanham()
+    public async Task ReceitaEditar_MudaQuantidade_AdicionaERemoveIngrediente_EOsCustosAcompanham_MesmoComUmIngredienteDuasVezes()
     {
         await NovaContaAsync();
         var catalogoId = await NovoCatalogoAsync("Bolos");
@@ -332,6 +352,16 @@ public class UnitIngredientRecipeTests(AppFixture app)
         await Shell.Current.GoToAsync("..");
         await PuxarAsync();
         Assert.Equal(2150m, Assert.Single(lista.DetalheReceitaFiltrados).ValorTotalReceita);
+
+        // A recipe holding one ingredient twice, in two units, is edited too.
+        var dupla = await NovaReceitaAsync("Pão", catalogoId, (farinha, "G", 500, 1250), (farinha, "KG", 1, 2500));
+        await lista.NavegarParaEditarReceitaCommand.ExecuteAsync(dupla);
+        form = Assert.IsType<ReceitaFormViewModel>(Ui.CurrentPage.BindingContext);
+        await Ui.UntilAsync(() => !form.Loading && form.CatalogoSelecionado != null && form.ValorTotalReceita == 3750m);
+        form.RemoverIngredienteCommand.Execute(form.DisplayIngredientes.Single(i => i.UnidadeMedida == "G"));
+        Assert.Contains("Receita atualizada com sucesso.", await Ui.RunAsync(() => form.SalvarReceitaCommand.ExecuteAsync(null)));
+        var linha = Assert.Single((await app.Get<IReceitaService>().ObterReceitaAsync(dupla)).Data.IngredientesReceita);
+        Assert.Equal(("Farinha", "KG", 2500m), (linha.NomeIngrediente, linha.UnidadeMedida, linha.ValorIngrediente));
     }
 
     [Fact]
@@ -356,7 +386,7 @@ public class UnitIngredientRecipeTests(AppFixture app)
     }
 
     [Fact]
-    public async Task ReceitaRemover_Confirmada_TiraAReceita()
+    public async Task ReceitaRemover_Confirmada_TiraAReceita_EAListaVazia()
     {
         await NovaContaAsync();
         var farinha = await NovoIngredienteAsync("Farinha", "G", 2.5m);
@@ -375,6 +405,10 @@ public class UnitIngredientRecipeTests(AppFixture app)
 
         Assert.False((await app.Get<IReceitaService>().ObterReceitaAsync(id)).IsSucesso);
         Assert.IsType<ReceitaListaViewModel>(Ui.CurrentPage.BindingContext);
+        // The list, emptied, no longer shows it.
+        await PuxarAsync();
+        Assert.Empty(lista.DetalheReceitaFiltrados);
+        Assert.Equal((0, 0m), (lista.TotalItens, lista.TotalReceita));
     }
 
     // ---- Helpers ----

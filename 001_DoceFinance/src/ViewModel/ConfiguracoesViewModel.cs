@@ -237,6 +237,7 @@ public partial class ConfiguracoesViewModel : ObservableObject
         finally
         {
             IsLoading = false;
+            AtualizarInformacoesBanco();
         }
     }
 
@@ -248,6 +249,7 @@ public partial class ConfiguracoesViewModel : ObservableObject
             return;
         }
 
+        var backupAtual = string.Empty;
         try
         {
             IsLoading = true;
@@ -305,7 +307,7 @@ public partial class ConfiguracoesViewModel : ObservableObject
             }
 
             // Cria cópia de segurança do banco atual
-            var backupAtual = $"{_dbPath}.backup_{DateTime.Now:yyyyMMdd_HHmmss}";
+            backupAtual = $"{_dbPath}.backup_{DateTime.Now:yyyyMMdd_HHmmss}";
             if (File.Exists(_dbPath))
             {
                 File.Copy(_dbPath, backupAtual, true);
@@ -338,10 +340,11 @@ public partial class ConfiguracoesViewModel : ObservableObject
             command.CommandText = "PRAGMA integrity_check;";
             var resultado2 = await command.ExecuteScalarAsync();
 
-            // A corrupt import is reported but stays in place as the live database. The earlier
-            // copy is not put back.
+            // A corrupt import is reported, and the copy made before it is put back.
             if (resultado2?.ToString() != "ok")
             {
+                await connection.CloseAsync();
+                RestaurarCopia(backupAtual);
                 await MostrarAlerta("Erro", "O banco de dados importado está corrompido.", "OK");
                 return;
             }
@@ -354,25 +357,39 @@ public partial class ConfiguracoesViewModel : ObservableObject
         }
         catch (Exception ex)
         {
+            RestaurarCopia(backupAtual);
             await MostrarAlerta("Erro", $"Falha ao importar o banco de dados.\n\n{ex.Message}", "OK");
         }
         finally
         {
             IsLoading = false;
+            AtualizarInformacoesBanco();
         }
+    }
+
+    /// <summary>
+    /// Puts the copy made before an import back in place of the database, when there is one.
+    /// </summary>
+    private void RestaurarCopia(string backupAtual)
+    {
+        if (!File.Exists(backupAtual))
+            return;
+
+        SqliteConnection.ClearAllPools();
+        File.Copy(backupAtual, _dbPath, true);
     }
 
     private string GetPastaDownloads()
     {
         string downloadsPath = string.Empty;
 
-        // On Android the "Downloads" folder sits inside app-private storage, not the public
-        // Downloads. On iOS the path stays empty.
-        if (DeviceInfo.Platform == DevicePlatform.Android)
+        // On Android and iOS the "Downloads" folder sits inside app-private storage, not the public
+        // Downloads.
+        if (DeviceInfo.Platform == DevicePlatform.Android || DeviceInfo.Platform == DevicePlatform.iOS)
         {
             downloadsPath = Path.Combine(FileSystem.AppDataDirectory, "Downloads");
         }
-        else if (DeviceInfo.Platform != DevicePlatform.iOS)
+        else
         {
             downloadsPath = Path.Combine(
                 Environment.GetFolderPath(Environment.SpecialFolder.UserProfile),

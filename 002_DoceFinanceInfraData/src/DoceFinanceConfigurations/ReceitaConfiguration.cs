@@ -14,11 +14,11 @@ namespace DoceFinance_InfraData.DoceFinanceConfigurations
             builder.Property(b => b.NomeReceita).HasMaxLength(100);
             builder.Property(b => b.DescricaoReceita).HasMaxLength(500);
 
-            // Stored as text "hh:mm:ss", so a 1 h 30 min time becomes "01:30:00"; days are not
-            // written, so 25 hours would lose the day part.
+            // Stored as text "hh:mm:ss", so a 1 h 30 min time becomes "01:30:00"; a time of a day
+            // or more keeps its days, so 25 hours becomes "1.01:00:00".
             builder.Property(b => b.TempoPreparo)
                 .HasConversion(
-                v => v.ToString(@"hh\:mm\:ss"),
+                v => v.ToString(),
                 v => TimeSpan.Parse(v)
             )
             .HasColumnType("TEXT");

@@ -67,13 +67,14 @@ namespace DoceFinance_InfraData.Repositorios
         }
 
         /// <summary>
-        /// The email match lowercases the input, but the username match is exact.
+        /// The email match lowercases the input, but the username match is exact. Only active users
+        /// are found.
         /// </summary>
         public async Task<(string Mensagem, Guid UsuarioID, string Nome, bool IsCredenciaisValidas)> VerificarCredenciaisAsync(string userOrEmail, string senha, Guid companyId)
         {
             var response = await _doceContext.Usuarios
                 .AsNoTracking()
-                .Where(w => w.EmailUsuario == userOrEmail.ToLower() || w.UserName == userOrEmail)
+                .Where(w => (w.EmailUsuario == userOrEmail.ToLower() || w.UserName == userOrEmail) && w.IsActive == true)
                 .FirstOrDefaultAsync();
 
             if (response != null)

@@ -24,6 +24,20 @@ public static class DemoDataSeeder
         // value. It is local time because DateTime.Now is used, not UTC.
         var now = DateTime.Now;
 
+        // Primeiro, buscar as unidades de medida
+        var gramas = context.UnidadeMedidas.FirstOrDefault(u => u.Sigla == "G");
+        var kilogramas = context.UnidadeMedidas.FirstOrDefault(u => u.Sigla == "KG");
+        var litros = context.UnidadeMedidas.FirstOrDefault(u => u.Sigla == "L");
+        var mililitros = context.UnidadeMedidas.FirstOrDefault(u => u.Sigla == "ML");
+        var unidades = context.UnidadeMedidas.FirstOrDefault(u => u.Sigla == "UN");
+
+        // If any of the five units is missing, the method throws instead of seeding ingredients
+        // without a unit. The check runs before anything is saved, so a later run seeds it all.
+        if (gramas == null || kilogramas == null || litros == null || mililitros == null || unidades == null)
+        {
+            throw new InvalidOperationException("Unidades de medida não encontradas. Execute primeiro o UnidadeMedidaSeeder.");
+        }
+
         // 1. CRIAR EMPRESAS
         var empresaV1 = new Tb_Empresa
         {
@@ -158,21 +172,6 @@ public static class DemoDataSeeder
 
         context.Licencas.AddRange(licencaV1, licencaV2);
         context.SaveChanges();
-
-        // Primeiro, buscar as unidades de medida
-        var gramas = context.UnidadeMedidas.FirstOrDefault(u => u.Sigla == "G");
-        var kilogramas = context.UnidadeMedidas.FirstOrDefault(u => u.Sigla == "KG");
-        var litros = context.UnidadeMedidas.FirstOrDefault(u => u.Sigla == "L");
-        var mililitros = context.UnidadeMedidas.FirstOrDefault(u => u.Sigla == "ML");
-        var unidades = context.UnidadeMedidas.FirstOrDefault(u => u.Sigla == "UN");
-
-        // If any of the five units is missing, the method throws instead of seeding ingredients
-        // without a unit. The check runs after the companies, users, finances and licences have
-        // already been saved.
-        if (gramas == null || kilogramas == null || litros == null || mililitros == null || unidades == null)
-        {
-            throw new InvalidOperationException("Unidades de medida não encontradas. Execute primeiro o UnidadeMedidaSeeder.");
-        }
 
         // 5. CRIAR INGREDIENTES PARA EMPRESA V1 (DOCES TRADICIONAIS)
         var ingredientesV1 = new List<Tb_Ingredientes>
@@ -1389,9 +1388,9 @@ public static class DemoDataSeeder
         context.SaveChanges();
 
         // This local function captures the shared timestamp for its audit fields. ValorIngrediente
-        // is CustoUnitario × quantidade rounded to 2 decimals. No unit conversion is applied, so
-        // the stored value depends on the unit the quantity is given in. For example, 4 eggs at
-        // 0.15 gives 0.60.
+        // is CustoUnitario × quantidade rounded to 2 decimals, with the quantity brought to the
+        // ingredient's unit by both units' conversion factors. For example, 4 eggs at 0.15 gives
+        // 0.60, and 300 G of flour at 0.85 per KG gives 0.26.
         Tb_IngredientesReceita CreateIngredienteReceita(
             Tb_Receita receita, 
             Tb_Ingredientes ingrediente, 
@@ -1407,7 +1406,8 @@ public static class DemoDataSeeder
                 IngredienteID = ingrediente.IngredienteID,
                 UnidadeMedidaID = unidade.UnidadeMedidaID,
                 QuantidadeIngrediente = quantidade,
-                ValorIngrediente = Math.Round(ingrediente.CustoUnitario * quantidade, 2),
+                ValorIngrediente = Math.Round(ingrediente.CustoUnitario * quantidade * unidade.FatorConversao
+                    / context.UnidadeMedidas.Find(ingrediente.UnidadeMedidaID)!.FatorConversao, 2),
                 DataCriacao = now,
                 DataAtualizacao = now,
                 IsActive = true

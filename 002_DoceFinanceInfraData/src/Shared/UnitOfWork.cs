@@ -65,6 +65,7 @@ namespace DoceFinance_InfraData.Shared
                 // transaction.
                 await _transaction.CommitAsync();
                 await _transaction.DisposeAsync();
+                _transaction = null;
             }
         }
 
@@ -74,6 +75,7 @@ namespace DoceFinance_InfraData.Shared
             {
                 await _transaction.RollbackAsync();
                 await _transaction.DisposeAsync();
+                _transaction = null;
             }
         }
 

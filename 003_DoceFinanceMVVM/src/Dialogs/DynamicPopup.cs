@@ -9,7 +9,8 @@ namespace DoceFinance_MVVM.Dialogs;
 public class DynamicPopup : Popup
 {
     public DynamicPopup(string icon, string title, string description, string primaryButtonText, Action? primaryAction = null,
-     string? secondaryButtonText = null, Action? secondaryAction = null, Color? accentColor = null, bool isHtmlContent = false)
+     string? secondaryButtonText = null, Action? secondaryAction = null, Color? accentColor = null, bool isHtmlContent = false,
+     string? tertiaryButtonText = null, Action? tertiaryAction = null)
     {
         //obter o tamanho do ecra do telemovel
         var screenHeight = DeviceDisplay.MainDisplayInfo.Height / DeviceDisplay.MainDisplayInfo.Density;
@@ -71,7 +72,7 @@ public class DynamicPopup : Popup
         Grid.SetRow(contentArea, 1);
         mainGrid.Add(contentArea);
 
-        var actions = CreateMinimalActions(primaryButtonText, primaryAction, secondaryButtonText, secondaryAction, pColor, textColor, borderColor, transparent);
+        var actions = CreateMinimalActions(primaryButtonText, primaryAction, secondaryButtonText, secondaryAction, pColor, textColor, borderColor, transparent, tertiaryButtonText, tertiaryAction);
         Grid.SetRow(actions, 2);
         mainGrid.Add(actions);
 
@@ -297,7 +298,8 @@ html, body {{
     }
     //Botão diferentes atributos para primario e secundários
     private View CreateMinimalActions(string primaryButtonText, Action? primaryAction, string? secondaryButtonText,
-    Action? secondaryAction, Color primaryColor, Color textColor, Color borderColor, Color lightBg)
+    Action? secondaryAction, Color primaryColor, Color textColor, Color borderColor, Color lightBg, string? tertiaryButtonText,
+    Action? tertiaryAction)
     {
         var actionsLayout = new StackLayout
         {
@@ -333,32 +335,35 @@ html, body {{
 
         actionsLayout.Children.Add(primaryButton);
 
-        // Without secondary text there is no second button, and secondaryAction is ignored even
-        // when one is given.
-        if (!string.IsNullOrEmpty(secondaryButtonText))
+        // The secondary and then the tertiary text each give a button in the secondary style;
+        // without its text there is no button, and its action is ignored even when one is given.
+        foreach (var (buttonText, buttonAction) in new[] { (secondaryButtonText, secondaryAction), (tertiaryButtonText, tertiaryAction) })
         {
-            var secondaryButton = new Button
+            if (!string.IsNullOrEmpty(buttonText))
             {
-                Text = secondaryButtonText,
-                BackgroundColor = Colors.Transparent,
-                TextColor = textColor,
-                BorderColor = borderColor,
-                BorderWidth = 1,
-                HeightRequest = 44,
-                CornerRadius = 8, // Border radius mais suave
-                FontSize = 14,
-                MinimumWidthRequest = 100,
-                Padding = new Thickness(16, 0)
-            };
+                var secondaryButton = new Button
+                {
+                    Text = buttonText,
+                    BackgroundColor = Colors.Transparent,
+                    TextColor = textColor,
+                    BorderColor = borderColor,
+                    BorderWidth = 1,
+                    HeightRequest = 44,
+                    CornerRadius = 8, // Border radius mais suave
+                    FontSize = 14,
+                    MinimumWidthRequest = 100,
+                    Padding = new Thickness(16, 0)
+                };
 
-            secondaryButton.Clicked += async (_, _) =>
-            {
-                await AnimateButtonPress(secondaryButton);
-                secondaryAction?.Invoke();
-                await CloseAsync();
-            };
+                secondaryButton.Clicked += async (_, _) =>
+                {
+                    await AnimateButtonPress(secondaryButton);
+                    buttonAction?.Invoke();
+                    await CloseAsync();
+                };
 
-            actionsLayout.Children.Add(secondaryButton);
+                actionsLayout.Children.Add(secondaryButton);
+            }
         }
 
         return actionsLayout;

@@ -192,8 +192,9 @@ namespace DoceFinance_MVVM.Dialogs
             {
                 // The popup is shown first and the answer is read only afterwards, so the result
                 // comes from whichever button action ran. TrySetResult keeps the first answer if
-                // both actions fire.
+                // both actions fire; a popup closed without an answer, or not shown, is a "no".
                 await ShowPopupSafely(popup);
+                tcs.TrySetResult(false);
                 return await tcs.Task;
             }
             catch
@@ -214,16 +215,18 @@ namespace DoceFinance_MVVM.Dialogs
             Action discardAction = null,
             Action cancelAction = null)
         {
-            // Only the save and cancel buttons are placed on the popup.
+            // The save, discard and cancel buttons are placed on the popup, in that order.
             await ShowPopupSafely(new DynamicPopup(
                 "success_icon.png",
                 title,
                 message,
                 saveText,
                 saveAction,
-                cancelText,
-                cancelAction,
-                Color.FromArgb("#059669")
+                discardText,
+                discardAction,
+                Color.FromArgb("#059669"),
+                tertiaryButtonText: cancelText,
+                tertiaryAction: cancelAction
             ));
         }
 

@@ -24,7 +24,7 @@ namespace DoceFinance_Service.Helpers
             // Port 587 with EnableSsl uses STARTTLS, and the explicit credentials replace the
             // default ones. DOCEFINANCE_SMTP_HOST, DOCEFINANCE_SMTP_PORT and DOCEFINANCE_SMTP_SSL,
             // when set, replace the host, port and TLS setting.
-            SmtpClient smtp = new SmtpClient(Environment.GetEnvironmentVariable("DOCEFINANCE_SMTP_HOST") ?? "smtp.gmail.com",
+            using SmtpClient smtp = new SmtpClient(Environment.GetEnvironmentVariable("DOCEFINANCE_SMTP_HOST") ?? "smtp.gmail.com",
                 int.TryParse(Environment.GetEnvironmentVariable("DOCEFINANCE_SMTP_PORT"), out int porta) ? porta : 587)
             {
                 DeliveryMethod = SmtpDeliveryMethod.Network,
@@ -37,7 +37,7 @@ namespace DoceFinance_Service.Helpers
 
             string corpoEmail = RecuperarAcessoEmailBody(nome, codigo);
 
-            MailMessage mailMessage = new MailMessage
+            using MailMessage mailMessage = new MailMessage
             {
                 From = new MailAddress("support@mailer.example", "Equipe Doce Finance"),
                 Subject = "Código de recuperação — Doce Finance",

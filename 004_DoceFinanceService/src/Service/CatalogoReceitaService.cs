@@ -77,9 +77,10 @@ public class CatalogoReceitaService : ICatalogoReceitaService
                  };
             }
 
+            var login = await _unitOfWork.LoginRPL.PegarUltimoLoginAsync();
             var catalogo = await _unitOfWork.CatalogoReceitaRPL.PegarCatalogoPorIDAsync(catalogoID);
             
-            if (catalogo != null)
+            if (catalogo != null && catalogo.EmpresaID == login.EmpresaID)
             {
                 responseDTO.Data = new DetalheCatalogoReceitaDTO
                 {

@@ -41,6 +41,13 @@ public class DespesasService : IDespesasService
             //caso contrario processa a atualizacao
             var value = await this._unitOfWork.DespesasRPL.PegarDespesasPorIdAsync(model.DespesaID);
 
+            if (value == null)
+            {
+                responseDTO.IsSucesso = false;
+                responseDTO.Mensagem = "Item não encontrado";
+
+                return responseDTO;
+            }
 
             //setanto atubutos
             value.NomeDespesa = model.NomeDespesa;

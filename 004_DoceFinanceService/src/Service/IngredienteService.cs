@@ -42,11 +42,10 @@ public class IngredienteService : IIngredienteService
             ingrediente.UnidadeMedidaCompraID = model.UnidadeMedidaCompraID;
             _unitOfWork.IngredienteRPL.AtualizarDadosAsync(ingrediente);
 
-            // The stock row is looked up by the StockIngredienteID sent in the model, not by the
-            // ingredient. A null model.StockIngrediente throws here, and the catch block handles
-            // it.
-            Tb_Stock_Ingrediente stockIngrediente = await _unitOfWork.IngredienteRPL
-                .PegarStockIngredientePorIdAsync(model.StockIngrediente.StockIngredienteID);
+            // The stock row is the ingredient's own, loaded with it, whatever StockIngredienteID
+            // the model sends. A null model.StockIngrediente throws below, and the catch block
+            // handles it.
+            Tb_Stock_Ingrediente stockIngrediente = ingrediente.Stock_Ingredientes;
 
             // If the ingredient has no stock row yet, a new one is created with a fresh id and
             // linked to this ingredient. It goes through the same AtualizarStockIngrediente call
@@ -66,11 +65,9 @@ public class IngredienteService : IIngredienteService
             }
             else
             {
-                // For an existing row only IsValidStock and QuantidadeStock are copied.
-                // QuantidadeMinima keeps its stored value and is taken from the model only when
-                // the row is created above.
                 stockIngrediente.IsValidStock = model.StockIngrediente.IsValidStock;
                 stockIngrediente.QuantidadeStock = model.StockIngrediente.QuantidadeStock;
+                stockIngrediente.QuantidadeMinima = model.StockIngrediente.QuantidadeMinima;
                 _unitOfWork.IngredienteRPL.AtualizarStockIngrediente(stockIngrediente);
             }
 
@@ -282,6 +279,12 @@ public class IngredienteService : IIngredienteService
                 return responseDTO;
             }
             Tb_Ingredientes data = await _unitOfWork.IngredienteRPL.PegarIngredientePorIdAsync(id);
+            if (data is null)
+            {
+                responseDTO.IsSucesso = false;
+                responseDTO.Mensagem = "Ingrediente não encontrado.";
+                return responseDTO;
+            }
             _unitOfWork.IngredienteRPL.ExcluirDados(data);
 
             // Data holds the number of rows SaveChanges wrote. This removal runs without an

@@ -309,9 +309,9 @@ namespace DoceFinance_Service.Service
                 resultado.QuantidadeMaximaProduzivel = quantidadeMaximaProduzivel;
                 resultado.TemStockSuficiente = temStockSuficiente;
 
-                // The returned boolean is ignored: a failed save is only written to the console,
-                // and the forecast is still reported as successful.
-                await SalvarPrevisao(resultado, model.DetalheReceitaDTO.ReceitaID);
+                // A forecast that could not be saved is reported as a failure.
+                if (!await SalvarPrevisao(resultado, model.DetalheReceitaDTO.ReceitaID))
+                    throw new InvalidOperationException("A previsão não foi guardada.");
 
                 response.Data = resultado;
                 response.IsSucesso = true;

@@ -112,22 +112,22 @@ namespace DoceFinance_Service.Service
                 receita.ValorUnitarioFatia = dto.ValorUnitarioFatia; // 🔥 10. Atualiza o Valor Unitário
                 receita.CatalogoReceitaID = dto.CatalogoID;
 
-                var ingredientesExistentes = receita.ReceitaIngredientes.ToDictionary(i => i.IngredienteID, i => i);
+                var ingredientesExistentes = receita.ReceitaIngredientes.ToDictionary(i => i.IngredienteReceitaID, i => i);
                 var idsDto = dto.IngredientesReceita
-                    .Where(x => x.IngredienteID != Guid.Empty)
-                    .Select(x => x.IngredienteID)
+                    .Where(x => x.IngredienteReceitaID != Guid.Empty)
+                    .Select(x => x.IngredienteReceitaID)
                     .ToHashSet();
 
                 //Remove ingredientes
-                foreach (var ingrediente in receita.ReceitaIngredientes.Where(i => !idsDto.Contains(i.IngredienteID)).ToList())
+                foreach (var ingrediente in receita.ReceitaIngredientes.Where(i => !idsDto.Contains(i.IngredienteReceitaID)).ToList())
                 {
                     _unitOfWork.ReceitaRPL.RemoverEntidadeTransaction(ingrediente);
                 }
 
                 foreach (var ingredienteDto in dto.IngredientesReceita)
                 {
-                    if (ingredienteDto.IngredienteID != Guid.Empty &&
-                        ingredientesExistentes.TryGetValue(ingredienteDto.IngredienteID, out var existente))
+                    if (ingredienteDto.IngredienteReceitaID != Guid.Empty &&
+                        ingredientesExistentes.TryGetValue(ingredienteDto.IngredienteReceitaID, out var existente))
                     {
                         existente.DataAtualizacao = DateTime.UtcNow;
                         existente.IngredienteID = ingredienteDto.IngredienteID;
@@ -157,6 +157,7 @@ namespace DoceFinance_Service.Service
                 var quantidadeRestante = receita.ReceitaIngredientes.Count(i => _unitOfWork.ReceitaRPL.VerificarEntidadeTransaction(i));
                 if (quantidadeRestante <= 0)
                 {
+                    await _unitOfWork.RollbackAsync();
                     return new ResultDto<DetalheReceitaDTO>
                     {
                         IsSucesso = false,
@@ -175,12 +176,17 @@ namespace DoceFinance_Service.Service
                 {
                     ReceitaID = receitaCarregada.ReceitaID,
                     NomeReceita = receitaCarregada.NomeReceita,
+                    TempoPreparo = receitaCarregada.TempoPreparo,
+                    NomeCatalogo = receitaCarregada.CatalogoReceita?.NomeCatalogo ?? string.Empty,
+                    ValorTotalReceita = receitaCarregada.ValorTotalReceita,
+                    ValorUnitarioFatia = receitaCarregada.ValorUnitarioFatia,
                     FatiasReceita = receitaCarregada.FatiasReceita,
                     DescricaoReceita = receitaCarregada.DescricaoReceita,
                     DataCriacao = receitaCarregada.DataCriacao,
                     IngredientesReceita = receitaCarregada.ReceitaIngredientes.Select(i => new DetalheIngredientesReceitaDTO
                     {
                         IngredienteReceitaID = i.IngredienteReceitaID,
+                        IngredienteID = i.IngredienteID,
                         NomeIngrediente = i.Ingrediente?.NomeIngrediente,
                         UnidadeMedidaID = i.UnidadeMedidaID,
                         UnidadeMedida = i.UnidadeMedida?.NomeUnidade,

@@ -45,6 +45,8 @@ namespace DoceFinance_Service.Service
         public async Task<ResultDto<Guid>> AtualizarUnidadeMedidaAsync(AtualizarUnidadeMedidaDTO dto)
         {
             var unidadeMedida = await _unitOfWork.UnidadeMedidasRPL.PegarUnidadeMedidaIdAsync(dto.UnidadeMedidaID);
+            if (unidadeMedida == null)
+                return new ResultDto<Guid> { IsSucesso = false, Mensagem = "Item não encontrado" };
             unidadeMedida.NomeUnidade = dto.NomeUnidade;
             unidadeMedida.Sigla = dto.Sigla;
             unidadeMedida.FatorConversao = dto.FatorConversao;

@@ -126,7 +126,7 @@ namespace DoceFinance_Service.Service
                 return new ResultDto<Guid>
                 {
                     IsSucesso = false,
-                    Mensagem = $"Ocorreu uma falha ao salvar o usuário"
+                    Mensagem = $"Ocorreu uma falha ao salvar o usuário: {e.Message}"
                 };
             }
         }
@@ -300,6 +300,10 @@ namespace DoceFinance_Service.Service
             if (!string.IsNullOrWhiteSpace(senha))
             {
                 usuario.SenhaUsuario = BC.HashPassword(senha.Trim());
+            }
+            else
+            {
+                return new ResultDto<bool> { IsSucesso = false, Mensagem = "Informe a nova senha." };
             }
 
             usuario.Codigo = Guid.NewGuid();

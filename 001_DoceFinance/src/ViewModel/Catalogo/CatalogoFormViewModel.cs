@@ -47,14 +47,6 @@ public partial class CatalogoFormViewModel : ObservableObject, IQueryAttributabl
         Loading = true;
 
         await Task.Delay(200);
-        // A non-empty ID means the page was opened with an "id" query, so saving updates that
-        // catalogue instead of creating a new one.
-        if (ID != Guid.Empty)
-        {
-            await AtualizarCatalogoAsync();
-            Loading = false;
-            return;
-        }
 
         var validator = new CatalogoValidator();
 
@@ -71,6 +63,15 @@ public partial class CatalogoFormViewModel : ObservableObject, IQueryAttributabl
                 action: null,
                 isHtmlContent: true);
 
+            Loading = false;
+            return;
+        }
+
+        // A non-empty ID means the page was opened with an "id" query, so saving updates that
+        // catalogue instead of creating a new one.
+        if (ID != Guid.Empty)
+        {
+            await AtualizarCatalogoAsync();
             Loading = false;
             return;
         }
@@ -155,13 +156,13 @@ public partial class CatalogoFormViewModel : ObservableObject, IQueryAttributabl
 
                 var Catalogo = catalogoResult;
 
-                if (Catalogo != null)
+                if (Catalogo?.Data != null)
                 {
                     // This fills the bound fields so the user sees the current name and
                     // description before editing.
                     CriarCatalogo = new CriarCatalogoReceitaDTO()
                     {
-                        DescricaoCatalogo = Catalogo.Data?.DescricaoCatalogo,
+                        DescricaoCatalogo = Catalogo.Data.DescricaoCatalogo,
                         NomeCatalogo = Catalogo.Data.NomeCatalogo,
                         
                     };

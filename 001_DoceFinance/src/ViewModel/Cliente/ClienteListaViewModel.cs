@@ -4,6 +4,7 @@ using DoceFinance.ViewHelpers;
 using DoceFinance_Service.DTOs.Cliente;
 using DoceFinance_Service.DTOs.Partilhados;
 using DoceFinance_Service.IService;
+using DoceFinance_MVVM.Dialogs;
 using System.Collections.ObjectModel;
 
 namespace DoceFinance.ViewModel.Cliente
@@ -77,7 +78,18 @@ namespace DoceFinance.ViewModel.Cliente
             Loading = true;
             await Task.Delay(200);
 
-            var resultado = await _clienteService.ObterListaClienteAsync();
+            ResultListDto<DetalheClienteDTO> resultado;
+            try
+            {
+                resultado = await _clienteService.ObterListaClienteAsync();
+            }
+            catch (Exception ex)
+            {
+                // Stops the indicator before the error popup appears.
+                Loading = false;
+                await PopupService.ShowErrorAsync(title: "Erro", message: ex.Message, buttonText: "OK");
+                return;
+            }
             if (resultado.Data is not null)
             {
                 // Assigning the new empty collection triggers AplicarFiltro through
@@ -106,7 +118,18 @@ namespace DoceFinance.ViewModel.Cliente
             IsRefreshing = true;
             await Task.Delay(200);
 
-            var resultado = await _clienteService.ObterListaClienteAsync();
+            ResultListDto<DetalheClienteDTO> resultado;
+            try
+            {
+                resultado = await _clienteService.ObterListaClienteAsync();
+            }
+            catch (Exception ex)
+            {
+                // Stops the refresh indicator before the error popup appears.
+                IsRefreshing = false;
+                await PopupService.ShowErrorAsync(title: "Erro", message: ex.Message, buttonText: "OK");
+                return;
+            }
             if (resultado.Data is not null)
             {
                 DetalheCliente = new ObservableCollection<DetalheClienteDTO>();

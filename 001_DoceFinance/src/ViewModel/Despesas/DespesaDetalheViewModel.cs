@@ -44,7 +44,7 @@ namespace DoceFinance.ViewModel.Despesas
         {
             var result = await _despesasService.PegarAsync(id);
 
-            if(result != null)
+            if(result?.Data != null)
             {
                 // The DTO is rebuilt with the id from navigation rather than one taken from the
                 // service result.

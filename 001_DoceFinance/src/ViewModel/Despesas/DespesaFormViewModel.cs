@@ -114,7 +114,7 @@ namespace DoceFinance.ViewModel.Despesas
                 {
                     ResultDto<DetalheDespesaDTO> despesa = await _despesasService.PegarAsync(id);
 
-                    if (despesa is not null)
+                    if (despesa?.Data is not null)
                     {
                         CriarDespesa = new CriarDespesaDTO()
                         {

@@ -401,7 +401,7 @@ public partial class IngredienteFormViewModel : ObservableObject, IQueryAttribut
             // For retail, the price is divided by the stock quantity. For example, 1000 / 4 =
             // 250.00. The check above keeps this from dividing by zero.
             PrecoCalculado = Math.Round(ValorAnterior / CriarIngrediente.StockIngrediente.QuantidadeStock, 2);
-            await PopupService.ShowInformationAsync("Notificação", $"O preço unitário foi atualizado: de {ValorAnterior.ToString("C", System.Globalization.CultureInfo.CurrentCulture)} para {PrecoUnitario.ToString("C", System.Globalization.CultureInfo.CurrentCulture)}.");
+            await PopupService.ShowInformationAsync("Notificação", $"O preço unitário foi atualizado: de {ValorAnterior.ToString("C", System.Globalization.CultureInfo.CurrentCulture)} para {PrecoCalculado.ToString("C", System.Globalization.CultureInfo.CurrentCulture)}.");
         }
         else
         {
@@ -495,7 +495,8 @@ public partial class IngredienteFormViewModel : ObservableObject, IQueryAttribut
             {
                 IngredienteID = ID,
                 StockIngredienteID = Stock_ID,
-                QuantidadeStock = CriarIngrediente.StockIngrediente.QuantidadeStock
+                QuantidadeStock = CriarIngrediente.StockIngrediente.QuantidadeStock,
+                QuantidadeMinima = CriarIngrediente.StockIngrediente.QuantidadeMinima
             }
         };
 
@@ -539,8 +540,9 @@ public partial class IngredienteFormViewModel : ObservableObject, IQueryAttribut
             // forms are offered separately in UnidadePacoteMedida.
             UnidadeMedida = response.Data.Where(u => u.Sigla != "PTC" && u.Sigla != "DZ" && u.Sigla != "CX").Select(u => u.NomeUnidade).ToList();
 
-            // In edit mode, the saved unit names are applied only here, after UnidadesDeMedida is
-            // filled, because the cost calculation and ID lookups depend on that list.
+            // In edit mode, the saved unit names are applied once UnidadesDeMedida is filled,
+            // here or in ApplyQueryAttributes, because the cost calculation and ID lookups depend
+            // on that list.
             if (ID != Guid.Empty)
             {
                 SiglaUnidade = UnidadeSigla;
@@ -632,6 +634,14 @@ public partial class IngredienteFormViewModel : ObservableObject, IQueryAttribut
                         ID = result.Data.IngredienteID;
                         UnidadeSigla = result.Data.UnidadeMedida;
                         Stock_ID = result.Data.StockIngrediente.StockIngredienteID;
+
+                        // When the unit list loaded first, the saved unit names are applied here.
+                        if (UnidadesDeMedida.Any())
+                        {
+                            SiglaUnidade = UnidadeSigla;
+                            UnidadePacote = UnidadeCompraSigla;
+                            CalcularCusto();
+                        }
                     }
 
                     // This is set even when the service returned no data, so later calls do not

@@ -88,9 +88,7 @@ namespace DoceFinance.ViewModel.Ingrediente
 
             var result = await _ingredienteService.PegarListaAsync();
 
-            // When the service returns no items, the previous list and both totals are kept as
-            // they were rather than cleared.
-            if (result.Data.Any())
+            if (result.Data is not null)
             {
                 // A new collection is assigned before filling it, so the property change fires
                 // once and the filter runs on the empty collection; the items added afterwards
@@ -128,7 +126,7 @@ namespace DoceFinance.ViewModel.Ingrediente
 
             var result = await _ingredienteService.PegarListaAsync();
 
-            if (result.Data.Any())
+            if (result.Data is not null)
             {
                 DetalheIngrediente = new ObservableCollection<DetalheIngredienteDTO>();
 

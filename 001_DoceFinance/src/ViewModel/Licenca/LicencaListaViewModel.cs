@@ -64,9 +64,7 @@ namespace DoceFinance.ViewModel.Licenca
 
             var dados = await _licencaService.PegarListaAsync();
 
-            // When the service returns an empty list, the previous items and totals are kept
-            // rather than cleared.
-            if (dados.Data.Any())
+            if (dados.Data is not null)
             {
                 // A new collection is assigned before the loop, so the filter runs on the empty
                 // collection and then again explicitly below once it is filled.
@@ -99,7 +97,7 @@ namespace DoceFinance.ViewModel.Licenca
 
             var dados = await _licencaService.PegarListaAsync();
 
-            if (dados.Data.Any())
+            if (dados.Data is not null)
             {
                 DetalheLicencaDTO = new ObservableCollection<DetalheLicencaDTO>();
                 TotalItens = dados.Data.Count();

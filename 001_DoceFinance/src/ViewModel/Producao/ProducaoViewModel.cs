@@ -340,8 +340,10 @@ namespace DoceFinance.ViewModel.Producao
             {
                 try
                 {
+                    // A response for a quantity changed since is left for the newer one.
+                    var quantidade = PrevisaoDTO.Quantidade;
                     var resultado = await _previsaoService.PreverCustosAsync(PrevisaoDTO);
-                    if (resultado?.Data != null)
+                    if (resultado?.Data != null && quantidade == Quantidade)
                     {
                         AtualizarResultado(resultado.Data);
                     }
@@ -389,8 +391,8 @@ namespace DoceFinance.ViewModel.Producao
             ReceitaID = Guid.Empty;
             TemResultadoPrevisao = false;
             PodeProverProducao = false;
-            // Only the DTO quantity goes back to one here. Quantidade is not assigned.
-            PrevisaoDTO.Quantidade = decimal.One;
+            // The shown quantity and the DTO quantity both go back to one.
+            Quantidade = PrevisaoDTO.Quantidade = decimal.One;
 
             OnPropertyChanged(nameof(StatusPrevisaoTexto));
             OnPropertyChanged(nameof(StatusPrevisaoCor));

@@ -135,11 +135,10 @@ namespace DoceFinance.ViewModel.Produto
             if (query.TryGetValue("id", out var idObj) &&
                 Guid.TryParse(idObj?.ToString(), out var id))
             {
-                await CarregarProduto(id);
-
-                // Assigned after the await, so a delete started while the product is loading uses
-                // Guid.Empty.
+                // Assigned before the load, so a delete started while the product is loading uses
+                // this id.
                 ID = id;
+                await CarregarProduto(id);
             }
         }
 

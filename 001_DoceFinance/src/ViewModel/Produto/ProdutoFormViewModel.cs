@@ -66,6 +66,8 @@ namespace DoceFinance.ViewModel.Produto
         /// </summary>
         private ObservableCollection<DetalheReceitaDTO> ListaReceitas = [];
 
+        private readonly Task _carregamento;
+
         #endregion
 
         #region Construtor
@@ -74,9 +76,9 @@ namespace DoceFinance.ViewModel.Produto
         {
             _produtoService = produtoService;
             _receitaService = receitaService;
-            // Started without awaiting, so ListaReceitas can still be empty when
-            // ApplyQueryAttributes runs.
-            CarregarReceitas();
+            // Started without awaiting; ApplyQueryAttributes waits for it before reading
+            // ListaReceitas.
+            _carregamento = CarregarReceitas();
         }
 
         #endregion
@@ -86,7 +88,7 @@ namespace DoceFinance.ViewModel.Produto
         /// <summary>
         /// Método para carregar a lista de receitas para o campo de escolha no formulário de produto
         /// </summary>
-        private async void CarregarReceitas()
+        private async Task CarregarReceitas()
         {
             var response = await _receitaService.ListarReceitasAsync();
 
@@ -174,6 +176,10 @@ namespace DoceFinance.ViewModel.Produto
                      title: "Sucesso",
                     message: response.Mensagem
                 );
+
+                // Only a successful create clears the form; after a failure the typed values stay
+                // for another try.
+                CriarProdutoDTO = new();
             }
             else
             {
@@ -185,9 +191,6 @@ namespace DoceFinance.ViewModel.Produto
                 );
             }
 
-            // Clears the form after a create attempt, whether it succeeded or failed, so the user
-            // has to re-enter data to retry.
-            CriarProdutoDTO = new();
             Loading = false;
         }
 
@@ -251,11 +254,11 @@ namespace DoceFinance.ViewModel.Produto
                 {
                     ReceitaID = ReceitaId;
 
+                    await _carregamento;
                     var receita = ListaReceitas.FirstOrDefault(w => w.ReceitaID == ReceitaId);
 
-                    // The recipe has to be in ListaReceitas already; if the async load has not
-                    // finished, this returns early and isEdit stays false, so a later call gets
-                    // another chance.
+                    // A recipe that is not in ListaReceitas returns early and isEdit stays false,
+                    // so a later call gets another chance.
                     if (receita is null)
                         return;
 

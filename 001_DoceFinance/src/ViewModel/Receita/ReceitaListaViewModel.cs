@@ -81,9 +81,7 @@ public partial class ReceitaListaViewModel : ObservableObject
 
         var resultado = await _receitaService.ListarReceitasAsync();
 
-        // When the service returns no recipes, the previous list and totals are kept rather than
-        // cleared.
-        if (resultado.Data.Any())
+        if (resultado.Data is not null)
         {
             DetalheReceita = new ObservableCollection<DetalheReceitaDTO>();
             TotalItens = resultado.Data.Count();
@@ -114,7 +112,7 @@ public partial class ReceitaListaViewModel : ObservableObject
 
         var resultado = await _receitaService.ListarReceitasAsync();
 
-        if (resultado?.Data?.Count > 0)
+        if (resultado?.Data is not null)
         {
             // This mirrors RecarregarReceitaAsync but drives Loading instead of IsRefreshing, so
             // the first load shows the busy indicator rather than the pull-to-refresh spinner.
