@@ -19,8 +19,8 @@ namespace DoceFinance_InfraData.DoceFinanceConfigurations
 
             builder.Property(b => b.DescricaoIngrediente).HasMaxLength(200);
 
-            // Unit cost is kept to two decimals, so a cost such as 0.004 per gram is stored as
-            // 0.00.
+            // SQLite does not apply the declared scale, so a cost such as 0.004 per gram is stored
+            // and read back whole.
             builder.Property(b => b.CustoUnitario).HasColumnType("decimal(18, 2)");
 
             builder.Property(b => b.CustoDeCompra).HasColumnType("decimal(18, 2)");
