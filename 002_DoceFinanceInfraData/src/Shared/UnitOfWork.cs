@@ -76,6 +76,8 @@ namespace DoceFinance_InfraData.Shared
                 await _transaction.RollbackAsync();
                 await _transaction.DisposeAsync();
                 _transaction = null;
+                // The changes staged for it are dropped too, so a later save does not write them.
+                _context.ChangeTracker.Clear();
             }
         }
 
