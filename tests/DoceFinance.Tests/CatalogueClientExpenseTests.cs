@@ -51,6 +51,9 @@ public class CatalogueClientExpenseTests(AppFixture app)
         // Edit.
         form = await AbrirAsync<CatalogoFormPage, CatalogoFormViewModel>(() => lista.NavegarParaEditarCatalogoCommand.ExecuteAsync(bolos.CatalogoReceitaID));
         await Ui.UntilAsync(() => form.CriarCatalogo.NomeCatalogo == "Bolos");
+        form.CriarCatalogo.NomeCatalogo = "";
+        Assert.Contains("O nome do catálogo é obrigatório.", await ExecutarAsync(() => form.SalvarCatalogoCommand.ExecuteAsync(null)));
+        Assert.Equal("Bolos", (await app.Get<ICatalogoReceitaService>().PegarAsync(bolos.CatalogoReceitaID)).Data.NomeCatalogo);
         form.CriarCatalogo.NomeCatalogo = "Bolos de festa";
         Assert.Contains("Item atualizado com sucesso", await ExecutarAsync(() => form.SalvarCatalogoCommand.ExecuteAsync(null)));
         await VoltarAsync();
