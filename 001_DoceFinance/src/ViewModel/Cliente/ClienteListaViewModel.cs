@@ -78,18 +78,9 @@ namespace DoceFinance.ViewModel.Cliente
             Loading = true;
             await Task.Delay(200);
 
-            ResultListDto<DetalheClienteDTO> resultado;
-            try
-            {
-                resultado = await _clienteService.ObterListaClienteAsync();
-            }
-            catch (Exception ex)
-            {
-                // Stops the indicator before the error popup appears.
-                Loading = false;
-                await PopupService.ShowErrorAsync(title: "Erro", message: ex.Message, buttonText: "OK");
+            var resultado = await ObterListaAsync();
+            if (resultado is null)
                 return;
-            }
             if (resultado.Data is not null)
             {
                 // Assigning the new empty collection triggers AplicarFiltro through
@@ -118,18 +109,9 @@ namespace DoceFinance.ViewModel.Cliente
             IsRefreshing = true;
             await Task.Delay(200);
 
-            ResultListDto<DetalheClienteDTO> resultado;
-            try
-            {
-                resultado = await _clienteService.ObterListaClienteAsync();
-            }
-            catch (Exception ex)
-            {
-                // Stops the refresh indicator before the error popup appears.
-                IsRefreshing = false;
-                await PopupService.ShowErrorAsync(title: "Erro", message: ex.Message, buttonText: "OK");
+            var resultado = await ObterListaAsync();
+            if (resultado is null)
                 return;
-            }
             if (resultado.Data is not null)
             {
                 DetalheCliente = new ObservableCollection<DetalheClienteDTO>();
@@ -142,6 +124,24 @@ namespace DoceFinance.ViewModel.Cliente
 
             AplicarFiltro();
             IsRefreshing = false;
+        }
+
+        /// <summary>
+        /// The list from the service; when the call fails, the indicators stop before the error popup
+        /// appears and null comes back.
+        /// </summary>
+        private async Task<ResultListDto<DetalheClienteDTO>?> ObterListaAsync()
+        {
+            try
+            {
+                return await _clienteService.ObterListaClienteAsync();
+            }
+            catch (Exception ex)
+            {
+                Loading = IsRefreshing = false;
+                await PopupService.ShowErrorAsync(title: "Erro", message: ex.Message, buttonText: "OK");
+                return null;
+            }
         }
 
         private void AplicarFiltro()
