@@ -46,7 +46,7 @@ namespace DoceFinance_InfraData.Repositorios
             return await ReceitasCompletas().AsNoTracking().Where(w => w.EmpresaID == empresaID && w.IsActive == true).ToListAsync();
         }
 
-        public async Task<(List<Tb_Receita>, int)> PegarListaReceitasParaDashbordAsync(Guid empresaID)
+        public async Task<(List<Tb_Receita>, int)> PegarListaReceitasParaDashboardAsync(Guid empresaID)
         {
             var items = await _context.Receitas.Include(i => i.CatalogoReceita)
                                                .Where(w => w.EmpresaID == empresaID && w.IsActive == true)

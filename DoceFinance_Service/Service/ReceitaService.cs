@@ -335,7 +335,7 @@ namespace DoceFinance_Service.Service
             try
             {
                 var login = await _unitOfWork.LoginRPL.PegarUltimoLoginAsync();
-                var receitas = await _unitOfWork.ReceitaRPL.PegarListaReceitasParaDashbordAsync(login.UsuarioID);
+                var receitas = await _unitOfWork.ReceitaRPL.PegarListaReceitasParaDashboardAsync(login.UsuarioID);
 
                 totalCount = receitas.Item2;
 
