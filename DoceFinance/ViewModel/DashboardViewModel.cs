@@ -81,7 +81,7 @@ public partial class DashboardViewModel : ObservableObject
                     }
                 }
 
-                var dashBoard = await _empresaService.DetalheDashboarAsync();
+                var dashBoard = await _empresaService.DetalheDashboardAsync();
 
                 // With no Data, no cards or products are added and no popup is shown.
                 if (dashBoard.Data is not null)
@@ -177,7 +177,7 @@ public partial class DashboardViewModel : ObservableObject
 
                 }
 
-                var dashBoard = await _empresaService.DetalheDashboarAsync();
+                var dashBoard = await _empresaService.DetalheDashboardAsync();
 
                 if (dashBoard.Data is not null)
                 {

@@ -31,7 +31,7 @@ namespace DoceFinance_Service.Helpers
         /// <summary>
         /// True only with full internet access; local-only or constrained access counts as offline.
         /// </summary>
-        public bool ConnectadoAInternet()
+        public bool ConectadoAInternet()
         {
 
             var current = Connectivity.Current;

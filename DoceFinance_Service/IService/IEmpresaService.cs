@@ -10,7 +10,7 @@ namespace DoceFinance_Service.IService
         Task<ResultDto<DetalheEmpresaDTO>> AtualizarEmpresaAsync(AtualizarEmpresaDTO dto);
         Task<ResultDto<DetalheEmpresaDTO>> ObterEmpresaAsync(Guid empresaId);
         Task<ResultDto<List<DetalheEmpresaDTO>>> ListarEmpresasAsync();
-        Task<ResultDto<DashBoardDetalheDTO>> DetalheDashboarAsync();
+        Task<ResultDto<DashBoardDetalheDTO>> DetalheDashboardAsync();
         Task<ResultDto<bool>> ExcluirEmpresaAsync(Guid empresaId);
     }
 }

@@ -150,7 +150,7 @@ namespace DoceFinance_Service.Service
             };
         }
 
-        public async Task<ResultDto<DashBoardDetalheDTO>> DetalheDashboarAsync()
+        public async Task<ResultDto<DashBoardDetalheDTO>> DetalheDashboardAsync()
         {
             var empresa = await this._unitOfWork.LoginRPL.PegarUltimoLoginAsync();
 

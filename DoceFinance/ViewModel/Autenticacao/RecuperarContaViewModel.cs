@@ -34,7 +34,7 @@ public partial class RecuperarContaViewModel : ObservableObject
 
         await Task.Delay(200);
 
-        if (_utilitarioHelper.ConnectadoAInternet() == false)
+        if (_utilitarioHelper.ConectadoAInternet() == false)
         {
             await PopupService.ShowWarningAsync("Sem conexão", $"Você precisa estar conectado à internet para recuperar a sua conta.", "Entendido");
             IsLoading = false;

@@ -66,7 +66,7 @@ public partial class VerificarCodigoViewModel : ObservableObject
 
         await Task.Delay(200);
 
-        if (UtilitarioHelper.ConnectadoAInternet() == false)
+        if (UtilitarioHelper.ConectadoAInternet() == false)
         {
             await PopupService.ShowWarningAsync("Sem conexão", $"Você precisa estar conectado à internet para criar uma conta.", "Entendido");
             IsLoading = false;
