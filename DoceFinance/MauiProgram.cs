@@ -138,7 +138,7 @@ public static class MauiProgram
         builder.Services.AddMemoryCache();
         #endregion
 
-        builder.Services.AddDependecyService(builder.Configuration);
+        builder.Services.AddDependencyService(builder.Configuration);
 
         var app = builder.Build();
 

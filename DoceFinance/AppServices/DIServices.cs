@@ -50,7 +50,7 @@ namespace DoceFinance.AppServices
         /// Registers the database, helpers, pages, view models, repositories and services. The
         /// configuration argument is not read here.
         /// </summary>
-        public static IServiceCollection AddDependecyService(this IServiceCollection service, IConfiguration configuration)
+        public static IServiceCollection AddDependencyService(this IServiceCollection service, IConfiguration configuration)
         {
             // The database lives in the per-application local data folder, which remains between
             // launches of the app.
@@ -238,7 +238,7 @@ namespace DoceFinance.AppServices
         public readonly ICalculadoraService _calculadoraService;
         public readonly ICatalogoReceitaService _catalogoService;
         /// <summary>
-        /// Every parameter must be resolvable from the registrations in AddDependecyService.
+        /// Every parameter must be resolvable from the registrations in AddDependencyService.
         /// Otherwise resolving this singleton throws at first use.
         /// </summary>
         public InjectionService(

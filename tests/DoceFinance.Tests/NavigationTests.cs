@@ -31,7 +31,7 @@ public class NavigationTests(AppFixture app)
     {
         // As in the app, the pages come after a login: their view models load the company's data.
         await (await Conta.RegistrarAsync(app)).LoginAsync(app);
-        var pageTypes = new ServiceCollection().AddDependecyService(null!)
+        var pageTypes = new ServiceCollection().AddDependencyService(null!)
             .Select(d => d.ServiceType).Where(t => t.IsAssignableTo(typeof(Page))).ToList();
 
         Assert.True(pageTypes.Count > 30);
