@@ -36,16 +36,16 @@ namespace DoceFinance_InfraData.Repositorios
         /// </summary>
         public async Task ExecutarLogoutAsync(Guid userID)
         {
-            var user = await _doceContext.Logins
+            var login = await _doceContext.Logins
                 .Where(w => w.UsuarioID == userID && w.IsActive == true)
                 .OrderBy(o => o.DataLogin)
                 .LastOrDefaultAsync();
 
-            if (user != null)
+            if (login != null)
             {
-                user.IsActive = false;
-                user.DataLogout = DateTime.Now;
-                _doceContext.Update(user);
+                login.IsActive = false;
+                login.DataLogout = DateTime.Now;
+                _doceContext.Update(login);
             }
         }
 
@@ -72,27 +72,27 @@ namespace DoceFinance_InfraData.Repositorios
         /// </summary>
         public async Task<(string Mensagem, Guid UsuarioID, string Nome, bool IsCredenciaisValidas)> VerificarCredenciaisAsync(string userOrEmail, string senha, Guid companyId)
         {
-            var response = await _doceContext.Usuarios
+            var usuario = await _doceContext.Usuarios
                 .AsNoTracking()
                 .Where(w => (w.EmailUsuario == userOrEmail.ToLower() || w.UserName == userOrEmail) && w.IsActive == true)
                 .FirstOrDefaultAsync();
 
-            if (response != null)
+            if (usuario != null)
             {
-                if (BCrypt.Net.BCrypt.Verify(senha, response.SenhaUsuario))
+                if (BCrypt.Net.BCrypt.Verify(senha, usuario.SenhaUsuario))
                 {
                     // The company is checked only after the password, so on a wrong password with
                     // a matching company the answer still says the password is wrong.
-                    if (response.EmpresaID != companyId)
+                    if (usuario.EmpresaID != companyId)
                         return ("Este usuário não pertence a esta empresa", Guid.Empty, string.Empty, false);
 
-                    return ("Dados válidos", response.UsuarioID, response.Nome, true);
+                    return ("Dados válidos", usuario.UsuarioID, usuario.Nome, true);
                 }
                 else
                 {
                     // A wrong password for a user of another company reports the company mismatch
                     // instead.
-                    if (response.EmpresaID != companyId)
+                    if (usuario.EmpresaID != companyId)
                         return ("Este usuário não pertence a esta empresa", Guid.Empty, string.Empty, false);
 
                     return ("A senha informada não corresponde. Tente novamente", Guid.Empty, string.Empty, false);
