@@ -7,7 +7,7 @@ namespace DoceFinance_Domain.Shared
     {
         void AtualizarDadosAsync(T model);
         void ExcluirDados(T model);
-        void ExcluirLoteDados(IEnumerable<T> model);
+        void ExcluirLoteDados(IEnumerable<T> models);
         Task<List<T>> Listar();
         Task SalvarDadosAsync(T model);
     }

@@ -26,8 +26,8 @@ namespace DoceFinance_InfraData.Repositorios
         /// </summary>
         public async Task ExcluirTodasPrevisoesPorEmpresaIDAsync(Guid empresaID)
         {
-            var list = await _context.PrevisaoProducoes.Where(c => c.EmpresaID == empresaID && c.IsActive == true).ToListAsync();
-            _context.RemoveRange(list);
+            var previsoes = await _context.PrevisaoProducoes.Where(c => c.EmpresaID == empresaID && c.IsActive == true).ToListAsync();
+            _context.RemoveRange(previsoes);
         }
 
         /// <summary>

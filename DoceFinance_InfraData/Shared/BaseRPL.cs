@@ -31,9 +31,9 @@ namespace DoceFinance_InfraData.Shared
             _dbSet.Remove(model);
         }
 
-        public void ExcluirLoteDados(IEnumerable<T> model)
+        public void ExcluirLoteDados(IEnumerable<T> models)
         {
-            _dbSet.RemoveRange(model);
+            _dbSet.RemoveRange(models);
         }
 
         public async Task<List<T>> Listar()
