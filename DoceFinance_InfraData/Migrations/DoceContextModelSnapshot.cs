@@ -1216,7 +1216,7 @@ namespace DoceFinance_InfraData.Migrations
                         .IsRequired();
 
                     // Two relationships run to the same unit table under different navigations;
-                    // the inverse collection names at 1372–1374 must stay paired with these.
+                    // the inverse collection names in Tb_UnidadeMedida's navigations below must stay paired with these.
                     b.HasOne("DoceFinance_Domain.Model.Tb_UnidadeMedida", "UnidadeMedidaCompra")
                         .WithMany("IngredientesUnidadeCompra")
                         .HasForeignKey("UnidadeMedidaCompraID")
