@@ -7,9 +7,9 @@ public partial class PerfilDetailPage : ContentPage
 	/// <summary>
 	/// The page shows only what the injected view model exposes; it holds no state itself.
 	/// </summary>
-	public PerfilDetailPage(UsuarioPerfilViewModel usuarioDetailViewModel)
+	public PerfilDetailPage(UsuarioPerfilViewModel viewModel)
 	{
 		InitializeComponent();
-		BindingContext = usuarioDetailViewModel;
+		BindingContext = viewModel;
     }
 }

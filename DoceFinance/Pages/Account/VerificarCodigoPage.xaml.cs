@@ -16,7 +16,7 @@ public partial class VerificarCodigoPage : ContentPage
     /// Takes the view model from dependency injection and makes it the binding context, which
     /// CheckCodigoCompleto reads back to run the check.
     /// </summary>
-    public VerificarCodigoPage(VerificarCodigoViewModel verificarCodigoView)
+    public VerificarCodigoPage(VerificarCodigoViewModel viewModel)
     {
         InitializeComponent();
         // Fixed order of the six boxes; the auto-advance and go-back logic moves by index in this
@@ -29,7 +29,7 @@ public partial class VerificarCodigoPage : ContentPage
         Digit1.Focus();
         _cts = new CancellationTokenSource();
 
-        BindingContext = verificarCodigoView;
+        BindingContext = viewModel;
     }
 
     private void OnDigitTextChanged(object sender, TextChangedEventArgs e)
