@@ -54,11 +54,10 @@ namespace DoceFinance.AppServices
         {
             // The database lives in the per-application local data folder, which remains between
             // launches of the app.
-            string DbPath = string.Empty;
             var folderPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
            
             // Path.Join adds a separator only when needed between the folder and the file name.
-            DbPath = Path.Join(folderPath, "docefinance.db");
+            var dbPath = Path.Join(folderPath, "docefinance.db");
             // The factory is a singleton so every repository below draws its contexts from one
             // shared configuration. Each CreateDbContext call still yields a fresh, independent
             // context.
@@ -68,8 +67,8 @@ namespace DoceFinance.AppServices
                        // Cache=Shared lets the SQLite connections opened by these separate
                        // contexts share one cache over the same file. LogTo at Information writes
                        // every executed SQL command to the console.
-                       options.UseSqlite("Data Source=" + DbPath + ";Cache=Shared;")
-                       .LogTo((Action<string>)Console.WriteLine, LogLevel.Information);
+                       options.UseSqlite("Data Source=" + dbPath + ";Cache=Shared;")
+                       .LogTo(Console.WriteLine, LogLevel.Information);
                    },
                         ServiceLifetime.Singleton);
 

@@ -21,7 +21,7 @@ public partial class RegistrarPage : ContentPage
             return;
 
         // Executa o comando passando o parâmetro como int
-        vm.TermoPrivacidadeFormCommand.Execute(Convert.ToInt32(2));
+        vm.TermoPrivacidadeFormCommand.Execute(2);
     }
 
     private void OnPrivacyClicked(object sender, EventArgs e)
@@ -30,6 +30,6 @@ public partial class RegistrarPage : ContentPage
             return;
 
         // Executa o comando passando o parâmetro como int
-        vm.TermoPrivacidadeFormCommand.Execute(Convert.ToInt32(1));
+        vm.TermoPrivacidadeFormCommand.Execute(1);
     }
 }
