@@ -27,7 +27,7 @@ public class StartTests(AppFixture app)
                      "EstadoStockToAlertBorderConverter", "IsGreaterThanZeroConverter", "IsNotNullConverter", "EstadoStockToIconConverter",
                      "PercentagemToColorConverter", "EstadoStockToMessageConverter", "FiltroToColorConverter", "PercentagemToWidthConverter",
                      "IsNotNullOrEmptyConverter", "StatusIngredienteConverter", "EstadoToPrioridadeConverter", "NumberToTextConverter",
-                     "UrgenciaCompraConverter", "IndexToDelayConverter ", "MultiConditionVisibilityConverter", "ImageStatusConverter",
+                     "UrgenciaCompraConverter", "IndexToDelayConverter", "MultiConditionVisibilityConverter", "ImageStatusConverter",
                      "ListItemStyle", "IconButtonStyle", "PrimaryButtonStyle", "OutlineButtonStyle", "IconView", "IconEdit", "IconDelete",
                      "ResponsiveFontSize", "Primary", "PrimaryDark", "TextPrimary", "BorderLight", "SurfaceColor" })
             Assert.True(resources.TryGetValue(key, out var value) && value != null, key);
