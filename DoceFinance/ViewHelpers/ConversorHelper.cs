@@ -117,7 +117,7 @@ namespace DoceFinance.ViewHelpers
         {
             public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
             {
-                // Same cast rule: the binding must deliver a bool, or conversion throws.
+                // The binding must deliver a bool, or the cast throws.
                 return (bool)value ? "Criado" : "Não Criado";
             }
 
