@@ -80,14 +80,14 @@ public class DynamicPopup : Popup
         Content = container;
     }
     //Titulo e Icone
-    private StackLayout CreateMinimalHeader(string icon, string title, Color primaryColor, Color textColor, Color lightBg)
+    private StackLayout CreateMinimalHeader(string icon, string title, Color primaryColor, Color textColor, Color backgroundColor)
     {
         var headerLayout = new StackLayout
         {
             Orientation = StackOrientation.Vertical,
             Padding = new Thickness(20, 20, 20, 12),
             Spacing = 12,
-            BackgroundColor = lightBg
+            BackgroundColor = backgroundColor
         };
 
         // A null or empty icon leaves out the whole icon box, so only the title shows.
@@ -298,7 +298,7 @@ html, body {{
     }
     //Botão diferentes atributos para primario e secundários
     private View CreateMinimalActions(string primaryButtonText, Action? primaryAction, string? secondaryButtonText,
-    Action? secondaryAction, Color primaryColor, Color textColor, Color borderColor, Color lightBg, string? tertiaryButtonText,
+    Action? secondaryAction, Color primaryColor, Color textColor, Color borderColor, Color backgroundColor, string? tertiaryButtonText,
     Action? tertiaryAction)
     {
         var actionsLayout = new StackLayout
@@ -307,7 +307,7 @@ html, body {{
             Padding = new Thickness(20, 12, 20, 20),
             Spacing = 12,
             HorizontalOptions = LayoutOptions.Center,
-            BackgroundColor = lightBg // Background transparente igual ao header
+            BackgroundColor = backgroundColor // Background transparente igual ao header
         };
 
         var primaryButton = new Button
