@@ -156,12 +156,9 @@ namespace DoceFinance_Service.Service
 
             var detalheDashboard = await this._unitOfWork.EmpresasRPL.PegarDadosDashboard(empresa.EmpresaID);
 
-            var detalheDasboardDto = Mapster.TypeAdapter.Adapt<DashBoardDetalheDTO>(detalheDashboard);
-
-            
             return new ResultDto<DashBoardDetalheDTO>
             {
-                Data = detalheDasboardDto,
+                Data = Mapster.TypeAdapter.Adapt<DashBoardDetalheDTO>(detalheDashboard),
                 IsSucesso = true,
                 Mensagem = "Dados carregados com sucesso."
             };
