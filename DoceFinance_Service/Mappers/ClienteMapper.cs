@@ -9,7 +9,7 @@ namespace DoceFinance_Service.Mappers
 {
     public static class ClienteMapper
     {
-        public static DetalheClientePedidoDTO ToDetalheClienteDTO(Tb_Clientes cliente)
+        public static DetalheClientePedidoDTO ToDetalheClientePedidoDTO(Tb_Clientes cliente)
         {
             if (cliente == null)
                 return new DetalheClientePedidoDTO();

@@ -215,7 +215,7 @@ public class ClienteService : IClienteService
         var cliente = await this._unitOfWork.ClientesRPL.PegarClientesPedido(clienteId);
         if (cliente == null) return null;
 
-        var detalheCliente = ClienteMapper.ToDetalheClienteDTO(cliente);
+        var detalheCliente = ClienteMapper.ToDetalheClientePedidoDTO(cliente);
 
         return new ResultDto<DetalheClientePedidoDTO>
         {
