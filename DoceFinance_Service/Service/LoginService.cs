@@ -65,9 +65,9 @@ namespace DoceFinance_Service.Service
                 model.UserOrEmail = model.UserOrEmail.Trim();
                 model.Password = model.Password.Trim();
 
-                var isValidUser = await _unitOfWork.LoginRPL.VerificarCredenciaisAsync(model.UserOrEmail, model.Password, model.CompanyID);
+                var credenciais = await _unitOfWork.LoginRPL.VerificarCredenciaisAsync(model.UserOrEmail, model.Password, model.CompanyID);
 
-                if (isValidUser.IsCredenciaisValidas)
+                if (credenciais.IsCredenciaisValidas)
                 {
                     // Ends any previous session first, so after a successful login the newest
                     // Tb_Login row belongs to this user; a failed licence check below still leaves
@@ -75,7 +75,7 @@ namespace DoceFinance_Service.Service
                     await SairAsync();
                     Tb_Login login = new Tb_Login()
                     {
-                        UsuarioID = isValidUser.UsuarioID,
+                        UsuarioID = credenciais.UsuarioID,
                         EmpresaID = model.CompanyID
                     };
 
@@ -91,18 +91,18 @@ namespace DoceFinance_Service.Service
                     await _unitOfWork.LoginRPL.ExecutarLoginAsync(login);
                     await _unitOfWork.SaveChangesAsync();
 
-                    // Reads the newest login back rather than mapping isValidUser, so it relies on
+                    // Reads the newest login back rather than mapping credenciais, so it relies on
                     // ExecutarLoginAsync and SaveChangesAsync having stored the row first.
-                    var renponseUsuario = await PegarUsuarioLogado();
+                    var usuarioLogado = await PegarUsuarioLogado();
 
-                    responseDTO.Data = renponseUsuario.Data;
+                    responseDTO.Data = usuarioLogado.Data;
                     responseDTO.IsSucesso = true;
-                    responseDTO.Mensagem = $"Dados aceitos com sucesso! Seja bem-vindo(a) {_helper.PegarPrimeiroNome(isValidUser.Nome)}\n{licencaResultado.Mensagem}";
+                    responseDTO.Mensagem = $"Dados aceitos com sucesso! Seja bem-vindo(a) {_helper.PegarPrimeiroNome(credenciais.Nome)}\n{licencaResultado.Mensagem}";
                 }
                 else
                 {
                     responseDTO.IsSucesso = false;
-                    responseDTO.Mensagem = isValidUser.Mensagem;
+                    responseDTO.Mensagem = credenciais.Mensagem;
                 }
                 return (responseDTO, false);
             }
