@@ -119,8 +119,7 @@ namespace DoceFinance_Service.Service
         public async Task<ResultDto<DetalheUsuarioDTO>> PegarUsuarioLogado()
         {
             Tb_Login? login = await _unitOfWork.LoginRPL.PegarUltimoLoginAsync();
-            var result = login.Usuario;
-            DetalheUsuarioDTO detalheUsuario = UsuarioMapper.MapModelToDetail(result!);
+            DetalheUsuarioDTO detalheUsuario = UsuarioMapper.MapModelToDetail(login.Usuario!);
             return new ResultDto<DetalheUsuarioDTO>()
             {
                 Data = detalheUsuario,
