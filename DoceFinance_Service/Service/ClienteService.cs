@@ -85,8 +85,8 @@ public class ClienteService : IClienteService
 
     public async Task<ResultDto<Guid>> CriarPedidoAsync(Guid clienteId, CriarPedidoDTO dto)
     {
-        var UsuarioResposta = await this._unitOfWork.LoginRPL.PegarUltimoLoginAsync();
-        var pedido = PedidoMapper.MapDtoToModel(UsuarioResposta.EmpresaID,clienteId,dto);
+        var login = await this._unitOfWork.LoginRPL.PegarUltimoLoginAsync();
+        var pedido = PedidoMapper.MapDtoToModel(login.EmpresaID,clienteId,dto);
         
 
         await this._unitOfWork.ClientesRPL.SalvarPedidosPorCliente(pedido);
@@ -181,11 +181,11 @@ public class ClienteService : IClienteService
         List<DetalheClienteDTO> dataCliente = new List<DetalheClienteDTO>();
 
         var empresa = await _unitOfWork.LoginRPL.PegarUltimoLoginAsync();
-        var cliente = await this._unitOfWork.ClientesRPL.PegarListaClientePorEmpresa(empresa.EmpresaID);
+        var clientes = await this._unitOfWork.ClientesRPL.PegarListaClientePorEmpresa(empresa.EmpresaID);
 
-        if (cliente == null) return new ResultListDto<DetalheClienteDTO> { Data = null, IsSucesso = false, Mensagem = "Nenhum dado" };
+        if (clientes == null) return new ResultListDto<DetalheClienteDTO> { Data = null, IsSucesso = false, Mensagem = "Nenhum dado" };
 
-        foreach (var item in cliente)
+        foreach (var item in clientes)
         {
             dataCliente.Add(new DetalheClienteDTO
             {
