@@ -215,11 +215,9 @@ public class ClienteService : IClienteService
         var cliente = await this._unitOfWork.ClientesRPL.PegarClientesPedido(clienteId);
         if (cliente == null) return null;
 
-        var detalheCliente = ClienteMapper.ToDetalheClientePedidoDTO(cliente);
-
         return new ResultDto<DetalheClientePedidoDTO>
         {
-            Data = detalheCliente,
+            Data = ClienteMapper.ToDetalheClientePedidoDTO(cliente),
             IsSucesso = true,
          Mensagem = "Cliente com pedidos obtido com sucesso."
         };
@@ -231,12 +229,9 @@ public class ClienteService : IClienteService
 
         if (cliente == null) return null;
 
-    
-        var detalheCliente = PedidoMapper.MapClientToDetailClientOrderGenerated(cliente);
-
         return new ResultDto<DetalheClientePedidosGeradosDTO>
         {
-            Data = detalheCliente,
+            Data = PedidoMapper.MapClientToDetailClientOrderGenerated(cliente),
             IsSucesso = true,
             Mensagem = "Cliente com pedidos gerados obtido com sucesso."
         };
