@@ -113,8 +113,8 @@ public class CatalogoReceitaService : ICatalogoReceitaService
         
         try
         {
-            var totalcatalogos = await _unitOfWork.LoginRPL.PegarUltimoLoginAsync();
-            var catalogoList = await _unitOfWork.CatalogoReceitaRPL.PegarListaCatalogosAsync(totalcatalogos.EmpresaID);
+            var login = await _unitOfWork.LoginRPL.PegarUltimoLoginAsync();
+            var catalogoList = await _unitOfWork.CatalogoReceitaRPL.PegarListaCatalogosAsync(login.EmpresaID);
             
             // Success requires at least one catalog; an empty company list is reported as "Item
             // não encontrado". Items are appended to Data, so the loop only fills the list when
