@@ -93,8 +93,8 @@ namespace DoceFinance_Service.Service
             ResultListDto<ResultadoPrevisaoDTO> response = new ResultListDto<ResultadoPrevisaoDTO>();
             try
             {
-                var usuariologado = await _unitOfWork.LoginRPL.PegarUltimoLoginAsync();
-                var previsoes = await _unitOfWork.PrevisaoProducaoRPL.PegarPrevisaoPorEmpresaIDAsync(usuariologado!.EmpresaID);
+                var login = await _unitOfWork.LoginRPL.PegarUltimoLoginAsync();
+                var previsoes = await _unitOfWork.PrevisaoProducaoRPL.PegarPrevisaoPorEmpresaIDAsync(login!.EmpresaID);
 
                 if (previsoes == null)
                 {
@@ -333,15 +333,15 @@ namespace DoceFinance_Service.Service
 
             try
             {
-                var usuariologado = await _unitOfWork.LoginRPL.PegarUltimoLoginAsync();
+                var login = await _unitOfWork.LoginRPL.PegarUltimoLoginAsync();
                 // CustoTotalEstimado is copied from the result, but PreverCustosAsync never
                 // assigns it, so it keeps whatever default the DTO has. Per-ingredient details are
                 // not part of the saved row.
-                var stock = new Tb_PrevisaoProducao
+                var previsao = new Tb_PrevisaoProducao
                 {
                     ReceitaID = receitaID,
                     EstadoStock = model.EstadoStock,
-                    EmpresaID = usuariologado!.EmpresaID,
+                    EmpresaID = login!.EmpresaID,
                     PrevisaoProducaoID = Guid.NewGuid(),
                     CustoTotalEstimado = model.CustoTotalEstimado,
                     TemStockSuficiente = model.TemStockSuficiente,
@@ -350,7 +350,7 @@ namespace DoceFinance_Service.Service
                     QuantidadeMaximaProduzivel = model.QuantidadeMaximaProduzivel,
                 };
 
-                await _unitOfWork.PrevisaoProducaoRPL.SalvarDadosAsync(stock);
+                await _unitOfWork.PrevisaoProducaoRPL.SalvarDadosAsync(previsao);
                 await _unitOfWork.SaveChangesAsync();
 
                 return true;
