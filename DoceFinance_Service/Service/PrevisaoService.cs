@@ -103,9 +103,7 @@ namespace DoceFinance_Service.Service
                     return response;
                 }
 
-                var responseDTO = previsoes.Select(s => PrevisaoMapper.MapModelToDto(s)).ToList();
-
-                response.Data = responseDTO;
+                response.Data = previsoes.Select(s => PrevisaoMapper.MapModelToDto(s)).ToList();
                 response.IsSucesso = true;
                 response.Mensagem = "Dados da previsão carregados com sucesso.";
             }
@@ -131,9 +129,7 @@ namespace DoceFinance_Service.Service
                     return response;
                 }
 
-                var responseDTO = PrevisaoMapper.MapModelToDto(previsao);
-
-                response.Data = responseDTO;
+                response.Data = PrevisaoMapper.MapModelToDto(previsao);
                 response.IsSucesso = true;
                 response.Mensagem = "Dados para previsão carregado com sucesso.";
             }
