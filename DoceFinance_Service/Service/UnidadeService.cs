@@ -91,12 +91,12 @@ namespace DoceFinance_Service.Service
             var responseDTO = new ResultDto<DetalheUnidadeMedidaDTO>();
             responseDTO.Data = new DetalheUnidadeMedidaDTO();
 
-            var medidas = await _unitOfWork.UnidadeMedidasRPL.PegarUnidadeMedidaIdAsync(id);
+            var unidadeMedida = await _unitOfWork.UnidadeMedidasRPL.PegarUnidadeMedidaIdAsync(id);
 
-            if (medidas != null)
+            if (unidadeMedida != null)
             {
                
-                responseDTO.Data = UnidadeMedidaMapper.MapModelToDTO(medidas);
+                responseDTO.Data = UnidadeMedidaMapper.MapModelToDTO(unidadeMedida);
                 responseDTO.IsSucesso = true;
                 responseDTO.Mensagem = "Unidades de medida obtidas com sucesso.";
             }
