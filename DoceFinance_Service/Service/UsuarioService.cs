@@ -326,12 +326,12 @@ namespace DoceFinance_Service.Service
             {
                 List<Tb_Usuario> usuariosExistentes = await _unitOfWork.UsuarioRPL.PegarListaUsuariosAsync();
 
-                var resultadosSemelhantes = usuariosExistentes.Any(u =>
+                var existeUsuarioSemelhante = usuariosExistentes.Any(u =>
                     (!string.IsNullOrEmpty(userName) && u.UserName.Equals(userName, StringComparison.OrdinalIgnoreCase)) ||
                     (!string.IsNullOrEmpty(email) && u.EmailUsuario.Equals(email, StringComparison.OrdinalIgnoreCase))
                 );
 
-                if (resultadosSemelhantes)
+                if (existeUsuarioSemelhante)
                 { 
                     result.Data = false;
                     result.IsSucesso = false;
