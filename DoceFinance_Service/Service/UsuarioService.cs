@@ -190,10 +190,9 @@ namespace DoceFinance_Service.Service
             _unitOfWork.UsuarioRPL.AtualizarDadosAsync(usuario);
 
             await _unitOfWork.SaveChangesAsync();
-            var usuarioRetornar = UsuarioMapper.MapModelToDetail(usuario);
             return new ResultDto<DetalheUsuarioDTO>
             {
-                Data = usuarioRetornar,
+                Data = UsuarioMapper.MapModelToDetail(usuario),
                 IsSucesso = true,
                 Mensagem = "Usuário atualizado com sucesso."
             };
@@ -212,11 +211,9 @@ namespace DoceFinance_Service.Service
                 };
             }
 
-            var usuarioRetornar = UsuarioMapper.MapModelToDetail(usuario);
-
             return new ResultDto<DetalheUsuarioDTO>
             {
-                Data = usuarioRetornar,
+                Data = UsuarioMapper.MapModelToDetail(usuario),
                 IsSucesso = true,
                 Mensagem = "Usuário carregado com sucesso."
             };
@@ -235,11 +232,9 @@ namespace DoceFinance_Service.Service
                 };
             }
 
-            var usuarioRetornar = UsuarioMapper.MapModelToOnlyUserDetail(usuario);
-
             return new ResultDto<DetalheUsuarioDTO>
             {
-                Data = usuarioRetornar,
+                Data = UsuarioMapper.MapModelToOnlyUserDetail(usuario),
                 IsSucesso = true,
                 Mensagem = "Usuário carregado com sucesso."
             };
