@@ -39,9 +39,9 @@ public class DespesasService : IDespesasService
 
 
             //caso contrario processa a atualizacao
-            var value = await this._unitOfWork.DespesasRPL.PegarDespesasPorIdAsync(model.DespesaID);
+            var despesa = await this._unitOfWork.DespesasRPL.PegarDespesasPorIdAsync(model.DespesaID);
 
-            if (value == null)
+            if (despesa == null)
             {
                 responseDTO.IsSucesso = false;
                 responseDTO.Mensagem = "Item não encontrado";
@@ -50,12 +50,12 @@ public class DespesasService : IDespesasService
             }
 
             //setanto atubutos
-            value.NomeDespesa = model.NomeDespesa;
-            value.IsDespesaFixa = model.IsDespesaFixa;
-            value.DescricaoDespesa = model.DescricaoDespesa;
-            value.ValorDespesa = model.ValorDespesa;
+            despesa.NomeDespesa = model.NomeDespesa;
+            despesa.IsDespesaFixa = model.IsDespesaFixa;
+            despesa.DescricaoDespesa = model.DescricaoDespesa;
+            despesa.ValorDespesa = model.ValorDespesa;
 
-            this._unitOfWork.DespesasRPL.AtualizarDadosAsync(value);
+            this._unitOfWork.DespesasRPL.AtualizarDadosAsync(despesa);
             responseDTO.Data = await this._unitOfWork.SaveChangesAsync();
 
             responseDTO.IsSucesso = true;
@@ -82,20 +82,20 @@ public class DespesasService : IDespesasService
 
 
             //processamento de dados
-            var dataItem = await this._unitOfWork.DespesasRPL.PegarDespesasPorIdAsync(id);
+            var despesa = await this._unitOfWork.DespesasRPL.PegarDespesasPorIdAsync(id);
 
 
-            if (dataItem != null)
+            if (despesa != null)
             {
 
                 responseDTO.Data = new DetalheDespesaDTO
                 {
-                    DespesaID = dataItem.DespesaID,
-                    NomeDespesa = dataItem.NomeDespesa,
-                    IsDespesaFixa = dataItem.IsDespesaFixa,
-                    DescricaoDespesa = dataItem.DescricaoDespesa,
-                    ValorDespesa = dataItem.ValorDespesa,
-                    DataCriacao = dataItem.DataCriacao.ToString("d"),
+                    DespesaID = despesa.DespesaID,
+                    NomeDespesa = despesa.NomeDespesa,
+                    IsDespesaFixa = despesa.IsDespesaFixa,
+                    DescricaoDespesa = despesa.DescricaoDespesa,
+                    ValorDespesa = despesa.ValorDespesa,
+                    DataCriacao = despesa.DataCriacao.ToString("d"),
                 };
 
                 responseDTO.IsSucesso = true;
@@ -129,12 +129,12 @@ public class DespesasService : IDespesasService
             var empresa = await this._unitOfWork.LoginRPL.PegarUltimoLoginAsync();
 
 
-            var list = await this._unitOfWork.DespesasRPL.PegarListaDespesasAsync(empresa.EmpresaID);
+            var despesas = await this._unitOfWork.DespesasRPL.PegarListaDespesasAsync(empresa.EmpresaID);
 
-            if (list.Count > 0)
+            if (despesas.Count > 0)
             {
 
-                foreach (var item in list)
+                foreach (var item in despesas)
                 {
                     responseDTO.Data.Add(new DetalheDespesaDTO
                     {
@@ -189,11 +189,11 @@ public class DespesasService : IDespesasService
 
 
             //caso contrario processa a remoção
-            var value = await this._unitOfWork.DespesasRPL.PegarDespesasPorIdAsync(id);
+            var despesa = await this._unitOfWork.DespesasRPL.PegarDespesasPorIdAsync(id);
 
-            if (value != null)
+            if (despesa != null)
             {
-                this._unitOfWork.DespesasRPL.ExcluirDados(value);
+                this._unitOfWork.DespesasRPL.ExcluirDados(despesa);
                 responseDTO.Data = await this._unitOfWork.SaveChangesAsync();
 
                 responseDTO.IsSucesso = true;
@@ -242,7 +242,7 @@ public class DespesasService : IDespesasService
 
 
             //caso contrario processa a despesa
-            var value = new Tb_Despesas
+            var despesa = new Tb_Despesas
             {
                 NomeDespesa = model.NomeDespesa,
                 ValorDespesa = model.ValorDespesa,
@@ -253,7 +253,7 @@ public class DespesasService : IDespesasService
 
 
             //processando dados
-            await this._unitOfWork.DespesasRPL.SalvarDadosAsync(value);
+            await this._unitOfWork.DespesasRPL.SalvarDadosAsync(despesa);
             responseDTO.Data = await this._unitOfWork.SaveChangesAsync();
 
             //setando valores de retorno
