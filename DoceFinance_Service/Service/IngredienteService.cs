@@ -113,10 +113,10 @@ public class IngredienteService : IIngredienteService
                 responseDTO.Mensagem = "Nenhum dado";
                 return responseDTO;
             }
-            Tb_Ingredientes data = await _unitOfWork.IngredienteRPL.PegarIngredientePorIdAsync(id);
-            if (data is not null)
+            Tb_Ingredientes ingrediente = await _unitOfWork.IngredienteRPL.PegarIngredientePorIdAsync(id);
+            if (ingrediente is not null)
             {
-                responseDTO.Data = IngredienteMapper.MapToResponse(data);
+                responseDTO.Data = IngredienteMapper.MapToResponse(ingrediente);
                 responseDTO.IsSucesso = true;
                 responseDTO.Mensagem = "Sucesso";
             }
@@ -146,12 +146,12 @@ public class IngredienteService : IIngredienteService
             // The list is scoped to the EmpresaID of the most recent login record. A null login
             // throws and is reported as a failure.
             var userInfo = await _unitOfWork.LoginRPL.PegarUltimoLoginAsync();
-            var data = await _unitOfWork.IngredienteRPL.PegarListaIngredientesAsync(userInfo.EmpresaID);
+            var ingredientes = await _unitOfWork.IngredienteRPL.PegarListaIngredientesAsync(userInfo.EmpresaID);
             // An empty result is reported as IsSucesso false, and Data stays an empty list, not
             // null.
-            if (data.Count > 0)
+            if (ingredientes.Count > 0)
             {
-                responseDTO.Data = data.Select(s => IngredienteMapper.MapToResponse(s)).ToList();
+                responseDTO.Data = ingredientes.Select(s => IngredienteMapper.MapToResponse(s)).ToList();
                 responseDTO.IsSucesso = true;
                 responseDTO.Mensagem = "Sucesso";
             }
@@ -180,11 +180,11 @@ public class IngredienteService : IIngredienteService
             var userInfo = await _unitOfWork.LoginRPL.PegarUltimoLoginAsync();
             // The total comes from the repository and is returned beside the page of items. If an
             // exception occurs, totalCount remains 0.
-            var (data, total) = await _unitOfWork.IngredienteRPL.PegarListaIngredientesDashboardAsync(userInfo.EmpresaID);
+            var (ingredientes, total) = await _unitOfWork.IngredienteRPL.PegarListaIngredientesDashboardAsync(userInfo.EmpresaID);
             totalCount = total;
-            if (data.Count > 0)
+            if (ingredientes.Count > 0)
             {
-                foreach (var ingrediente in data)
+                foreach (var ingrediente in ingredientes)
                 {
                     // UnidadeMedida, UnidadeMedidaCompra and Stock_Ingredientes are read through
                     // navigations. A missing unit throws, and the catch block then marks the
@@ -229,10 +229,10 @@ public class IngredienteService : IIngredienteService
         {
             // Returns every ingredient the repository matches for this id, each mapped the same
             // way as the dashboard list.
-            var data = await _unitOfWork.IngredienteRPL.ListDataByIDAsync(id);
-            if (data.Count > 0)
+            var ingredientes = await _unitOfWork.IngredienteRPL.ListDataByIDAsync(id);
+            if (ingredientes.Count > 0)
             {
-                foreach (var ingrediente in data)
+                foreach (var ingrediente in ingredientes)
                 {
                     responseDTO.Data.Add(new DetalheIngredienteDTO
                     {
@@ -278,14 +278,14 @@ public class IngredienteService : IIngredienteService
                 responseDTO.Mensagem = "Nenhum dado";
                 return responseDTO;
             }
-            Tb_Ingredientes data = await _unitOfWork.IngredienteRPL.PegarIngredientePorIdAsync(id);
-            if (data is null)
+            Tb_Ingredientes ingrediente = await _unitOfWork.IngredienteRPL.PegarIngredientePorIdAsync(id);
+            if (ingrediente is null)
             {
                 responseDTO.IsSucesso = false;
                 responseDTO.Mensagem = "Ingrediente não encontrado.";
                 return responseDTO;
             }
-            _unitOfWork.IngredienteRPL.ExcluirDados(data);
+            _unitOfWork.IngredienteRPL.ExcluirDados(ingrediente);
 
             // Data holds the number of rows SaveChanges wrote. This removal runs without an
             // explicit transaction.
