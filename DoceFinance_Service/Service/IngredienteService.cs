@@ -17,7 +17,6 @@ public class IngredienteService : IIngredienteService
 
     public async Task<ResultDto<Guid>> AtualizarAsync(AtualizarIngredienteDTO model)
     {
-        var responseDTO = new ResultDto<int>();
         try
         {
             if (model is null)
@@ -304,8 +303,6 @@ public class IngredienteService : IIngredienteService
 
     public async Task<ResultDto<Guid>> SalvarAsync(CriarIngredienteDTO model)
     {
-        var responseDTO = new ResultDto<int>();
-
         try
         {
             if (model is null)
