@@ -138,8 +138,6 @@ public class IngredienteService : IIngredienteService
     public async Task<ResultListDto<DetalheIngredienteDTO>> PegarListaAsync()
     {
         ResultListDto<DetalheIngredienteDTO> responseDTO = new ResultListDto<DetalheIngredienteDTO>();
-        responseDTO.Data = new List<DetalheIngredienteDTO>();
-        responseDTO.Data.Clear();
         try
         {
             // The list is scoped to the EmpresaID of the most recent login record. A null login
@@ -171,8 +169,6 @@ public class IngredienteService : IIngredienteService
     public async Task<(ResultListDto<DetalheIngredienteDTO>, int totalCount)> PegarListaDashboardAsync()
     {
         ResultListDto<DetalheIngredienteDTO> responseDTO = new ResultListDto<DetalheIngredienteDTO>();
-        responseDTO.Data = new List<DetalheIngredienteDTO>();
-        responseDTO.Data.Clear();
         int totalCount = 0;
         try
         {
@@ -222,8 +218,6 @@ public class IngredienteService : IIngredienteService
     public async Task<ResultListDto<DetalheIngredienteDTO>> PegarListaPorIDAsync(Guid id)
     {
         ResultListDto<DetalheIngredienteDTO> responseDTO = new ResultListDto<DetalheIngredienteDTO>();
-        responseDTO.Data = new List<DetalheIngredienteDTO>();
-        responseDTO.Data.Clear();
         try
         {
             // Returns every ingredient the repository matches for this id, each mapped the same
