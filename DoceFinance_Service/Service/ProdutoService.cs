@@ -31,7 +31,7 @@ namespace DoceFinance_Service.Service
                 };
             }
 
-            var novoproduto = new Tb_Produtos
+            var novoProduto = new Tb_Produtos
             {
                 ProdutoID = Guid.NewGuid(),
                 ReceitaID = dto.ReceitaID,
@@ -41,12 +41,12 @@ namespace DoceFinance_Service.Service
                 ValorTotalProduto = dto.ValorTotalProduto
             };
 
-            await _unitOfWork.ProdutoRPL.SalvarDadosAsync(novoproduto);
+            await _unitOfWork.ProdutoRPL.SalvarDadosAsync(novoProduto);
             await _unitOfWork.SaveChangesAsync();
 
             return new ResultDto<Guid>
             {
-                Data = novoproduto.ProdutoID,
+                Data = novoProduto.ProdutoID,
                 IsSucesso = true,
                 Mensagem = "Produto criado com sucesso."
             };
