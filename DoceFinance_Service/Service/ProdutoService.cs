@@ -152,9 +152,8 @@ namespace DoceFinance_Service.Service
         public async Task<ResultDto<List<DetalheProdutoDTO>>> ListarProdutosAsync()
         {
             var login = await _unitOfWork.LoginRPL.PegarUltimoLoginAsync();
-            var empresaId = login.EmpresaID;
 
-            var listaProdutos = await _unitOfWork.ProdutoRPL.PegarListaProdutosAsync(empresaId);
+            var listaProdutos = await _unitOfWork.ProdutoRPL.PegarListaProdutosAsync(login.EmpresaID);
 
             var dtos = listaProdutos.Select(p => new DetalheProdutoDTO
             {
