@@ -104,11 +104,9 @@ public class CalculadoraService : ICalculadoraService
                 return response;
             }
 
-            var listDtos = calculoList
+            response.Data = calculoList
                 .Select(cal => CalculadoraMapper.MapModelToDto(cal))
                 .ToList();
-            
-            response.Data = listDtos;
             response.IsSucesso = true;
             
             response.Mensagem = "Dados para cálculo carregados com sucesso.";
@@ -139,9 +137,7 @@ public class CalculadoraService : ICalculadoraService
                 return response;
             }
 
-            var calculoDto = CalculadoraMapper.MapModelToDto(calculo);
-            
-            response.Data = calculoDto;
+            response.Data = CalculadoraMapper.MapModelToDto(calculo);
             response.IsSucesso = true;
             
             response.Mensagem = "Dados para cálculo carregado com sucesso.";
