@@ -334,9 +334,8 @@ public class CalculadoraService : ICalculadoraService
         var precoVenda = CalculadoraHelper.PrecoVendaProduto(custoFinalPorProduto, margemPercentual);
         
         var precoVendaLote = precoVenda * quantidadeLote;
-        var precoVendaUnitario = precoVenda;
         var custoFinalTotalProduto = custoFinalPorProduto * quantidadeLote;
-        return (precoVendaUnitario, precoVendaLote, custoFinalPorProduto, custoFinalTotalProduto);
+        return (precoVenda, precoVendaLote, custoFinalPorProduto, custoFinalTotalProduto);
     }
     #endregion
 }
