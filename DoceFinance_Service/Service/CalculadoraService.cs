@@ -145,7 +145,7 @@ public class CalculadoraService : ICalculadoraService
         catch (Exception)
         {
             response.IsSucesso = false;
-            response.Mensagem = $"Erro ao carregar dado para cálculo";
+            response.Mensagem = "Erro ao carregar dado para cálculo";
         }
 
         return response;
