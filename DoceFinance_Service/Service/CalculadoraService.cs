@@ -222,11 +222,10 @@ public class CalculadoraService : ICalculadoraService
     
     #region Privados
     /// <summary>
-    /// Returns eight unnamed values in a fixed order: unit cost, slice price, total expenses, batch
-    /// final cost, unit sale price, batch sale price, unit profit, batch profit.
-    /// ConstruirDetalheCalculoDTO reads them by position, so both must change together.
+    /// Each value is named after the DetalheCalculoDTO property it fills.
     /// </summary>
-    private (decimal, decimal, decimal, decimal, decimal, decimal, decimal, decimal) ExecutarCalculos(CalcularDTO model)
+    private (decimal CustoFinalUnitario, decimal PrecoPorFatia, decimal DespesasTotais, decimal CustoFinalTotal,
+        decimal PrecoVendaUnitario, decimal PrecoVendaTotal, decimal LucroUnitario, decimal LucroTotal) ExecutarCalculos(CalcularDTO model)
     {  
         // Calcular Custo da Produção
         decimal custoDaProducao = CalculadoraHelper.CustoTotalReceita(model.DetalheReceita.IngredientesReceita
@@ -292,22 +291,23 @@ public class CalculadoraService : ICalculadoraService
     }
 
     private DetalheCalculoDTO ConstruirDetalheCalculoDTO(
-        CalcularDTO model, (decimal, decimal, decimal, decimal, decimal, decimal, decimal, decimal) calculo)
+        CalcularDTO model, (decimal CustoFinalUnitario, decimal PrecoPorFatia, decimal DespesasTotais, decimal CustoFinalTotal,
+        decimal PrecoVendaUnitario, decimal PrecoVendaTotal, decimal LucroUnitario, decimal LucroTotal) calculo)
     {
         // The returned ingredients carry the batch-scaled values.
         return new DetalheCalculoDTO
         {
             MargemCalculada = model.Margem,
-            LucroTotal = calculo.Item8,
-            PrecoPorFatia = calculo.Item2,
-            LucroUnitario = calculo.Item7,
+            LucroTotal = calculo.LucroTotal,
+            PrecoPorFatia = calculo.PrecoPorFatia,
+            LucroUnitario = calculo.LucroUnitario,
             QuantidadeCalculada = model.Quantidade,
-            DespesasTotais = calculo.Item3,
-            PrecoVendaTotal = calculo.Item6,
-            CustoFinalTotal = calculo.Item4,
+            DespesasTotais = calculo.DespesasTotais,
+            PrecoVendaTotal = calculo.PrecoVendaTotal,
+            CustoFinalTotal = calculo.CustoFinalTotal,
             NomeReceita = model.DetalheReceita.NomeReceita,
-            PrecoVendaUnitario = calculo.Item5,
-            CustoFinalUnitario = calculo.Item1,
+            PrecoVendaUnitario = calculo.PrecoVendaUnitario,
+            CustoFinalUnitario = calculo.CustoFinalUnitario,
             ProducaoMensalCalculada = model.QuantidadeProduzida,
             Ingredientes = model.DetalheReceita.IngredientesReceita
         };
