@@ -27,7 +27,7 @@ namespace DoceFinance_Service.Mappers
             Guid pedidoId = Guid.NewGuid();
 
 
-            Tb_Pedidos pedido = new()
+            return new Tb_Pedidos()
             {
                 PedidoID = pedidoId,
                 ClienteID = clienteId,
@@ -60,8 +60,6 @@ namespace DoceFinance_Service.Mappers
 
                 }).ToList()
             };
-
-            return pedido;
         }
 
 
