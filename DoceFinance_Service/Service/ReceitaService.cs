@@ -343,7 +343,7 @@ namespace DoceFinance_Service.Service
                 {
                     foreach (var receita in receitas.Item1)
                     {
-                        var dados = new DetalheReceitaDTO
+                        responseDTO.Data.Add(new DetalheReceitaDTO
                         {
                             ReceitaID = receita.ReceitaID,
                             NomeReceita = receita.NomeReceita,
@@ -351,7 +351,7 @@ namespace DoceFinance_Service.Service
                             DescricaoReceita = receita.DescricaoReceita,
                             NomeCatalogo = receita.CatalogoReceita?.NomeCatalogo ?? string.Empty,
                             DataCriacao = receita.DataCriacao
-                        }; responseDTO.Data.Add(dados);
+                        });
                     }
                     responseDTO.IsSucesso = true;
                     responseDTO.Mensagem = "Sucesso";
