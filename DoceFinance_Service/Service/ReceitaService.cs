@@ -61,7 +61,6 @@ namespace DoceFinance_Service.Service
                     }).ToList()
                 };
 
-                // Usa o método base de salvar dados da sua interface padrão
                 await _unitOfWork.ReceitaRPL.SalvarDadosAsync(receita);
 
                 await _unitOfWork.SaveChangesAsync();
@@ -109,7 +108,7 @@ namespace DoceFinance_Service.Service
                 receita.TempoPreparo = dto.TempoPreparo;
                 receita.FatiasReceita = dto.FatiasReceita;
                 receita.ValorTotalReceita = dto.ValorTotalReceita;
-                receita.ValorUnitarioFatia = dto.ValorUnitarioFatia; // 🔥 10. Atualiza o Valor Unitário
+                receita.ValorUnitarioFatia = dto.ValorUnitarioFatia;
                 receita.CatalogoReceitaID = dto.CatalogoID;
 
                 var ingredientesExistentes = receita.ReceitaIngredientes.ToDictionary(i => i.IngredienteReceitaID, i => i);
@@ -236,7 +235,7 @@ namespace DoceFinance_Service.Service
                 TempoPreparo = receita.TempoPreparo,
                 NomeCatalogo = receita.CatalogoReceita?.NomeCatalogo ?? string.Empty,
                 ValorTotalReceita = receita.ValorTotalReceita,
-                ValorUnitarioFatia = receita.ValorUnitarioFatia,// 🔥 6. Mapeamento do Valor Unitário
+                ValorUnitarioFatia = receita.ValorUnitarioFatia,
                 FatiasReceita = receita.FatiasReceita,
                 DescricaoReceita = receita.DescricaoReceita,
                 DataCriacao = receita.DataCriacao,
@@ -274,7 +273,7 @@ namespace DoceFinance_Service.Service
                 FatiasReceita = r.FatiasReceita,
                 NomeCatalogo = r.CatalogoReceita?.NomeCatalogo ?? string.Empty,
                 ValorTotalReceita = r.ValorTotalReceita,
-                ValorUnitarioFatia = r.ValorUnitarioFatia, // 🔥 8. Mapeamento do Valor Unitário
+                ValorUnitarioFatia = r.ValorUnitarioFatia,
                 DescricaoReceita = r.DescricaoReceita,
                 DataCriacao = r.DataCriacao,
                 IngredientesReceita = r.ReceitaIngredientes.Select(i => new DetalheIngredientesReceitaDTO
@@ -311,7 +310,6 @@ namespace DoceFinance_Service.Service
                 };
             }
 
-            // 🔥 Usa a interface de exclusão base do seu projeto
             _unitOfWork.ReceitaRPL.ExcluirDados(receita);
             await _unitOfWork.SaveChangesAsync();
 
