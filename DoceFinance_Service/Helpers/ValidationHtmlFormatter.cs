@@ -119,8 +119,8 @@ public static class ValidationHtmlFormatter
     /// </summary>
     private static string? GetFluentValidationCustomName(ValidationFailure? error, string originalPropertyName)
     {
-        // Stays in the file's own language: a name such as "Nome da Receita", set through
-        // WithName, counts as a title because of its spaces; "NomeReceita" does not.
+        // A name such as "Nome da Receita", set through WithName, counts as a title because of
+        // its spaces; "NomeReceita" does not.
         if (!string.IsNullOrEmpty(error?.PropertyName))
         {
             var currentName = error.PropertyName;
