@@ -87,7 +87,7 @@ public partial class DashboardViewModel : ObservableObject
                 if (dashBoard.Data is not null)
                 {
                     // Cards are added in a fixed order: clients, products, recipes. Each RotaUrl
-                    // starts with "//", making it an absolute Shell route for NavegateAsync.
+                    // starts with "//", making it an absolute Shell route for NavegarAsync.
                     DashBoard.Add(new DashboardTotaisDTO
                     {
                         NomeCard = "Clientes",
@@ -231,10 +231,10 @@ public partial class DashboardViewModel : ObservableObject
     }
 
     /// <summary>
-    /// Exposed as NavegateCommand, taking the route as its parameter.
+    /// Exposed as NavegarCommand, taking the route as its parameter.
     /// </summary>
     [RelayCommand]
-    public async Task NavegateAsync(string route)
+    public async Task NavegarAsync(string route)
     {
 
         // A null, empty or whitespace route is ignored and no navigation happens.

@@ -410,7 +410,7 @@ public class AccountTests(AppFixture app)
         Assert.Equal(3, vm.DashBoard.Single(c => c.NomeCard == "Clientes").Total);
         Assert.Single(vm.Produtos);
 
-        Assert.Empty(await Ui.RunAsync(() => vm.NavegateCommand.ExecuteAsync(vm.DashBoard[0].RotaUrl)));
+        Assert.Empty(await Ui.RunAsync(() => vm.NavegarCommand.ExecuteAsync(vm.DashBoard[0].RotaUrl)));
         Assert.Equal("//ClienteListaPage", Shell.Current.CurrentState.Location.OriginalString);
         Assert.IsType<ClienteListaPage>(Ui.CurrentPage);
     }
