@@ -166,7 +166,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
         await PuxarParaAtualizarAsync();
         var renda = Assert.Single(lista.DetalheDespesasFiltrados);
         Assert.Equal(1, lista.TotalItens);
-        Assert.Equal((400m, 0m), (lista.TotalDepesasFixa, lista.TotalDespesaVariavel));
+        Assert.Equal((400m, 0m), (lista.TotalDespesasFixa, lista.TotalDespesaVariavel));
         lista.TextoFiltro = "luz";
         Assert.Empty(lista.DetalheDespesasFiltrados);
         lista.TextoFiltro = "LOJA";
@@ -183,7 +183,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
         Assert.Contains("Item atualizado com sucesso", await ExecutarAsync(() => form.SalvarDespesaCommand.ExecuteAsync(null)));
         await VoltarAsync();
         await PuxarParaAtualizarAsync();
-        Assert.Equal((0m, 450m), (lista.TotalDepesasFixa, lista.TotalDespesaVariavel));
+        Assert.Equal((0m, 450m), (lista.TotalDespesasFixa, lista.TotalDespesaVariavel));
 
         // Detail, then remove: declined leaves it, confirmed takes it out of the list.
         var detalhe = await AbrirAsync<DespesasDetailsPage, DespesaDetalheViewModel>(() => lista.NavegarParaDetalheDespesaCommand.ExecuteAsync(renda.DespesaID));
@@ -201,7 +201,7 @@ public class CatalogueClientExpenseTests(AppFixture app)
         Assert.IsType<DespesasListaPage>(Ui.CurrentPage);
         await PuxarParaAtualizarAsync();
         Assert.Empty(lista.DetalheDespesasFiltrados);
-        Assert.Equal((0, 0m, 0m), (lista.TotalItens, lista.TotalDepesasFixa, lista.TotalDespesaVariavel));
+        Assert.Equal((0, 0m, 0m), (lista.TotalItens, lista.TotalDespesasFixa, lista.TotalDespesaVariavel));
 
         // The removed expense opens neither its detail nor its form: both stay empty.
         detalhe = await AbrirSemDadosAsync<DespesasDetailsPage, DespesaDetalheViewModel>($"DespesasDetailsPage?id={renda.DespesaID}");

@@ -13,7 +13,7 @@ namespace DoceFinance.ViewModel.Despesas
         private int _totalItens;
 
         [ObservableProperty]
-        private decimal _totalDepesasFixa;
+        private decimal _totalDespesasFixa;
 
         [ObservableProperty]
         private decimal _totalDespesaVariavel;
@@ -82,20 +82,20 @@ namespace DoceFinance.ViewModel.Despesas
 
             await Task.Delay(200);
 
-            var listaDepesas = await _despesasService.PegarListaAsync();
+            var listaDespesas = await _despesasService.PegarListaAsync();
 
-            if (listaDepesas.Data is not null)
+            if (listaDespesas.Data is not null)
             {
                 // Assigning a new collection fires the handler once, filtering while it is still
                 // empty; the later AplicarFiltro picks up the added items.
                 DetalheDespesas = new ObservableCollection<DetalheDespesaDTO>();
-                TotalItens = listaDepesas.Data.Count();
+                TotalItens = listaDespesas.Data.Count();
                 // Totals split on IsDespesaFixa: fixed 100 and 50 with variable 30 give 150 and
                 // 30.
-                TotalDepesasFixa = listaDepesas.Data.Where(d => d.IsDespesaFixa).Sum(d => d.ValorDespesa);
-                TotalDespesaVariavel = listaDepesas.Data.Where(d => d.IsDespesaFixa == false).Sum(d => d.ValorDespesa);
+                TotalDespesasFixa = listaDespesas.Data.Where(d => d.IsDespesaFixa).Sum(d => d.ValorDespesa);
+                TotalDespesaVariavel = listaDespesas.Data.Where(d => d.IsDespesaFixa == false).Sum(d => d.ValorDespesa);
     
-                foreach (var despesa in listaDepesas.Data)
+                foreach (var despesa in listaDespesas.Data)
                 {
                     DetalheDespesas.Add(despesa);
                 }
@@ -115,16 +115,16 @@ namespace DoceFinance.ViewModel.Despesas
 
             await Task.Delay(200);
 
-            var listaDepesas = await _despesasService.PegarListaAsync();
+            var listaDespesas = await _despesasService.PegarListaAsync();
 
-            if (listaDepesas.Data is not null)
+            if (listaDespesas.Data is not null)
             {
                 DetalheDespesas = new ObservableCollection<DetalheDespesaDTO>();
-                TotalItens = listaDepesas.Data.Count();
-                TotalDepesasFixa = listaDepesas.Data.Where(d => d.IsDespesaFixa).Sum(d => d.ValorDespesa);
-                TotalDespesaVariavel = listaDepesas.Data.Where(d => d.IsDespesaFixa == false).Sum(d => d.ValorDespesa);
+                TotalItens = listaDespesas.Data.Count();
+                TotalDespesasFixa = listaDespesas.Data.Where(d => d.IsDespesaFixa).Sum(d => d.ValorDespesa);
+                TotalDespesaVariavel = listaDespesas.Data.Where(d => d.IsDespesaFixa == false).Sum(d => d.ValorDespesa);
     
-                foreach (var despesa in listaDepesas.Data)
+                foreach (var despesa in listaDespesas.Data)
                 {
                     DetalheDespesas.Add(despesa);
                 }
