@@ -96,12 +96,12 @@ public class CatalogueClientExpenseTests(AppFixture app)
         var texts = await ExecutarAsync(() => form.SalvarClienteCommand.ExecuteAsync(null));
         Assert.Contains("O nome do cliente é obrigatório.", texts);
         Assert.Contains("A classificação do cliente é obrigatória.", texts);
-        Assert.Equal(["Novo", "Fiel", "VIP", "Inativo"], form.ListaClassificaoCliente);
+        Assert.Equal(["Novo", "Fiel", "VIP", "Inativo"], form.ListaClassificacaoCliente);
         form.CriarCliente.NomeCliente = "Ana Sousa";
         form.CriarCliente.TelefoneCliente = "912345678";
         form.CriarCliente.MoradaCliente = "Rua das Flores 10, Porto";
         form.CriarCliente.DataDeNascimento = new DateTime(1990, 5, 20);
-        form.CriarCliente.ClassificacaoCliente = form.ListaClassificaoCliente[1];
+        form.CriarCliente.ClassificacaoCliente = form.ListaClassificacaoCliente[1];
         Assert.Contains("Cliente criado com sucesso.", await ExecutarAsync(() => form.SalvarClienteCommand.ExecuteAsync(null)));
         await VoltarAsync();
 

@@ -30,7 +30,7 @@ namespace DoceFinance.ViewModel.Cliente
         AtualizarClienteDTO _atualizarCliente = new AtualizarClienteDTO();
 
         [ObservableProperty]
-        List<string> _listaClassificaoCliente = new List<string>();
+        List<string> _listaClassificacaoCliente = new List<string>();
 
         /// <summary>
         /// Lower bound for the birth-date picker.
@@ -45,14 +45,14 @@ namespace DoceFinance.ViewModel.Cliente
         public ClienteFormViewModel(IClienteService clienteService)
         {
             _clienteService = clienteService;
-            InicialiarCliente();
+            InicializarCliente();
         }
 
-        private void InicialiarCliente()
+        private void InicializarCliente()
         {
             // Fills the classification options from the enum values so the picker always matches
             // Enum_ClassificacaoCliente.
-            ListaClassificaoCliente = EnumMapper.List<Enum_ClassificacaoCliente>();
+            ListaClassificacaoCliente = EnumMapper.List<Enum_ClassificacaoCliente>();
         }
 
         [RelayCommand]
