@@ -50,7 +50,7 @@ namespace DoceFinance.ViewModel.Producao
         private bool _temResultadoPrevisao;
 
         [ObservableProperty]
-        private bool _podeProverProducao;
+        private bool _podePreverProducao;
         #endregion
 
         #region Campos Privados
@@ -134,7 +134,7 @@ namespace DoceFinance.ViewModel.Producao
                 ReceitaSelecionada = null;
                 ReceitaID = Guid.Empty;
                 TemResultadoPrevisao = false;
-                PodeProverProducao = false;
+                PodePreverProducao = false;
 
                 // Recarregar receitas
                 var response = await _receitaService.ListarReceitasAsync();
@@ -293,7 +293,7 @@ namespace DoceFinance.ViewModel.Producao
                 this.ReceitaSelecionada = receitaDetalhe.Data;
                 PrevisaoDTO.DetalheReceitaDTO = receitaDetalhe.Data;
 
-                PodeProverProducao = true;
+                PodePreverProducao = true;
 
                 // Prever automaticamente se já tiver quantidade
                 if (PrevisaoDTO.Quantidade > 0)
@@ -390,7 +390,7 @@ namespace DoceFinance.ViewModel.Producao
             ReceitaSelecionada = null;
             ReceitaID = Guid.Empty;
             TemResultadoPrevisao = false;
-            PodeProverProducao = false;
+            PodePreverProducao = false;
             // The shown quantity and the DTO quantity both go back to one.
             Quantidade = PrevisaoDTO.Quantidade = decimal.One;
 
