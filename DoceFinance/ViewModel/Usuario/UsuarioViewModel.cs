@@ -433,18 +433,18 @@ public partial class UsuarioViewModel : ObservableObject
         }
 
         CriarUsuarioDTO.EmpresaDTO = CriarEmpresaDTO;
-        ResultDto<Guid> resul = await _usuarioService.CriarUsuarioAsync(CriarUsuarioDTO);
+        ResultDto<Guid> resultado = await _usuarioService.CriarUsuarioAsync(CriarUsuarioDTO);
 
         // On success the service message is shown and the page stack returns to its root. On
         // failure the form stays open with its values.
-        if (resul.IsSucesso)
+        if (resultado.IsSucesso)
         {
-            await PopupService.ShowSuccessAsync("Sucesso", resul.Mensagem, "OK");
+            await PopupService.ShowSuccessAsync("Sucesso", resultado.Mensagem, "OK");
             await Application.Current.MainPage.Navigation.PopToRootAsync();
         }
         else
         {
-            await PopupService.ShowErrorAsync("Falha", resul.Mensagem, "OK");
+            await PopupService.ShowErrorAsync("Falha", resultado.Mensagem, "OK");
         }
 
         IsLoading = false;
