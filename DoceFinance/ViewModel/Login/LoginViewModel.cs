@@ -88,10 +88,10 @@ namespace DoceFinance.ViewModel.Login
 
                 if (!result.IsValid)
                 {
-                    string mensageError = ValidationHtmlFormatter.ToHtmlGroupedByProperty<LoginUsuarioValidator>(result);
+                    string mensagemErro = ValidationHtmlFormatter.ToHtmlGroupedByProperty<LoginUsuarioValidator>(result);
  
                     // Mostra todos os erros por prorpeidade
-                    await PopupService.ShowErrorAsync("Validação Necessária", mensageError, isHtmlContent: true);
+                    await PopupService.ShowErrorAsync("Validação Necessária", mensagemErro, isHtmlContent: true);
  
                     return;
                 }
@@ -137,15 +137,15 @@ namespace DoceFinance.ViewModel.Login
         [RelayCommand]
         private async void NavigateToRecoveryAccountAsync()
         {           
-            var _recuperarContaPage = _serviceProvider.GetRequiredService<RecuperarContaPage>();
-            await Application.Current!.MainPage!.Navigation.PushAsync(_recuperarContaPage);
+            var recuperarContaPage = _serviceProvider.GetRequiredService<RecuperarContaPage>();
+            await Application.Current!.MainPage!.Navigation.PushAsync(recuperarContaPage);
         }
 
         [RelayCommand]
         private async Task NavigateToCreateAccountAsync()
         {
-            var _registrarPage = _serviceProvider.GetRequiredService<RegistrarPage>();
-            await Application.Current!.MainPage!.Navigation.PushAsync(_registrarPage);
+            var registrarPage = _serviceProvider.GetRequiredService<RegistrarPage>();
+            await Application.Current!.MainPage!.Navigation.PushAsync(registrarPage);
         }
 
 
@@ -154,10 +154,10 @@ namespace DoceFinance.ViewModel.Login
         {
             // This instance is created but never passed to the page, which comes from the
             // container.
-            var _configSettingsPage = new ConfiguracoesViewModel(_serviceProvider, fromMainPage: true);
-            var _configPage = _serviceProvider.GetRequiredService<ConfiguracoesPage>();
+            var configuracoesViewModel = new ConfiguracoesViewModel(_serviceProvider, fromMainPage: true);
+            var configPage = _serviceProvider.GetRequiredService<ConfiguracoesPage>();
 
-            await Application.Current!.MainPage!.Navigation.PushAsync(_configPage);
+            await Application.Current!.MainPage!.Navigation.PushAsync(configPage);
         }
 
 
