@@ -338,10 +338,10 @@ public partial class ConfiguracoesViewModel : ObservableObject
             await connection.OpenAsync();
             await using var command = connection.CreateCommand();
             command.CommandText = "PRAGMA integrity_check;";
-            var resultado2 = await command.ExecuteScalarAsync();
+            var integridade = await command.ExecuteScalarAsync();
 
             // A corrupt import is reported, and the copy made before it is put back.
-            if (resultado2?.ToString() != "ok")
+            if (integridade?.ToString() != "ok")
             {
                 await connection.CloseAsync();
                 RestaurarCopia(backupAtual);
@@ -463,7 +463,7 @@ public partial class ConfiguracoesViewModel : ObservableObject
                 var dbContext = scope.ServiceProvider.GetRequiredService<DoceContext>();
 
                 // Tentar conectar e verificar se é possível
-                var pode_conectar = await dbContext.Database.CanConnectAsync();
+                await dbContext.Database.CanConnectAsync();
                 
                 // Fazer uma consulta simples para verificar integridade
                 await dbContext.Database.ExecuteSqlRawAsync(
