@@ -81,10 +81,10 @@ public partial class DashboardViewModel : ObservableObject
                     }
                 }
 
-                var dashBoard = await _empresaService.DetalheDashboardAsync();
+                var resultado = await _empresaService.DetalheDashboardAsync();
 
                 // With no Data, no cards or products are added and no popup is shown.
-                if (dashBoard.Data is not null)
+                if (resultado.Data is not null)
                 {
                     // Cards are added in a fixed order: clients, products, recipes. Each RotaUrl
                     // starts with "//", making it an absolute Shell route for NavegarAsync.
@@ -92,7 +92,7 @@ public partial class DashboardViewModel : ObservableObject
                     {
                         NomeCard = "Clientes",
                         Imagem = "cliente.ico",
-                        Total = dashBoard.Data.NumeroClientes,
+                        Total = resultado.Data.NumeroClientes,
                         RotaUrl = "//ClienteListaPage",
                     });
 
@@ -100,7 +100,7 @@ public partial class DashboardViewModel : ObservableObject
                     {
                         NomeCard = "Produtos",
                         Imagem = "produtos.ico",
-                        Total = dashBoard.Data.NumeroProdutos,
+                        Total = resultado.Data.NumeroProdutos,
                         RotaUrl = "//ProdutoListaPage",
 
                     });
@@ -109,12 +109,12 @@ public partial class DashboardViewModel : ObservableObject
                     {
                         NomeCard = "Receitas",
                         Imagem = "receitas.ico",
-                        Total = dashBoard.Data.NumeroReceitas,
+                        Total = resultado.Data.NumeroReceitas,
                         RotaUrl = "//ReceitaListaPage",
 
                     });
 
-                    foreach (var produto in dashBoard.Data.ListaProdutos)
+                    foreach (var produto in resultado.Data.ListaProdutos)
                     {
                         Produtos.Add(produto);
                     }
@@ -177,15 +177,15 @@ public partial class DashboardViewModel : ObservableObject
 
                 }
 
-                var dashBoard = await _empresaService.DetalheDashboardAsync();
+                var resultado = await _empresaService.DetalheDashboardAsync();
 
-                if (dashBoard.Data is not null)
+                if (resultado.Data is not null)
                 {
                     DashBoard.Add(new DashboardTotaisDTO
                     {
                         NomeCard = "Clientes",
                         Imagem = "cliente.ico",
-                        Total = dashBoard.Data.NumeroClientes,
+                        Total = resultado.Data.NumeroClientes,
                         RotaUrl = "//ClienteListaPage",
 
                     });
@@ -194,7 +194,7 @@ public partial class DashboardViewModel : ObservableObject
                     {
                         NomeCard = "Produtos",
                         Imagem = "produtos.ico",
-                        Total = dashBoard.Data.NumeroProdutos,
+                        Total = resultado.Data.NumeroProdutos,
                         RotaUrl = "//ProdutoListaPage",
                     });
 
@@ -202,12 +202,12 @@ public partial class DashboardViewModel : ObservableObject
                     {
                         NomeCard = "Receitas",
                         Imagem = "receitas.ico",
-                        Total = dashBoard.Data.NumeroReceitas,
+                        Total = resultado.Data.NumeroReceitas,
                         RotaUrl = "//ReceitaListaPage",
 
                     });
 
-                    foreach (var produto in dashBoard.Data.ListaProdutos)
+                    foreach (var produto in resultado.Data.ListaProdutos)
                     {
                         Produtos.Add(produto);
                     }
