@@ -22,7 +22,7 @@ public partial class VerificarCodigoViewModel : ObservableObject
     public string NomeUsuario = string.Empty;
     public string EmailUsuario = string.Empty;
     public string Codigo = string.Empty;  
-    UtilitarioHelper UtilitarioHelper = new();  
+    UtilitarioHelper _utilitarioHelper = new();  
     EmailHelper _emailHelper = new();
 
     #region Propriedades   
@@ -46,8 +46,8 @@ public partial class VerificarCodigoViewModel : ObservableObject
 
         var user = await _usuarioService.ObterUsuarioAsync(_usuarioId);
         EmailUsuario = user.Data.EmailUsuario;
-        NomeUsuario = UtilitarioHelper.PegarPrimeiroNome(user.Data.Nome);
-        var codigo = UtilitarioHelper.PegarCodigoUsuario(user.Data.Codigo);
+        NomeUsuario = _utilitarioHelper.PegarPrimeiroNome(user.Data.Nome);
+        var codigo = _utilitarioHelper.PegarCodigoUsuario(user.Data.Codigo);
 
         // Verificar se o código digitado é igual ao enviado
         if (code.ToUpperInvariant() != codigo )
@@ -66,7 +66,7 @@ public partial class VerificarCodigoViewModel : ObservableObject
 
         await Task.Delay(200);
 
-        if (UtilitarioHelper.ConectadoAInternet() == false)
+        if (_utilitarioHelper.ConectadoAInternet() == false)
         {
             await PopupService.ShowWarningAsync("Sem conexão", $"Você precisa estar conectado à internet para criar uma conta.", "Entendido");
             IsLoading = false;
