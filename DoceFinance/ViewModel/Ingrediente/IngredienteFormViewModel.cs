@@ -32,7 +32,7 @@ public partial class IngredienteFormViewModel : ObservableObject, IQueryAttribut
 
     
     private Guid ID = Guid.Empty;
-    private Guid Stock_ID = Guid.Empty;
+    private Guid StockID = Guid.Empty;
     private string UnidadeSigla = string.Empty;
     private string UnidadeCompraSigla = string.Empty;
     private bool isEdit = false;
@@ -494,7 +494,7 @@ public partial class IngredienteFormViewModel : ObservableObject, IQueryAttribut
             StockIngrediente = new AtualizarStockIngrediente
             {
                 IngredienteID = ID,
-                StockIngredienteID = Stock_ID,
+                StockIngredienteID = StockID,
                 QuantidadeStock = CriarIngrediente.StockIngrediente.QuantidadeStock,
                 QuantidadeMinima = CriarIngrediente.StockIngrediente.QuantidadeMinima
             }
@@ -633,7 +633,7 @@ public partial class IngredienteFormViewModel : ObservableObject, IQueryAttribut
                         // Once ID is non-empty, SalvarIngredienteAsync takes the update path.
                         ID = result.Data.IngredienteID;
                         UnidadeSigla = result.Data.UnidadeMedida;
-                        Stock_ID = result.Data.StockIngrediente.StockIngredienteID;
+                        StockID = result.Data.StockIngrediente.StockIngredienteID;
 
                         // When the unit list loaded first, the saved unit names are applied here.
                         if (UnidadesDeMedida.Any())
