@@ -122,9 +122,9 @@ namespace DoceFinance.ViewModel.Calculadora
                 DetalheCalculoDTO = new ObservableCollection<DetalheCalculoDTO>();
                 TotalItens = request.Data.Count();
 
-                foreach (var receitaDTO in request.Data)
+                foreach (var calculo in request.Data)
                 {
-                    DetalheCalculoDTO.Add(receitaDTO);
+                    DetalheCalculoDTO.Add(calculo);
                 }
             }
             else
@@ -158,9 +158,9 @@ namespace DoceFinance.ViewModel.Calculadora
                 DetalheCalculoDTO = new ObservableCollection<DetalheCalculoDTO>();
                 TotalItens = request.Data.Count();
 
-                foreach (var receitaDTO in request.Data)
+                foreach (var calculo in request.Data)
                 {
-                    DetalheCalculoDTO.Add(receitaDTO);
+                    DetalheCalculoDTO.Add(calculo);
                 }
             }
             else
