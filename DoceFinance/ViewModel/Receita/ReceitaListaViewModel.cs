@@ -63,9 +63,9 @@ public partial class ReceitaListaViewModel : ObservableObject
     }
 
     [RelayCommand]
-    private async Task NavegarParaDetalheReceitaAsync(Guid ReceitaID)
+    private async Task NavegarParaDetalheReceitaAsync(Guid receitaID)
     {
-        var rota = $"{nameof(Pages.Dashboard.Receita.ReceitaDetailsPage)}?id={ReceitaID}";
+        var rota = $"{nameof(Pages.Dashboard.Receita.ReceitaDetailsPage)}?id={receitaID}";
         await Shell.Current.GoToAsync(rota);
     }
     
@@ -92,8 +92,8 @@ public partial class ReceitaListaViewModel : ObservableObject
             // Items are added after the assignment above, so the filter that the assignment
             // triggers sees an empty collection. The explicit AplicarFiltro after the loop is what
             // picks them up.
-            foreach (var ing in resultado.Data)
-                DetalheReceita.Add(ing);
+            foreach (var receita in resultado.Data)
+                DetalheReceita.Add(receita);
         }
 
         // Para conseguir realisar a pesquisa
@@ -120,8 +120,8 @@ public partial class ReceitaListaViewModel : ObservableObject
             TotalItens = resultado.Data.Count();
             TotalReceita = resultado.Data.Sum(x => x.ValorTotalReceita);
 
-            foreach (var ing in resultado.Data)
-                DetalheReceita.Add(ing);
+            foreach (var receita in resultado.Data)
+                DetalheReceita.Add(receita);
         }
 
         // Para conseguir realisar a pesquisa
