@@ -75,9 +75,9 @@ namespace DoceFinance.ViewModel.Licenca
                 LicencasAtivas = dados.Data.Where(w => w.EstadoLicenca == true).Count();
                 LicencasExpiradas = dados.Data.Where(w => w.EstadoLicenca == false).Count();
 
-                foreach (var doc in dados.Data)
+                foreach (var licenca in dados.Data)
                 {
-                    DetalheLicencaDTO.Add(doc);
+                    DetalheLicencaDTO.Add(licenca);
                 }
             }
 
@@ -103,9 +103,9 @@ namespace DoceFinance.ViewModel.Licenca
                 TotalItens = dados.Data.Count();
                 LicencasAtivas = dados.Data.Where(w => w.EstadoLicenca == true).Count();
                 LicencasExpiradas = dados.Data.Where(w => w.EstadoLicenca == false).Count();
-                foreach (var doc in dados.Data)
+                foreach (var licenca in dados.Data)
                 {
-                    DetalheLicencaDTO.Add(doc);
+                    DetalheLicencaDTO.Add(licenca);
                 }
             }
             AplicarFiltro();
