@@ -126,9 +126,9 @@ public partial class ProdutoListaViewModel : ObservableObject
             // Counts all items returned, not the filtered subset shown.
             TotalItens = resultado.Data.Count();
 
-            foreach (var Produto in resultado.Data)
+            foreach (var produto in resultado.Data)
             {
-                DetalheProdutoDTO.Add(Produto);
+                DetalheProdutoDTO.Add(produto);
             }
 
         }
@@ -161,9 +161,9 @@ public partial class ProdutoListaViewModel : ObservableObject
 
             TotalItens = resultado.Data.Count();
 
-            foreach (var Produto in resultado.Data)
+            foreach (var produto in resultado.Data)
             {
-                DetalheProdutoDTO.Add(Produto);
+                DetalheProdutoDTO.Add(produto);
             }
 
         }
