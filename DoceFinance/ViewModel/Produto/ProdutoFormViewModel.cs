@@ -250,12 +250,12 @@ namespace DoceFinance.ViewModel.Produto
                 // Opened from a recipe: prefills name and prices from the recipe unless the query
                 // supplies "valorPorFatia" or "valorTotalProduto".
                 if (query.TryGetValue("idReceita", out var idReceitaObj) &&
-                    Guid.TryParse(idReceitaObj?.ToString(), out var ReceitaId))
+                    Guid.TryParse(idReceitaObj?.ToString(), out var receitaId))
                 {
-                    ReceitaID = ReceitaId;
+                    ReceitaID = receitaId;
 
                     await _carregamento;
-                    var receita = ListaReceitas.FirstOrDefault(w => w.ReceitaID == ReceitaId);
+                    var receita = ListaReceitas.FirstOrDefault(w => w.ReceitaID == receitaId);
 
                     // A recipe that is not in ListaReceitas returns early and isEdit stays false,
                     // so a later call gets another chance.
