@@ -100,11 +100,11 @@ namespace DoceFinance.ViewModel.Despesas
 
         public async void ApplyQueryAttributes(IDictionary<string, object> query)
         {
-            if (query.TryGetValue("id", out var receitaIdObj))
+            if (query.TryGetValue("id", out var idObj))
             {
                 // The value is parsed from its string form, so both a Guid and a string id are
                 // accepted; an unparseable value does nothing.
-                if (Guid.TryParse(receitaIdObj?.ToString(), out Guid id) && isEdit == false)
+                if (Guid.TryParse(idObj?.ToString(), out Guid id) && isEdit == false)
                 {
                     await CarregarDespesa(id);
                     // ID is set only after the load finishes, so a removal started before then
