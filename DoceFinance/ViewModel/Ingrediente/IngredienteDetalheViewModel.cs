@@ -116,13 +116,13 @@ namespace DoceFinance.ViewModel.Ingrediente
         /// </summary>
         public async void ApplyQueryAttributes(IDictionary<string, object?> query)
         {
-            if (query.TryGetValue("id", out var id))
+            if (query.TryGetValue("id", out var idObj))
             {
                 // isEdit makes only the first valid id load the details; later navigations back to
                 // this page keep the current values.
-                if (Guid.TryParse(id?.ToString(), out Guid idGuid) && !isEdit)
+                if (Guid.TryParse(idObj?.ToString(), out Guid id) && !isEdit)
                 {
-                    var result = await _ingredienteService.PegarAsync(idGuid);
+                    var result = await _ingredienteService.PegarAsync(id);
                     if (result.Data != null)
                     {
                         DetalheIngrediente = new DetalheIngredienteDTO()
