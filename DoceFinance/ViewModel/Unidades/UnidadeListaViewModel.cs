@@ -99,13 +99,13 @@ namespace DoceFinance.ViewModel.Unidades
 
             // Matches the text anywhere in the name or the abbreviation, ignoring case; units with
             // a null name and abbreviation never match.
-            var filtro = UnidadeDetalhes
+            var filtrados = UnidadeDetalhes
                 .Where(u =>
                    (u.NomeUnidade?.Contains(TextoFiltro, StringComparison.OrdinalIgnoreCase) ?? false) ||
                    (u.Sigla?.Contains(TextoFiltro, StringComparison.OrdinalIgnoreCase) ?? false))
                 .ToList();
 
-            UnidadeDetalhesFiltrados = new ObservableCollection<DetalheUnidadeMedidaDTO>(filtro);
+            UnidadeDetalhesFiltrados = new ObservableCollection<DetalheUnidadeMedidaDTO>(filtrados);
         }
 
         [RelayCommand]
