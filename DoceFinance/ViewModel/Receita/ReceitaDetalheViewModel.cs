@@ -75,14 +75,14 @@ namespace DoceFinance.ViewModel.Receita
                         DetalheReceita = resultado.Data;
                         TotalIngrediente = resultado.Data.TotalIngrediente;
 
-                        var data= ReceitaMapper.MapDetailToDisplay(resultado.Data);
-                        if (data.Count() > 0)
+                        var ingredientes= ReceitaMapper.MapDetailToDisplay(resultado.Data);
+                        if (ingredientes.Count() > 0)
                         {
-                            foreach (var i in data)
+                            foreach (var ingrediente in ingredientes)
                             {
                                 // Rows are appended to the existing collection, which is never
                                 // cleared, so the isEdit guard is what prevents duplicates.
-                                DisplayIngredientes.Add(i);
+                                DisplayIngredientes.Add(ingrediente);
                             }
                         }
                     }
