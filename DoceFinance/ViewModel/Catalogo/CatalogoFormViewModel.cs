@@ -154,20 +154,18 @@ public partial class CatalogoFormViewModel : ObservableObject, IQueryAttributabl
             {
                 var catalogoResult = await _catalogoService.PegarAsync(id);
 
-                var Catalogo = catalogoResult;
-
-                if (Catalogo?.Data != null)
+                if (catalogoResult?.Data != null)
                 {
                     // This fills the bound fields so the user sees the current name and
                     // description before editing.
                     CriarCatalogo = new CriarCatalogoReceitaDTO()
                     {
-                        DescricaoCatalogo = Catalogo.Data.DescricaoCatalogo,
-                        NomeCatalogo = Catalogo.Data.NomeCatalogo,
+                        DescricaoCatalogo = catalogoResult.Data.DescricaoCatalogo,
+                        NomeCatalogo = catalogoResult.Data.NomeCatalogo,
                         
                     };
                     // Storing the ID is what switches SalvarCatalogoAsync to the update path.
-                    ID = Catalogo.Data.CatalogoReceitaID;
+                    ID = catalogoResult.Data.CatalogoReceitaID;
 
                 }
             }
