@@ -533,7 +533,6 @@ public partial class IngredienteFormViewModel : ObservableObject, IQueryAttribut
         if (response.Data.Any())
         {
             UnidadeMedida = new List<string>();
-            UnidadesDeMedida = new List<DetalheUnidadeMedidaDTO>();
             UnidadesDeMedida = response.Data;
 
             // The package, dozen and box codes are left out of the base unit list because those
@@ -629,7 +628,6 @@ public partial class IngredienteFormViewModel : ObservableObject, IQueryAttribut
                         // The unit names are stored here and applied in CarregarUnidadesAsync once
                         // the unit list is available.
                         UnidadeCompraSigla = result.Data.UnidadeMedidaCompra;
-                        PrecoCalculado = PrecoCalculado;
                         // Once ID is non-empty, SalvarIngredienteAsync takes the update path.
                         ID = result.Data.IngredienteID;
                         UnidadeSigla = result.Data.UnidadeMedida;
