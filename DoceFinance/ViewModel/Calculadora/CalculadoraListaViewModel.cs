@@ -55,7 +55,7 @@ namespace DoceFinance.ViewModel.Calculadora
         [RelayCommand]
         private async Task NavegarParaCriarCalculadoraAsync()
         {
-            await Shell.Current.GoToAsync($"{"CalculadoraPage"}");
+            await Shell.Current.GoToAsync($"{nameof(Pages.Dashboard.Calculadora.CalculadoraPage)}");
         }
 
         [RelayCommand]
@@ -95,9 +95,7 @@ namespace DoceFinance.ViewModel.Calculadora
         [RelayCommand]
         private async Task NavegarParaDetalheCalculadoraAsync(Guid calculoReceitaID)
         {
-            var routeName = $"{"CalculadoraDetailPage"}?id={calculoReceitaID}";
-
-            await Shell.Current.GoToAsync(routeName);
+            await Shell.Current.GoToAsync($"{nameof(Pages.Dashboard.Calculadora.CalculadoraDetailPage)}?id={calculoReceitaID}");
         }
 
         /// <summary>

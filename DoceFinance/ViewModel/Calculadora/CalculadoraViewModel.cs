@@ -190,7 +190,7 @@ namespace DoceFinance.ViewModel.Calculadora
             var valorPorFatia = Resultado.PrecoPorFatia.ToString(CultureInfo.InvariantCulture);
             var valorTotalProduto = Resultado.PrecoVendaUnitario.ToString(CultureInfo.InvariantCulture);
 
-            await Shell.Current.GoToAsync($"{"ProdutoFormPage"}?idReceita={ReceitaID}&valorPorFatia={valorPorFatia}&valorTotalProduto={valorTotalProduto}");
+            await Shell.Current.GoToAsync($"{nameof(Pages.Dashboard.Produto.ProdutoFormPage)}?idReceita={ReceitaID}&valorPorFatia={valorPorFatia}&valorTotalProduto={valorTotalProduto}");
         }
     }
 }
