@@ -54,7 +54,7 @@ public partial class CatalogoListaViewModel : ObservableObject
     private async Task NavegarParaEditarCatalogoAsync(Guid catalogoID)
     {
         // The form's ApplyQueryAttributes reads the "id" value and parses it back into a Guid.
-        string route = $"{"CatalogoFormPage"}?id={catalogoID}";
+        string route = $"{nameof(Pages.Dashboard.Catalogo.CatalogoFormPage)}?id={catalogoID}";
         await Shell.Current.GoToAsync(route);
     }
 
@@ -67,7 +67,7 @@ public partial class CatalogoListaViewModel : ObservableObject
     [RelayCommand]
     private async Task NavegarParaDetalheCatalogoAsync(Guid catalogoID)
     {
-        string route = $"{"CatalogoDetailsPage"}?id={catalogoID}";
+        string route = $"{nameof(Pages.Dashboard.Catalogo.CatalogoDetailsPage)}?id={catalogoID}";
         await Shell.Current.GoToAsync(route);
     }
 
