@@ -37,7 +37,7 @@ namespace DoceFinance.ViewModel.Calculadora
         private decimal _margem;
 
         [ObservableProperty]
-        private decimal _quantidade = decimal.One;
+        private decimal _quantidade = 1m;
 
         [ObservableProperty]
         private decimal _quantidadeProduzida;

@@ -396,7 +396,7 @@ public partial class IngredienteFormViewModel : ObservableObject, IQueryAttribut
             return;
         }
 
-        if (CriarIngrediente.StockIngrediente.QuantidadeStock > decimal.Zero)
+        if (CriarIngrediente.StockIngrediente.QuantidadeStock > 0)
         {
             // For retail, the price is divided by the stock quantity. For example, 1000 / 4 =
             // 250.00. The check above keeps this from dividing by zero.
@@ -468,7 +468,7 @@ public partial class IngredienteFormViewModel : ObservableObject, IQueryAttribut
         {
             // Any other form divides the price by the stock quantity. With zero stock, the price
             // itself becomes the unit cost.
-            if (CriarIngrediente.StockIngrediente.QuantidadeStock > decimal.Zero)
+            if (CriarIngrediente.StockIngrediente.QuantidadeStock > 0)
             {
                 PrecoCalculado = Math.Round(ValorAnterior / CriarIngrediente.StockIngrediente.QuantidadeStock, 2);
             }

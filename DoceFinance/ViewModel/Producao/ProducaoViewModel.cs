@@ -25,7 +25,7 @@ namespace DoceFinance.ViewModel.Producao
         /// This starts at one so a forecast can run right after a recipe is picked.
         /// </summary>
         [ObservableProperty]
-        private decimal _quantidade = decimal.One;
+        private decimal _quantidade = 1m;
 
         [ObservableProperty]
         private PrevisaoDTO _previsaoDTO = new();
@@ -80,7 +80,7 @@ namespace DoceFinance.ViewModel.Producao
             // This call is not awaited. The method's first await hands control back here, so the
             // next line runs before the recipe list is requested.
             CarregarDadosPrevisaoAsync();
-            PrevisaoDTO.Quantidade = decimal.One;
+            PrevisaoDTO.Quantidade = 1m;
         }
         #endregion
 
@@ -392,7 +392,7 @@ namespace DoceFinance.ViewModel.Producao
             TemResultadoPrevisao = false;
             PodePreverProducao = false;
             // The shown quantity and the DTO quantity both go back to one.
-            Quantidade = PrevisaoDTO.Quantidade = decimal.One;
+            Quantidade = PrevisaoDTO.Quantidade = 1m;
 
             OnPropertyChanged(nameof(StatusPrevisaoTexto));
             OnPropertyChanged(nameof(StatusPrevisaoCor));
