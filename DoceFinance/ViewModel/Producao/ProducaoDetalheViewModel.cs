@@ -172,9 +172,7 @@ public partial class ProducaoDetalheViewModel : ObservableObject, IQueryAttribut
     {
         if (query.TryGetValue("id", out var previsaoIdObj))
         {
-            var idStr = previsaoIdObj?.ToString();
-
-            if (Guid.TryParse(idStr, out var previsaoId))
+            if (Guid.TryParse(previsaoIdObj?.ToString(), out var previsaoId))
             {
                 // IsEdit makes the load happen once; later navigations to this instance with
                 // another id are ignored.
