@@ -466,9 +466,7 @@ namespace DoceFinance.ViewModel.Producao
                 // is shown.
                 if (ResultadoDTO?.DetalhePrevisaoProducoes?.Count > 0)
                 {
-                    var suficientes = ResultadoDTO.IngredientesSuficientes;
-                    var total = ResultadoDTO.TotalIngredientes;
-                    return $"{suficientes}/{total} ingredientes suficientes";
+                    return $"{ResultadoDTO.IngredientesSuficientes}/{ResultadoDTO.TotalIngredientes} ingredientes suficientes";
                 }
                 return "Nenhum ingrediente analisado";
             }
