@@ -1,6 +1,7 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using DoceFinance_MVVM.Dialogs;
+using DoceFinance_MVVM.Utils;
 using DoceFinance_Service.DTOs.Ingredientes;
 using DoceFinance_Service.DTOs.IngredienteStock;
 using DoceFinance_Service.DTOs.UnidadeMedida;
@@ -79,152 +80,14 @@ public partial class IngredienteFormViewModel : ObservableObject, IQueryAttribut
             case 1:
                 await PopupService.ShowHelpAsync(
                                                     "Dica — Preço de Compra",
-                                                    @"<div style=""font-family: -apple-system, BlinkMacSystemFont, 'Segoe UI', Roboto, sans-serif; line-height: 1.6; color: #374151; max-width: 100%; margin: 0 auto;"">
-    <div style=""background: #F8FAFC; padding: 16px; border-radius: 8px; border-left: 4px solid #1A4F8B; margin-bottom: 20px;"">
-        <h2 style=""margin: 0 0 12px 0; color: #1A4F8B; font-size: 20px; font-weight: 600;"">Preço de Compra Real</h2>
-        <p style=""margin: 0; font-size: 14px; color: #6B7280;"">Valor total e real que você pagou ao adquirir o ingrediente</p>
-    </div>
-
-    <div style=""margin-bottom: 20px;"">
-        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">O Que Incluir</h3>
-        <div style=""display: grid; gap: 8px; font-size: 14px;"">
-            <div style=""padding: 8px; background: #ECFDF5; border-radius: 4px; border-left: 3px solid #10B981;"">
-                ✓ Preço do produto (valor base)
-            </div>
-            <div style=""padding: 8px; background: #ECFDF5; border-radius: 4px; border-left: 3px solid #10B981;"">
-                ✓ Impostos e taxas (se aplicável)
-            </div>
-            <div style=""padding: 8px; background: #ECFDF5; border-radius: 4px; border-left: 3px solid #10B981;"">
-                ✓ Frete ou transporte (se você pagou)
-            </div>
-            <div style=""padding: 8px; background: #ECFDF5; border-radius: 4px; border-left: 3px solid #10B981;"">
-                ✓ Descontos aplicados (valor final menor)
-            </div>
-        </div>
-    </div>
-
-    <div style=""margin-bottom: 20px;"">
-        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">Cenários Comuns</h3>
-        
-        <div style=""margin-bottom: 16px;"">
-            <h4 style=""color: #374151; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Compra no Mercado</h4>
-            <div style=""background: #F9FAFB; padding: 12px; border-radius: 4px; font-size: 13px;"">
-                <div>Nota fiscal: 2.340 Kz (25kg farinha)</div>
-                <div>Transporte: 160 Kz (mototáxi)</div>
-                <div style=""color: #1A4F8B; font-weight: 600; margin-top: 4px;"">Total: 2.500 Kz</div>
-            </div>
-        </div>
-
-        <div style=""margin-bottom: 16px;"">
-            <h4 style=""color: #374151; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Compra no Fornecedor</h4>
-            <div style=""background: #F9FAFB; padding: 12px; border-radius: 4px; font-size: 13px;"">
-                <div>Preço do produto: 15.000 Kz</div>
-                <div>Desconto de 5%: -750 Kz</div>
-                <div>Frete: 500 Kz</div>
-                <div style=""color: #1A4F8B; font-weight: 600; margin-top: 4px;"">Total: 14.750 Kz</div>
-            </div>
-        </div>
-
-        <div style=""margin-bottom: 16px;"">
-            <h4 style=""color: #374151; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Compra Online</h4>
-            <div style=""background: #F9FAFB; padding: 12px; border-radius: 4px; font-size: 13px;"">
-                <div>Produto: 1.200 Kz</div>
-                <div>Taxa de entrega: 300 Kz</div>
-                <div>Taxa de pagamento: 50 Kz</div>
-                <div style=""color: #1A4F8B; font-weight: 600; margin-top: 4px;"">Total: 1.550 Kz</div>
-            </div>
-        </div>
-    </div>
-
-    <div style=""background: #EFF6FF; padding: 16px; border-radius: 6px; border: 1px solid #DBEAFE; margin-bottom: 20px;"">
-        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 8px 0; font-weight: 600;"">Por Que É Importante</h3>
-        <p style=""margin: 0; font-size: 14px;"">Precisão nos custos = Lucro real! Se você não incluir todos os custos, estará vendendo com prejuízo sem saber.</p>
-    </div>
-
-    <div style=""background: #FEF3C7; padding: 16px; border-radius: 6px; border: 1px solid #F59E0B;"">
-        <h4 style=""color: #92400E; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Exemplo Real</h4>
-        <p style=""margin: 0; font-size: 13px; color: #92400E;"">Ignora frete de 200 Kz em ingredientes para 50 bolos = 4 Kz por bolo perdidos. Em 1000 bolos = 4.000 Kz de prejuízo!</p>
-    </div>
-</div>",
+                                                    TipsUtils.PrecoDeCompra,
                                                     "Entendi",
                                                     "Fechar");
                 break;            
             case 2:
                 await PopupService.ShowHelpAsync(
                                                     "Dica — Quantidade para Stock",
-                                                    @"<div style=""font-family: -apple-system, BlinkMacSystemFont, 'Segoe UI', Roboto, sans-serif; line-height: 1.6; color: #374151; max-width: 100%; margin: 0 auto;"">
-    <div style=""background: #F8FAFC; padding: 16px; border-radius: 8px; border-left: 4px solid #1A4F8B; margin-bottom: 20px;"">
-        <h2 style=""margin: 0 0 12px 0; color: #1A4F8B; font-size: 20px; font-weight: 600;"">Controle de Estoque</h2>
-        <p style=""margin: 0; font-size: 14px; color: #6B7280;"">Total de ingrediente que você realmente possui disponível para usar</p>
-    </div>
-
-    <div style=""margin-bottom: 20px;"">
-        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">Objetivos do Controle</h3>
-        <div style=""display: grid; gap: 8px; font-size: 14px;"">
-            <div style=""padding: 8px; background: #F9FAFB; border-radius: 4px;"">Evitar desperdício - saber exatamente o que tem</div>
-            <div style=""padding: 8px; background: #F9FAFB; border-radius: 4px;"">Planejar compras - quando o estoque está baixo</div>
-            <div style=""padding: 8px; background: #F9FAFB; border-radius: 4px;"">Calcular quantas receitas podem ser feitas</div>
-        </div>
-    </div>
-
-    <div style=""margin-bottom: 20px;"">
-        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">Como Registrar</h3>
-        
-        <div style=""margin-bottom: 16px;"">
-            <h4 style=""color: #374151; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Compra Nova</h4>
-            <div style=""background: #F9FAFB; padding: 12px; border-radius: 4px; font-size: 13px;"">
-                <div>Comprou: 10 kg de açúcar</div>
-                <div>Registrar: 10.000g no estoque</div>
-                <div style=""color: #1A4F8B;"">Sistema calcula: quantas receitas podem ser feitas</div>
-            </div>
-        </div>
-
-        <div style=""margin-bottom: 16px;"">
-            <h4 style=""color: #374151; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Adição ao Estoque</h4>
-            <div style=""background: #F9FAFB; padding: 12px; border-radius: 4px; font-size: 13px;"">
-                <div>Tinha: 3 kg de farinha</div>
-                <div>Comprou mais: 5 kg de farinha</div>
-                <div style=""color: #1A4F8B;"">Registrar: 8.000g total no estoque</div>
-            </div>
-        </div>
-
-        <div style=""margin-bottom: 16px;"">
-            <h4 style=""color: #374151; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Uso de Ingredientes</h4>
-            <div style=""background: #F9FAFB; padding: 12px; border-radius: 4px; font-size: 13px;"">
-                <div>Estoque inicial: 5.000g de açúcar</div>
-                <div>Fez 3 bolos: cada um usa 200g</div>
-                <div style=""color: #1A4F8B;"">Estoque atual: 4.400g restantes</div>
-            </div>
-        </div>
-    </div>
-
-    <div style=""margin-bottom: 20px;"">
-        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">Alertas Automáticos</h3>
-        <div style=""background: #FEF3C7; padding: 12px; border-radius: 4px; margin-bottom: 8px;"">
-            <div style=""color: #92400E; font-size: 13px; font-weight: 600;"">Estoque Baixo</div>
-            <div style=""color: #92400E; font-size: 12px;"">""Restam apenas 500g de farinha - suficiente para 2 bolos""</div>
-        </div>
-        <div style=""background: #FEE2E2; padding: 12px; border-radius: 4px;"">
-            <div style=""color: #B91C1C; font-size: 13px; font-weight: 600;"">Estoque Esgotado</div>
-            <div style=""color: #B91C1C; font-size: 12px;"">""Açúcar em falta! Impossível fazer mais receitas""</div>
-        </div>
-    </div>
-
-    <div style=""margin-bottom: 20px;"">
-        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">Dicas de Gestão</h3>
-        <div style=""display: grid; gap: 8px; font-size: 14px;"">
-            <div style=""padding: 8px; background: #F9FAFB; border-radius: 4px;"">Atualize sempre após cada compra ou uso</div>
-            <div style=""padding: 8px; background: #F9FAFB; border-radius: 4px;"">Considere perdas (ingredientes que estragaram)</div>
-            <div style=""padding: 8px; background: #F9FAFB; border-radius: 4px;"">Use FIFO: primeiro que entra, primeiro que sai</div>
-            <div style=""padding: 8px; background: #F9FAFB; border-radius: 4px;"">Monitore validades para evitar desperdícios</div>
-        </div>
-    </div>
-
-    <div style=""background: #F0F9FF; padding: 16px; border-radius: 6px; border: 1px solid #0EA5E9;"">
-        <h4 style=""color: #0C4A6E; font-size: 14px; margin: 0 0 8px 0; font-weight: 600;"">Benefício Final</h4>
-        <p style=""margin: 0; font-size: 14px; color: #0C4A6E;"">Controle total! Saberá quantos pratos pode fazer, quando comprar e nunca ficará sem estoque no meio de um pedido importante.</p>
-    </div>
-</div>",
+                                                    TipsUtils.QuantidadeParaStock,
                                                     "Entendi",
                                                     "Fechar");
 
@@ -237,69 +100,7 @@ public partial class IngredienteFormViewModel : ObservableObject, IQueryAttribut
 
                 await PopupService.ShowHelpAsync(
                                                 "Dica — Unidade de Compra",
-                                                @"<div style=""font-family: -apple-system, BlinkMacSystemFont, 'Segoe UI', Roboto, sans-serif; line-height: 1.6; color: #374151; max-width: 100%; margin: 0 auto;"">
-    <div style=""background: #F8FAFC; padding: 16px; border-radius: 8px; border-left: 4px solid #1A4F8B; margin-bottom: 20px;"">
-        <h2 style=""margin: 0 0 12px 0; color: #1A4F8B; font-size: 20px; font-weight: 600;"">Unidade e Forma de Compra</h2>
-        <p style=""margin: 0; font-size: 14px; color: #6B7280;"">
-            Aqui você define <strong>como o ingrediente é comprado</strong> e <strong>o que vem dentro de cada embalagem</strong>.
-        </p>
-    </div>
-
-    <div style=""margin-bottom: 20px;"">
-        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">1. Forma de Compra (ou Unidade Principal)</h3>
-        <p style=""margin: 0 0 12px 0; font-size: 14px;"">
-            É a forma como o produto é adquirido no mercado. Pode ser um <strong>pacote</strong>, <strong>caixa</strong>, <strong>dúzia</strong>, <strong>garrafa</strong> ou outro tipo de embalagem.
-        </p>
-        
-        <div style=""background: #F9FAFB; padding: 14px; border-radius: 6px; margin-bottom: 12px;"">
-            <div style=""display: grid; gap: 8px;"">
-                <div><strong style=""color: #1A4F8B;"">Exemplo:</strong> Compra um <strong>pacote</strong> de arroz por 5.000 Kz</div>
-                <div>O pacote contém <strong>5 kg</strong> de arroz</div>
-            </div>
-        </div>
-    </div>
-
-    <div style=""margin-bottom: 20px;"">
-        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">2. Unidade da Embalagem</h3>
-        <p style=""margin: 0 0 12px 0; font-size: 14px;"">
-            Indica o que existe dentro da embalagem principal. Pode ser <strong>gramas (g)</strong>, <strong>mililitros (ml)</strong>, <strong>unidades</strong> ou outro tipo de medida.
-        </p>
-
-        <div style=""background: #F9FAFB; padding: 14px; border-radius: 6px; margin-bottom: 12px;"">
-            <div style=""display: grid; gap: 8px;"">
-                <div><strong>Exemplo 1:</strong> Caixa com 12 garrafas de refrigerante</div>
-                <div><strong>Exemplo 2:</strong> Pacote com 1.000 g de farinha</div>
-                <div><strong>Exemplo 3:</strong> Dúzia com 12 ovos</div>
-            </div>
-        </div>
-    </div>
-
-    <div style=""margin-bottom: 20px;"">
-        <h3 style=""color: #1A4F8B; font-size: 16px; margin: 0 0 12px 0; font-weight: 600;"">3. Quantidade por Embalagem</h3>
-        <p style=""margin: 0 0 12px 0; font-size: 14px;"">
-            Informe quantas <strong>unidades da embalagem</strong> existem dentro da forma de compra principal.
-        </p>
-
-        <div style=""background: #F9FAFB; padding: 14px; border-radius: 6px; margin-bottom: 12px;"">
-            <div style=""display: grid; gap: 8px;"">
-                <div><strong>Exemplo 1:</strong> 1 caixa contém 12 garrafas</div>
-                <div><strong>Exemplo 2:</strong> 1 pacote contém 1.000 g</div>
-                <div><strong>Exemplo 3:</strong> 1 dúzia contém 12 unidades</div>
-            </div>
-        </div>
-    </div>
-
-    <div style=""background: #F0F9FF; padding: 16px; border-radius: 6px; border: 1px solid #0EA5E9;"">
-        <p style=""margin: 0 0 12px 0; font-size: 14px; color: #0C4A6E;"">
-            <strong>Resultado:</strong> O sistema calculará automaticamente o <strong>preço unitário de cada item</strong> com base nas informações da <strong>Unidade da Embalagem</strong> e do preço da forma de compra.
-        </p>
-        <div style=""background: #E0F2FE; padding: 12px; border-radius: 6px;"">
-            <p style=""margin: 0; font-size: 13px; color: #075985;"">
-                <strong>Exemplo:</strong> Se uma dúzia (12 unidades) de ovos custa <strong>3.600 Kz</strong>, o sistema calcula automaticamente que <strong>cada ovo custa 300 Kz</strong>.
-            </p>
-        </div>
-    </div>
-</div>", "Entendi", "Fechar");
+                                                TipsUtils.UnidadeIngrediente, "Entendi", "Fechar");
 
 
                 break;
